@@ -1,0 +1,18 @@
+using System.Xml.Serialization;
+using Syncfusion.SfBadgeView.XForms;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BrilaVel.MyControls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
+    public partial class test : ContentView
+    {
+        public test()
+        {
+            // Builds the panel from test.xaml; without this call the view stays empty.
+            InitializeComponent();
+        }
+    }
+}

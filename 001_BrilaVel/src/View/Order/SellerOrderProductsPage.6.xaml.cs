@@ -1,0 +1,17 @@
+using Syncfusion.ListView.XForms;
+using Syncfusion.XForms.BadgeView;
+using BrilaVel.Model.Orders;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BrilaVel.View.Order
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SellerOrderProductsPage : ContentPage
+    {
+        public SellerOrderProductsPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

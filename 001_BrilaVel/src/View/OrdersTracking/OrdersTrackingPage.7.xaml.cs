@@ -1,0 +1,20 @@
+using BrilaVel.ViewModel.OrdersTracking;
+using WelbeTra.Dto.Seller;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BrilaVel.View.OrdersTracking
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OrdersTrackingPage : ContentPage
+    {
+        #region Constructor
+
+        public OrdersTrackingPage(int savePage = 0)
+        {
+            InitializeComponent();
+            _ = new OrdersTrackingViewModel(this,savePage);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,16 @@
+using BrilaVel.Library;
+using WelbeTra.Dto.Seller;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BrilaVel.View.Product
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class EditSellerProductPage : ContentPage
+    {
+        public EditSellerProductPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

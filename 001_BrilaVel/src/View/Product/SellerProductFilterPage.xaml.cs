@@ -1,0 +1,47 @@
+using WelbeTra.Dto.Seller;
+using System;
+using BrilaVel.Library;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BrilaVel.View.Product
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SellerProductFilterPage : ContentPage
+    {
+        public event EventHandler<ProductSearchForSellerDto> CommitFilter;
+
+        public SellerProductFilterPage(ProductSearchForSellerDto productSearchForSellerDto)
+        {
+            InitializeComponent();
+
+            var filterObj =AppUtility.SerializeDeserialize<ProductSearchForSellerDto>(productSearchForSellerDto);
+
+            BindingContext = filterObj;
+        }
+
+        private void BtnPageBack_OnClicked(object sender, EventArgs e)
+        {
+            AppUtility.PopPage(this);
+        }
+
+        private void BtnDelFilter_OnClicked(object sender, EventArgs e)
+        {
+            var objects = new ProductSearchForSellerDto();
+
+            CommitFilter?.Invoke(this, objects);
+
+            AppUtility.PopPage(this);
+        }
+
+        private void BtnCommitFilter_OnClicked(object sender, EventArgs e)
+        {
+            var objects = (ProductSearchForSellerDto)BindingContext;
+
+            CommitFilter?.Invoke(this, objects);
+
+            AppUtility.PopPage(this);
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace WelbeTra.Dto.Search
+{
+    /// <summary>
+    /// Shop card in advanced search results.
+    /// </summary>
+    public class AdvancedSearchShopsDto
+    {
+        public int Id { get; set; }
+        public string Title { get; set; }
+        public string Address { get; set; }
+        public string Tel { get; set; }
+        public int Point { get; set; }
+        public string Image { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace WelbeTra.Dto.Seller.Product
+{
+    /// <summary>
+    /// Product counts per status for one seller, plus CountAll.
+    /// </summary>
+    public class StatusProductWithSellerDro
+    {
+        public int CountActive { get; set; }
+        public int CountEndInventory { get; set; }
+        public int CountEndBuild { get; set; }
+        public int CountDeactive { get; set; }
+        public int CountAll { get; set; }
+    }
+}

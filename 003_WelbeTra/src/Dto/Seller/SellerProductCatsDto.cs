@@ -1,0 +1,13 @@
+using WelbeTra.Dto.Admin;
+
+namespace WelbeTra.Dto.Seller
+{
+    /// <summary>
+    /// Category id and title for a seller's products.
+    /// </summary>
+    public class SellerProductCatsDto
+    {
+        public string Title { get; set; }
+        public int Id { get; set; }
+    }
+}

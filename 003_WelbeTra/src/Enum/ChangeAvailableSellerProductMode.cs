@@ -1,0 +1,16 @@
+using System.ComponentModel;
+
+namespace WelbeTra.Enum
+{
+    /// <summary>
+    /// Mode for marking a seller's product as available or not.
+    /// </summary>
+    public enum ChangeAvailableSellerProductMode
+    {
+        [Description("موجود")]
+        Available = 0,
+
+        [Description("ناموجود")]
+        NotAvailable = 1
+    }
+}
