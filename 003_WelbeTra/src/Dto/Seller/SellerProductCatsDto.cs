@@ -1,5 +1,3 @@
-using WelbeTra.Dto.Admin;
-
 namespace WelbeTra.Dto.Seller
 {
     /// <summary>
