@@ -1,6 +1,4 @@
 using BrilaVel.Model;
-using BrilaVel.Model.NewApi;
-using BrilaVel.Util;
 using System.Net.Http.Headers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

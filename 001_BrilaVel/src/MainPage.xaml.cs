@@ -38,6 +38,7 @@ namespace BrilaVel
             LblUserFullName.Text = AppUtility.MyUser.FName + " " + AppUtility.MyUser.LName;
             InitSlider();
             LoadDefaultShops();
+            LoadSetting();
 
             // Pushed without await, so the constructor goes on while the modal opens.
             if (!AppUtility.Tools.IsInternet())

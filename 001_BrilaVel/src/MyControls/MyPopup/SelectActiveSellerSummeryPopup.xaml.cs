@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using WelbeTra.Dto.Seller;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.ListView.XForms;
+using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

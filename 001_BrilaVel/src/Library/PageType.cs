@@ -1,0 +1,9 @@
+namespace BrilaVel.Library
+{
+    /// <summary>
+    /// The kind of page WebBrowserPage loads by name.
+    /// </summary>
+    public enum PageType
+    {
+    }
+}

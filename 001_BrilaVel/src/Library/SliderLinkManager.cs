@@ -1,0 +1,28 @@
+using WelbeTra.Dto.Common;
+using WelbeTra.Enum;
+using Xamarin.Forms;
+
+namespace BrilaVel.Library
+{
+    /// <summary>
+    /// Opens what a slider or an ad links to. The seller app has no screens for the shop's customers'
+    /// products, news or shops, so only address links lead somewhere.
+    /// </summary>
+    public class SliderLinkManager
+    {
+        private readonly AppLink _appLink;
+        private readonly INavigation _navigation;
+
+        public SliderLinkManager(AppLink appLink, INavigation navigation)
+        {
+            _appLink = appLink;
+            _navigation = navigation;
+        }
+
+        public async void Interpretation()
+        {
+            if (_appLink.LinkPart == LinkPart.Url && !string.IsNullOrWhiteSpace(_appLink.Value))
+                await AppUtility.Tools.OpenBrowser(_appLink.Value);
+        }
+    }
+}
