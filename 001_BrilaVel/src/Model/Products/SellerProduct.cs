@@ -1,6 +1,7 @@
 using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 using WelbeTra.Enum;
+using WelbeTra.Library;
 using System;
 using System.Drawing;
 
