@@ -81,6 +81,14 @@ namespace Xamarin.Forms.Platform.Android
             Noticed?.Invoke(text);
         }
 
+        /// <summary>The phone boots again: no dialog is open, the network is on, no picture waits.</summary>
+        internal static void Reset()
+        {
+            lock (_dialogs) _dialogs.Clear();
+            Online = true;
+            NextPhoto = null;
+        }
+
         internal static void Remove(PendingDialog dialog)
         {
             lock (_dialogs) _dialogs.Remove(dialog);

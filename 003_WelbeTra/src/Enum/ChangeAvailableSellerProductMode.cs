@@ -11,6 +11,12 @@ namespace WelbeTra.Enum
         Available = 0,
 
         [Description("ناموجود")]
-        NotAvailable = 1
+        NotAvailable = 1,
+
+        [Description("موجود توسط فروشنده")]
+        SellerAvailable = 2,
+
+        [Description("ناموجود توسط فروشنده")]
+        SellerUnAvailable = 3
     }
 }

@@ -15,9 +15,19 @@ namespace WelbeTra.Enum
         Deactive = 2,
 
         /// <summary>
-        /// EndBuild is the last member, with value 3.
+        /// EndBuild has value 3; the members after it take 4 to 8.
         /// </summary>
         [Description("توقف تولید")]
-        EndBuild =3
+        EndBuild =3,
+        [Description("فعال")]
+        Active = 4,
+        [Description("تایید شده")]
+        Confirmed = 5,
+        [Description("تایید نشده")]
+        NotConfirm = 6,
+        [Description("تایید مدیر")]
+        Admin_Confirm = 7,
+        [Description("عدم تایید مدیر")]
+        Admin_Not_Confirm = 8
     }
 }

@@ -23,9 +23,8 @@ namespace WelbeTra.Dto.Seller
         {
             get
             {
-                // The test reads DeliveryDate, not InsertDate, so an order with no delivery date
-                // shows the fixed fallback text even when InsertDate is set.
-                if (DeliveryDate != null)
+                // A missing InsertDate shows the fixed fallback text instead of a date.
+                if (InsertDate != null)
                     return DateTimes.GetFullDateTime(InsertDate);
                 else
                     return "سریع ترین زمان ممکن";

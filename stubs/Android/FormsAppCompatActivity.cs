@@ -1,0 +1,65 @@
+// Stand-in for Xamarin.Forms.Platform.Android.FormsAppCompatActivity (not served here): it loads the Forms
+// Application, shows its pages headless (the shown pages get Appearing / Disappearing as the screen changes)
+// and sends the hardware back button to the page on top.
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class FormsAppCompatActivity : Activity
+    {
+        private readonly List<Page> _shown = new List<Page>();
+        private Application _application;
+
+        /// <summary>The Forms application the activity shows.</summary>
+        public Application Application => _application;
+
+        protected void LoadApplication(Application application)
+        {
+            _application = application;
+            Application.Current = application;
+            MainLooper.Current.Idle += ShowPages;
+            application.SendStart();
+        }
+
+        public override void OnBackPressed()
+        {
+            var top = _application?.NavigationProxy.ModalStack.LastOrDefault() ?? _application?.MainPage;
+            if (top != null && top.SendBackButtonPressed())
+                return;
+            base.OnBackPressed();
+        }
+
+        /// <summary>
+        /// What the screen shows: the top modal page, or the main page, down through the navigation and tabbed pages
+        /// to the current one. Pages that left the screen disappear, pages that came appear.
+        /// </summary>
+        private void ShowPages()
+        {
+            if (_application == null)
+                return;
+            var pages = new List<Page>();
+            var page = _application.NavigationProxy.ModalStack.LastOrDefault() ?? _application.MainPage;
+            while (page != null)
+            {
+                pages.Add(page);
+                page = (page as IPageContainer<Page>)?.CurrentPage;
+            }
+            if (pages.SequenceEqual(_shown))
+                return;
+
+            var gone = _shown.Except(pages).Reverse().ToList();
+            var come = pages.Except(_shown).ToList();
+            _shown.Clear();
+            _shown.AddRange(pages);
+            foreach (var old in gone)
+                old.SendDisappearing();
+            foreach (var shown in come)
+            {
+                shown.IsPlatformEnabled = true;
+                shown.SendAppearing();
+            }
+        }
+    }
+}

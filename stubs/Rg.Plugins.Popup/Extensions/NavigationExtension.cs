@@ -1,0 +1,22 @@
+// Stand-in for Rg.Plugins.Popup's INavigation extensions (not served here): whatever page's Navigation is used,
+// they push onto and pop the one popup stack of PopupNavigation.
+using System.Threading.Tasks;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+
+namespace Rg.Plugins.Popup.Extensions
+{
+    public static class NavigationExtension
+    {
+        public static Task PushPopupAsync(this INavigation sender, PopupPage page, bool animate = true)
+        {
+            return PopupNavigation.Instance.PushAsync(page, animate);
+        }
+
+        public static Task PopPopupAsync(this INavigation sender, bool animate = true)
+        {
+            return PopupNavigation.Instance.PopAsync(animate);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Syncfusion namespace Syncfusion.Buttons.XForms (not served here), which the app's files only
+// name in a `using`: one internal type makes the namespace exist.
+namespace Syncfusion.Buttons.XForms
+{
+    internal static class NamespaceMarker
+    {
+    }
+}

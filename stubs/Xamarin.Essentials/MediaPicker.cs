@@ -1,0 +1,46 @@
+// Stand-in for Xamarin.Essentials' MediaPicker and FileResult (the served package throws off a phone): the camera and
+// the gallery both return the picture the phone stand-in was given (Headless.NextPhoto), once; null when there is
+// none, as when the user cancels.
+using System.IO;
+using System.Threading.Tasks;
+using Xamarin.Forms.Platform.Android;
+
+namespace Xamarin.Essentials
+{
+    public static class MediaPicker
+    {
+        public static Task<FileResult> CapturePhotoAsync()
+        {
+            return Task.FromResult(TakeNextPhoto());
+        }
+
+        public static Task<FileResult> PickPhotoAsync()
+        {
+            return Task.FromResult(TakeNextPhoto());
+        }
+
+        private static FileResult TakeNextPhoto()
+        {
+            var path = Headless.NextPhoto;
+            Headless.NextPhoto = null;
+            return path == null ? null : new FileResult(path);
+        }
+    }
+
+    public class FileResult
+    {
+        public FileResult(string fullPath)
+        {
+            FullPath = fullPath;
+        }
+
+        public string FullPath { get; }
+
+        public string FileName => Path.GetFileName(FullPath);
+
+        public Task<Stream> OpenReadAsync()
+        {
+            return Task.FromResult<Stream>(File.OpenRead(FullPath));
+        }
+    }
+}
