@@ -22,8 +22,6 @@ namespace Xamarin.Forms
     {
         private static object _dialogSubscriber;
 
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(Context activity, Bundle bundle)
         {
             var looper = MainLooper.Current ?? MainLooper.Prepare();
@@ -32,7 +30,6 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResources>();
             SubscribeDialogs();
-            IsInitialized = true;
         }
 
         private static void SubscribeDialogs()

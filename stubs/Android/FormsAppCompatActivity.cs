@@ -20,6 +20,12 @@ namespace Xamarin.Forms.Platform.Android
             _application = application;
             Application.Current = application;
             MainLooper.Current.Idle += ShowPages;
+            application.PropertyChanged += (sender, e) =>
+            {
+                // A new main page replaces the whole screen, modal pages included.
+                if (e.PropertyName == nameof(Application.MainPage))
+                    CloseModalPages();
+            };
             application.SendStart();
         }
 
@@ -29,6 +35,12 @@ namespace Xamarin.Forms.Platform.Android
             if (top != null && top.SendBackButtonPressed())
                 return;
             base.OnBackPressed();
+        }
+
+        private void CloseModalPages()
+        {
+            for (var count = _application.NavigationProxy.ModalStack.Count; count > 0; count--)
+                _application.NavigationProxy.PopModalAsync(false);
         }
 
         /// <summary>

@@ -66,8 +66,13 @@ namespace Syncfusion.XForms.TabView
 
         private void PassBindingContext()
         {
+            // A hidden tab's content has no parent, so it is given the context directly.
             foreach (var item in Items)
+            {
                 SetInheritedBindingContext(item, BindingContext);
+                if (item.Content != null)
+                    SetInheritedBindingContext(item.Content, BindingContext);
+            }
         }
     }
 
@@ -83,10 +88,7 @@ namespace Syncfusion.XForms.TabView
             set
             {
                 _content = value;
-                if (value != null)
-                    SetInheritedBindingContext(value, BindingContext);
-                if (Parent is SfTabView tabView)
-                    tabView.ShowSelected();
+                (Parent as SfTabView)?.ShowSelected();
             }
         }
 
@@ -97,13 +99,6 @@ namespace Syncfusion.XForms.TabView
         public Color TitleFontColor { get; set; }
         public string TitleFontFamily { get; set; }
         public double TitleFontSize { get; set; }
-
-        protected override void OnBindingContextChanged()
-        {
-            base.OnBindingContextChanged();
-            if (_content != null)
-                SetInheritedBindingContext(_content, BindingContext);
-        }
     }
 
     /// <summary>The tab written in XAML: its child is its Content and HeaderText is its Title.</summary>
