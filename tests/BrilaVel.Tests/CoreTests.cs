@@ -47,6 +47,13 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
+        public void PrivacyLink_OpensTheBrowser()
+        {
+            using var app = AppRun.Start();
+            Assert.Contains("browser: https://seller-portal.example/Folio/Index/sellerPrivacy", app.Do($"tap {app.Find("Link: حریم خصوصی")}"));
+        }
+
+        [Fact]
         public void ForgotPassword_SendsTheReminder()
         {
             using var app = AppRun.Start();
