@@ -3,6 +3,7 @@
 // and sends the hardware back button to the page on top.
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
 
 namespace Xamarin.Forms.Platform.Android
@@ -10,6 +11,7 @@ namespace Xamarin.Forms.Platform.Android
     public class FormsAppCompatActivity : Activity
     {
         private readonly List<Page> _shown = new List<Page>();
+        private readonly HashSet<NavigationPage> _navigationPages = new HashSet<NavigationPage>();
         private Application _application;
 
         /// <summary>The Forms application the activity shows.</summary>
@@ -43,6 +45,13 @@ namespace Xamarin.Forms.Platform.Android
                 _application.NavigationProxy.PopModalAsync(false);
         }
 
+        private static Task<bool> PushShown()
+        {
+            var shown = new TaskCompletionSource<bool>();
+            Headless.Post(() => shown.SetResult(true));
+            return shown.Task;
+        }
+
         /// <summary>
         /// What the screen shows: the top modal page, or the main page, down through the navigation and tabbed pages
         /// to the current one. Pages that left the screen disappear, pages that came appear.
@@ -58,6 +67,9 @@ namespace Xamarin.Forms.Platform.Android
                 pages.Add(page);
                 page = (page as IPageContainer<Page>)?.CurrentPage;
             }
+            // As on Android, a pushed page comes on the screen after the work that pushed it, not during it.
+            foreach (var navigationPage in pages.OfType<NavigationPage>().Where(_navigationPages.Add))
+                ((INavigationPageController)navigationPage).PushRequested += (sender, e) => e.Task = PushShown();
             if (pages.SequenceEqual(_shown))
                 return;
 

@@ -53,6 +53,18 @@ namespace Xamarin.Forms.Platform.Android
             _posted.Set();
         }
 
+        // The app's async void handlers (taps, page loads) tell the context when they start and end; the UI
+        // has not settled while one of them still waits for its reply.
+        private int _operations;
+
+        public override void OperationStarted() => Interlocked.Increment(ref _operations);
+
+        public override void OperationCompleted()
+        {
+            Interlocked.Decrement(ref _operations);
+            _posted.Set();
+        }
+
         public override SynchronizationContext CreateCopy()
         {
             return this;
@@ -96,7 +108,14 @@ namespace Xamarin.Forms.Platform.Android
                         continue;
                     }
                     var waited = _clock.Elapsed - lastWork;
-                    if (waited >= quiet && HttpWatch.Open == 0)
+                    // A reply is read and applied a little after its request ends: the quiet counts from then too.
+                    var sinceReply = Stopwatch.GetElapsedTime(HttpWatch.LastStop);
+                    if (sinceReply < waited)
+                        waited = sinceReply;
+                    // A handler that waits for the user (a dialog) or for longer than a reply takes does not hold
+                    // the phone.
+                    var waiting = Volatile.Read(ref _operations) > 0 && Headless.Dialogs.Count == 0 && waited < TimeSpan.FromSeconds(5);
+                    if (waited >= quiet && HttpWatch.Open == 0 && !waiting)
                         break;
                     var wait = quiet > waited ? quiet - waited : TimeSpan.FromMilliseconds(50);
                     var nextTimer = NextTimer();
@@ -172,7 +191,12 @@ namespace Xamarin.Forms.Platform.Android
         private static int _open;
         private static bool _watching;
 
+        private static long _lastStop = Stopwatch.GetTimestamp();
+
         public static int Open => Volatile.Read(ref _open);
+
+        /// <summary>When the last request ended (a Stopwatch timestamp).</summary>
+        public static long LastStop => Interlocked.Read(ref _lastStop);
 
         public static void Watch()
         {
@@ -195,7 +219,10 @@ namespace Xamarin.Forms.Platform.Android
                 if (value.Key == "System.Net.Http.HttpRequestOut.Start")
                     Interlocked.Increment(ref _open);
                 else if (value.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    Interlocked.Exchange(ref _lastStop, Stopwatch.GetTimestamp());
                     Interlocked.Decrement(ref _open);
+                }
             }
 
             public void OnCompleted()

@@ -363,6 +363,7 @@ namespace BrilaVel.Library
             using (var memoryStream = new MemoryStream())
             {
                 stream.CopyTo(memoryStream);
+                if (stream.CanSeek) stream.Position = 0;
                 imageAsBytes = memoryStream.ToArray();
             }
             var resizer = DependencyService.Get<IResizeImage>();

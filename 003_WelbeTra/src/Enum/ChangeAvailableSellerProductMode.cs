@@ -10,13 +10,22 @@ namespace WelbeTra.Enum
         [Description("موجود")]
         Available = 0,
 
+        /// <summary>
+        /// The products page's action sheet sends 1 for "توقف تولید": the service stops the product's production.
+        /// </summary>
         [Description("ناموجود")]
         NotAvailable = 1,
 
-        [Description("موجود توسط فروشنده")]
-        SellerAvailable = 2,
-
+        /// <summary>
+        /// The action sheet's "ناموجود" (code 2) and a row's toggle of an active product: out of stock.
+        /// </summary>
         [Description("ناموجود توسط فروشنده")]
-        SellerUnAvailable = 3
+        SellerUnAvailable = 2,
+
+        /// <summary>
+        /// A row's toggle of a product that is not active: back in stock.
+        /// </summary>
+        [Description("موجود توسط فروشنده")]
+        SellerAvailable = 3
     }
 }

@@ -13,12 +13,10 @@ using Exception = System.Exception;
 
 namespace BrilaVel.View.Order
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreateSellerOrderProductPage : ContentPage
     {
-        public CreateSellerOrderProductPage()
+        private void InitImageTemplate()
         {
-            InitializeComponent();
             // Assigned after InitializeComponent so the list control exists; the template is built
             // in code so each cell's delete button can be wired to this page's handler.
             LvOrderProductImages.ItemTemplate = CreateOrderProductImageTemplate();

@@ -26,6 +26,8 @@ namespace BrilaVel.View.Order
         public CreateSellerOrderProductPage()
         {
             InitializeComponent();
+            InitImageTemplate();
+            LvOrderProductItem.ItemTemplate = new DataTemplate(new hj().LoadDataTemplate);
             AppUtility.CheckNetAndPopPage(this);
             var createProductSellerDto = new CreateOrderProductSellerDto();
             // The page edits this one DTO instance for its whole life; every handler below casts
@@ -120,7 +122,7 @@ namespace BrilaVel.View.Order
             var images = uploadImages.Select(x => new CreateOrderProductImageDto
             {
                 Base64 = x.ImageBase64,
-                ImageFormat = ImageFormat.jpg,
+                ImageFormat = ImageFormat.Jpg,
             }).ToList();
             return images;
         }

@@ -32,6 +32,8 @@ namespace BrilaVel.View.Order
         {
             _sellerOrderProduct = sellerOrderProduct;
             InitializeComponent();
+            LvOrderProductImages.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            LvOrderProductItem.ItemTemplate = new DataTemplate(CreateOrderProductItemCell);
             AppUtility.CheckNetAndPopPage(this);
             LoadData(sellerOrderProduct);
         }

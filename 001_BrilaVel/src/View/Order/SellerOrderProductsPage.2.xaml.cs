@@ -9,20 +9,17 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Order
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerOrderProductsPage : ContentPage
     {
-        public SellerOrderProductsPage()
-        {
-            // All layout and event wiring happen here.
-            InitializeComponent();
-        }
+        private Switch SwhShopState;
+        private SfListView LvSellerOrderProductCat;
+        private SfListView LvSellerOrderProduct;
 
         /// <summary>
         /// Builds the whole page in code: a fixed 50-unit header row above the category strip and
         /// product list.
         /// </summary>
-        private void InitializeComponent()
+        private void BuildLayout()
         {
             NavigationPage.SetHasNavigationBar(this, false);
 
@@ -132,7 +129,7 @@ namespace BrilaVel.View.Order
                 HeightRequest = 35,
                 ItemSpacing = new Thickness(5),
                 Orientation = Orientation.Horizontal,
-                SelectionMode = Syncfusion.ListView.XForms.SelectionMode.None
+                SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Single
             };
             LvSellerOrderProductCat.SetBinding(SfListView.ItemsSourceProperty, "SellerOrderProductCatDtoCollection");
             LvSellerOrderProductCat.SelectionChanged += LvSellerOrderProductCat_OnSelectionChanged;
@@ -188,6 +185,34 @@ namespace BrilaVel.View.Order
             grid.Children.Add(content);
 
             Content = grid;
+        }
+
+        /// <summary>
+        /// Template loaders of the lists above: the group card, the selected group card and the
+        /// order product row.
+        /// </summary>
+        private sealed class im
+        {
+            internal SellerOrderProductsPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.CreateLightCardTemplate().CreateContent();
+        }
+
+        private sealed class io
+        {
+            internal SellerOrderProductsPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.CreateDarkCardTemplate().CreateContent();
+        }
+
+        private sealed class ip
+        {
+            internal SellerOrderProductsPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.LoadSellerOrderProductTemplate();
         }
     }
 }

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Order
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerOrderProductsPage : ContentPage
     {
         private DataTemplate CreateLightCardTemplate()
@@ -57,7 +56,7 @@ namespace BrilaVel.View.Order
             };
             // Pads 7 units left and right and none above or below, keeping the title off the
             // rounded edges.
-            card.SetValue(Layout.PaddingProperty, new Thickness(7, 0));
+            card.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(7, 0));
 
             return new ViewCell { View = card };
         }

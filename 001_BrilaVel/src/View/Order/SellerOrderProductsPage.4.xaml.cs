@@ -10,18 +10,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Order
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerOrderProductsPage : ContentPage
     {
-        public SellerOrderProductsPage()
-        {
-            InitializeComponent();
-            // The page creates its own view model; the handlers below cast BindingContext back to
-            // SellerOrderProductVm and rely on it not being replaced.
-            BindingContext = new SellerOrderProductVm();
-
-        }
-
         /// <summary>
         /// Builds one row of the outer list in code: picture, title, description, status button,
         /// then a nested list of the order's product items and a separator line.
@@ -168,38 +158,17 @@ namespace BrilaVel.View.Order
             return cell;
         }
 
-        private void SLVProduct_OnTap(object sender, ItemTappedEventArgs e)
+        /// <summary>
+        /// One nested item row, from the page resource LoadDataTemplate of the XAML.
+        /// </summary>
+        private object LoadOrderProductItemTemplate()
+        {
+            return ((DataTemplate)Resources["LoadDataTemplate"]).CreateContent();
+        }
+
+        private void SLVProduct_OnTap(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
             var data = (SfListView)sender;
-        }
-
-        /// <summary>
-        /// Looks up the tapped row's product in the first order's OrderProductItems and stores its
-        /// position as the view model's SelectedIndex.
-        /// </summary>
-        private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
-        {
-            var image = sender as Xamarin.Forms.View;
-            if (image == null) return;
-            var context=image.BindingContext as Model.Orders.SellerOrderProduct;
-
-            var vm = (SellerOrderProductVm)BindingContext;
-            // IndexOf returns -1 when the tapped product is not in that list or its binding
-            // context is not a SellerOrderProduct, so SelectedIndex can be set to -1. First()
-            // throws when SellerOrderProducts is empty.
-            var index = vm.SellerOrderProducts.First().OrderProductItems.IndexOf(context);
-            vm.SelectedIndex = index;
-        }
-
-        private void BtnChangeOrderProductStatus_OnClicked(object sender, EventArgs e)
-        {
-            var button = sender as Button;
-            var context=button?.BindingContext as Model.Orders.SellerOrderProduct;
-
-            var vm = (SellerOrderProductVm) BindingContext;
-            // The product's Id is passed as the command parameter; the view model decides the next
-            // status and asks the seller to confirm it.
-            vm.ConfirmOrderProductCommand.Execute(context.Id);
         }
     }
 }

@@ -1,5 +1,4 @@
 using BrilaVel.Model.Orders;
-using BrilaVel.ViewModel.Setting;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -9,30 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Order
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerOrderProductsPage : ContentPage
     {
-        public SellerOrderProductsPage()
-        {
-            InitializeComponent();
-
-
-            FilterPickerControl.SelectedItems = new List<Picker>
-            {
-                StatePicker,
-                StatusPicker,
-            };
-            ApplyFilterStatePickerData();
-            ApplyFilterStatusPickerData();
-            PageTitle.Text = App.Localization.GetResource("AccoutMenuOrderTitle");
-            PageTitle1.Text = PageTitle.Text;
-            ListViewProduct.DataSource = ListViewProduct.DataSource as MineSellerOrderProductStateViewModel;
-
-#if IOS
-            Grid.SetRowSpan(FilterPickerControl,1);
-#endif
-        }
-
         private static DataTemplate CreateOrderProductTemplate()
         {
             return new DataTemplate(() =>
@@ -70,44 +47,6 @@ namespace BrilaVel.View.Order
                 container.SetBinding(Element.ClassIdProperty, nameof(SellerOrderProduct.Id));
                 return container;
             });
-        }
-
-        protected override void OnAppearing()
-        {
-            Task.Run(async () =>
-            {
-                await Task.Delay(TimeSpan.FromMilliseconds(500), CancellationToken.None);
-                Dispatcher.BeginInvokeOnMainThread(() =>
-                {
-                    ApplyFilterStatePickerData();
-                    ApplyFilterStatusPickerData();
-                });
-            });
-            Task.Run(async () =>
-            {
-                await Task.Delay(TimeSpan.FromMilliseconds(500), CancellationToken.None);
-                Dispatcher.BeginInvokeOnMainThread(async () => await ListViewProduct.RunApplyFilter());
-            });
-
-            MessagingCenter.Subscribe<Object, object>(this, "AppearingAddAttachment", (s, e) =>
-            {
-                Task.Run(async () =>
-                {
-                    await Task.Delay(TimeSpan.FromMilliseconds(500), CancellationToken.None);
-                    Dispatcher.BeginInvokeOnMainThread(() =>
-                    {
-                        ApplyFilterStatePickerData(e);
-                        ApplyFilterStatusPickerData(e);
-                    });
-                });
-                Task.Run(async () =>
-                {
-                    await Task.Delay(TimeSpan.FromMilliseconds(500), CancellationToken.None);
-                    Dispatcher.BeginInvokeOnMainThread(async () => await ListViewProduct.RunApplyFilter());
-                });
-            });
-            ListViewProduct.PullToRefreshCommand?.Execute(null);
-            MessagingCenter.Unsubscribe<Object, object>(this, "AppearingUpdateOrder");
         }
     }
 }

@@ -6,12 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Order
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerOrderProductsPage : ContentPage
     {
-        public SellerOrderProductsPage()
-        {
-            InitializeComponent();
-        }
     }
 }

@@ -33,6 +33,7 @@ namespace BrilaVel.View.Order
         public SellerOrderProductsPage()
         {
             InitializeComponent();
+            BuildLayout();
         }
 
         #endregion
@@ -104,6 +105,13 @@ namespace BrilaVel.View.Order
         private void BtnPageBack_OnClicked(object sender, EventArgs e)
         {
             AppUtility.PopPage(this);
+        }
+
+        /// <summary>
+        /// The XAML's list is replaced by BuildLayout, so nothing raises this.
+        /// </summary>
+        private void FrameOrderProductItem_OnTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
+        {
         }
 
         private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
@@ -184,7 +192,7 @@ namespace BrilaVel.View.Order
             {
                 AuthorizeCall = AppUtility.GetAuthorizeCall(),
                 OrderProductId = orderProduct.Id,
-                ChangeAvailableSellerOrderProduct = orderProduct.Status == ChangeAvailableSellerOrderProductMode.On ? ChangeAvailableSellerOrderProductMode.Off : ChangeAvailableSellerOrderProductMode.On
+                ChangeAvailableSellerOrderProduct = orderProduct.Status == ChangeAvailableSellerOrderProductMode.Active ? ChangeAvailableSellerOrderProductMode.DeActive : ChangeAvailableSellerOrderProductMode.Active
             };
             IProgressDialog progressDialog = dialogs.Loading("بارگذاری..");
             var http = await App.ServiceManager.ChangeAvailableSellerOrderProductAsync(availableCallerDto);

@@ -5,7 +5,7 @@ namespace BrilaVel.View.OrdersTracking
 {
     public partial class OrdersTrackingPage : ContentPage
     {
-        private static DataTemplate CreateOrderImageTemplate()
+        private static DataTemplate CreateCanceledImageTemplate()
         {
             // The factory runs once per realized cell, so every cell gets its own image and
             // separator.

@@ -1,13 +1,3 @@
-using BrilaVel.Util.SendMessage;
-using BrilaVel.View.Messages.MessageGroup;
-using BrilaVel.View.OrdersTracking.OrdersTrackingOnlineWaitingPage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingPostSentWaitingPage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingPreparingWaitingPage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingSentViaOnlinePage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingSentViaPishtazPage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingSentWaitignPishtazPage;
-using BrilaVel.View.OrdersTracking.OrdersTrackingSentWaitingFactorDatePage;
-using BrilaVel.View.Ticket.TicketDetailPage;
 using FFImageLoading.Forms;
 using WelbeTra.Dto.Seller;
 using Syncfusion.ListView.XForms;

@@ -1,10 +1,5 @@
 using System;
 using System.Runtime.InteropServices.ComTypes;
-using BrilaVel.Resources.Langs;
-using BrilaVel.View.Chat;
-using BrilaVel.View.FactorBaseConfig.FactorConfiguration;
-using BrilaVel.ViewModel.Seller;
-using BrilaVel.ViewModel.Users;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Cards;
 using Syncfusion.XForms.TabView;
@@ -14,19 +9,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.OrdersTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersTrackingPage : ContentPage
     {
-        public OrdersTrackingPage()
-        {
-            InitializeComponent();
-            // Both singletons are cleared before binding, so the null-coalescing on the next line
-            // always builds a fresh view model for each page instance.
-            FactorOrderProcessViewModel.Instance = null;
-            UserSessionViewModel.Instance=null;
-            BindingContext = FactorOrderProcessViewModel.Instance ?? new FactorOrderProcessViewModel();
-        }
-
         private void InitializeComponent()
         {
             TabItemConfirmation = new SfTabItem();
@@ -218,26 +202,6 @@ namespace BrilaVel.View.OrdersTracking
             // Throws KeyNotFoundException if the key is missing from the application resources,
             // and InvalidCastException if the value is not a string.
             return (string)Application.Current.Resources[key];
-        }
-
-        private async  void BtnSupportChat_OnClicked(object sender, EventArgs e)
-        {
-            await Navigation.ShowPopupAsync(new SupportChatPage(),MessageLanProvider.GetLanByName("SupportChat"));
-        }
-        
-        private async void BtnPageBack_OnClicked(object sender, EventArgs e)
-        {
-            // Removes the current page without animation instead of popping, so it works whichever
-            // page sits on top.
-            await Navigation.RemovePageAsync(Toolbox.GetCurrentPage(),false);
-        }
-
-        private void SfTabView_OnSelectionChanged(object sender, Syncfusion.XForms.TabView.SelectionChangedEventArgs e)
-        {
-            // Closes an open swipe row on the tab being left, so it is not still open when the
-            // user comes back.
-            if (e.PreviousValue is SwipeContentView swipeContentView)
-                swipeContentView.Close();
         }
     }
 }

@@ -1,17 +1,13 @@
 using System.Runtime.CompilerServices;
-using BrilaVel.Library.Common;
-using BrilaVel.View.OrderQueue;
 using FFImageLoading.Extensions;
 using WelbeTra.Dto.Seller;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Cards;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static BrilaVel.View.Common.Helper.ListViewMenu;
 
 namespace BrilaVel.View.OrdersTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersTrackingPage : ContentPage
     {
         /// <summary>

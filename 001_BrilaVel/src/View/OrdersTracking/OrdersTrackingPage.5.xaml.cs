@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Acr.UserDialogs;
 using BrilaVel.Library;
-using BrilaVel.Library.Repository;
-using BrilaVel.View.OrderPreparation;
 using WelbeTra.Dto.Seller;
 using Rg.Plugins.Popup.Services;
 using Syncfusion.ListView.XForms;
@@ -12,10 +10,10 @@ using Syncfusion.XForms.Cards;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using SelectionMode = Syncfusion.ListView.XForms.SelectionMode;
 
 namespace BrilaVel.View.OrdersTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersTrackingPage : ContentPage
     {
         /// <summary>
@@ -24,55 +22,7 @@ namespace BrilaVel.View.OrdersTracking
         /// </summary>
         private bool _init = true;
 
-        public OrdersTrackingPage()
-        {
-            InitializeComponent();
-            ApplyTheme();
-        }
-
-        public void ApplyTheme()
-        {
-            Lib.ThemeChange(this);
-
-            // Only direct children of stackRoot are restyled, and the exact type checks mean
-            // subclasses of SfButton, Label or Entry keep their font.
-            foreach (var item in stackRoot.Children)
-            {
-                if (item.GetType() == typeof(SfButton))
-                {
-                    var btn = (SfButton) item;
-                    btn.FontFamily = Lib.GetFontType(Setting.SettingList.FontGlobalConfig);
-                }
-
-                if (item.GetType() == typeof(Label))
-                {
-                    var lbl = (Label) item;
-                    lbl.FontFamily = Lib.GetFontType(Setting.SettingList.FontGlobalConfig);
-                }
-
-                if (item.GetType() == typeof(Entry))
-                {
-                    var entry = (Entry) item;
-                    entry.FontFamily = Lib.GetFontType(Setting.SettingList.FontGlobalConfig);
-                }
-            }
-        }
-
-        protected override async void OnAppearing()
-        {
-            base.OnAppearing();
-
-            // The flag is cleared only after the check, so the first appearance never triggers
-            // RefreshPage.
-            if (!_init)
-            {
-                await RefreshPage();
-            }
-
-            _init = false;
-        }
-
-        private string GetBoldFont()
+        private string GetBoldFontOfPage()
         {
             // A page-level "BoldFont" overrides the application one; if neither defines it, the
             // indexer throws KeyNotFoundException.
@@ -91,7 +41,7 @@ namespace BrilaVel.View.OrdersTracking
         /// </summary>
         private object LoadOrderTemplate()
         {
-            var boldFont = GetBoldFont();
+            var boldFont = GetBoldFontOfPage();
 
             var cell = new ViewCell();
             var card = new SfCardView
@@ -210,117 +160,6 @@ namespace BrilaVel.View.OrdersTracking
             card.Content = stackMain;
             cell.View = card;
             return cell;
-        }
-
-        private async void BtnPreparationDetail_OnClicked(object sender, EventArgs e)
-        {
-            var btn = (Button) sender;
-            // Convert.ToInt32 returns 0 for a null AutomationId, so a button with no bound id
-            // opens the page for order 0.
-            var id = Convert.ToInt32(btn.AutomationId);
-
-            var page = new OrderPreparationPage(id);
-            // When the detail page raises BackEvent, the list reloads so changes made there show
-            // up here.
-            page.BackEvent += async (o, args) => { await RefreshPage(); };
-            await Navigation.PushAsync(page);
-        }
-
-        private async void SfButton_OnClicked(object sender, EventArgs e)
-        {
-            var btn = (SfButton) sender;
-            // This handler expects the sender's AutomationId to hold the numeric id of the item to
-            // delete.
-            var id = Convert.ToInt32(btn.AutomationId);
-
-            var repo = new PreparationOrderRepository(this);
-
-            var response = await repo.DeleteOrderItem(id);
-            if (response.IsSuccess)
-            {
-                Lib.ShowSuccessAlert(response.Message);
-                // Refresh only after a successful delete, so a failed call leaves the current list
-                // untouched.
-                await RefreshPage();
-            }
-            else
-            {
-                Lib.ShowErrorAlert(response.Message);
-            }
-        }
-
-        private async void DeletePreparationFactorBtn_OnClicked(object sender, EventArgs e)
-        {
-            // The same button both collapses and expands the order-info panel; only expanding
-            // loads data, and the arrow icon tracks the state.
-            if (StackOrderInfo.IsVisible)
-            {
-                StackOrderInfo.IsVisible = false;
-                BtnDeletePreparationFactor.Icon = Setting.SettingList.DownArrow;
-            }
-            else
-            {
-                StackOrderInfo.IsVisible = true;
-                BtnDeletePreparationFactor.Icon = Setting.SettingList.UpArrow;
-
-                UserDialogs.Instance.ShowLoading("درحال بارگذاری صفحه...");
-
-                var repo = new PreparationOrderRepository(this);
-                // The repository call is synchronous, so the UI thread waits on it while the
-                // loading dialog is shown.
-                var response = repo.GetDriverActiveOrderList();
-                if (response.IsSuccess)
-                {
-                    // Both branches hide the loading dialog so it cannot remain on screen after
-                    // either outcome.
-                    UserDialogs.Instance.HideLoading();
-                    var dtoList = (List<FactorOrderPreparationDto>) response.Result;
-                    // Replaces the list's whole source; the active-order list and the driver list
-                    // in RefreshPage share the same MyListView.
-                    MyListView.DataSource.DataSource = dtoList;
-                }
-                else
-                {
-                    UserDialogs.Instance.HideLoading();
-                    Lib.ShowErrorAlert(response.Message);
-                }
-            }
-        }
-
-        private async void LoadFileBtn_OnClicked(object sender, EventArgs e)
-        {
-            // Prefixes the file scheme so Launcher gets an absolute Uri; the Uri constructor
-            // throws if the resulting path is not a valid URI.
-            var path = @"file://" + Lib.GetDownloadDirectoryPath();
-            await Launcher.OpenAsync(new Uri(path));
-        }
-
-        private async void BtnRefreshList_OnClicked(object sender, EventArgs e)
-        {
-            // RefreshPage hides this dialog on both success and failure, so the show here and the
-            // hide there must stay paired.
-            UserDialogs.Instance.ShowLoading("درحال بارگذاری صفحه...");
-            await RefreshPage();
-        }
-
-        private async System.Threading.Tasks.Task RefreshPage()
-        {
-            var repo = new PreparationOrderRepository(this);
-
-            // Null is passed as the filter argument, so this always loads the unfiltered order
-            // list.
-            var response = repo.GetOrderListForDriver(null);
-            if (response.IsSuccess)
-            {
-                var dtoList = (List<FactorOrderPreparationDto>) response.Result;
-                MyListView.DataSource.DataSource = dtoList;
-                UserDialogs.Instance.HideLoading();
-            }
-            else
-            {
-                UserDialogs.Instance.HideLoading();
-                Lib.ShowErrorAlert(response.Message);
-            }
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Net.Http;
 
 using Xamarin.Forms;
-using Plugin.FirebasePushNotification;
 using Acr.UserDialogs;
 using Newtonsoft.Json;
 using WelbeTra.Dto.Seller;
@@ -13,7 +12,7 @@ namespace BrilaVel.View.OrdersTracking
 {
     public partial class OrdersTrackingPage : ContentPage
     {
-        private DataTemplate CreateOrderImageTemplate()
+        private DataTemplate CreateOnDeliveryImageTemplate()
         {
             // The factory runs once per created cell, so each cell gets its own image, divider and
             // layout.

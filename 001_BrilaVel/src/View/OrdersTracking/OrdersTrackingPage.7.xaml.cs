@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.OrdersTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersTrackingPage : ContentPage
     {
         #region Constructor

@@ -1,9 +1,5 @@
 using System;
 using Acr.UserDialogs;
-using BrilaVel.Classes;
-using BrilaVel.Classes.Statics;
-using BrilaVel.ViewModel.MyOrders;
-using BrilaVel.ViewModel.ProductList;
 using FFImageLoading.Forms;
 using WelbeTra;
 using WelbeTra.Dto.Seller;
@@ -11,18 +7,16 @@ using Microsoft.AppCenter.Analytics;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static WelbeTra.Enum.ShowPopupEnum;
 
 namespace BrilaVel.View.OrdersTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrdersTrackingPage : ContentPage
     {
         /// <summary>
         /// Builds the row template for one order image: a 100x100 picture followed by a 1-unit gray
         /// separator, laid out horizontally with no spacing.
         /// </summary>
-        private static DataTemplate CreateOrderImageTemplate()
+        private static DataTemplate CreateFinalSaleImageTemplate()
         {
             return new DataTemplate(() =>
             {

@@ -1,9 +1,4 @@
-using brilavel.Model.Entity;
 using BrilaVel.Library;
-using BrilaVel.Library.Constants;
-using BrilaVel.Library.Utility;
-using BrilaVel.Service;
-using BrilaVel.View.CustomControl;
 using WelbeTra.Dto.Seller;
 using Newtonsoft.Json;
 using Syncfusion.ImageEditor.XForms;

@@ -1,11 +1,5 @@
-using BrilaVel.Library.Log;
-using BrilaVel.Library.SyncFusionListCell;
 using BrilaVel.Model;
-using BrilaVel.Models.InfoModels.ProductInfoModels;
-using BrilaVel.Property;
-using BrilaVel.Words;
 using WelbeTra.Dto.Seller;
-using WelbeTra.Service;
 using Rg.Plugins.Popup.Services;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Cards;
@@ -16,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CreateSellerProductPage : ContentPage
     {
 
@@ -25,59 +18,6 @@ namespace BrilaVel.View.Product
         private const string DraggingText = "Dragging";
         private const string Dragged = "Dragged";
         private const string DraggingCenter = "DraggingCenter";
-
-        /// <summary>
-        /// سرویس
-        /// </summary>
-        private ProductTagService _ProductTagService;
-
-        /// <summary>
-        /// مدل نمایشی
-        /// </summary>
-        private ProductTagPanelModel _ProductTagPanelModel;
-
-        /// <summary>
-        /// لیست
-        /// </summary>
-        private List<ProductTagDto> _ProductTagDto;
-
-        public CreateSellerProductPage()
-        {
-            InitializeComponent();
-            this.Appearing += CreateSellerProductPage_Appearing;
-        }
-
-        private void CreateSellerProductPage_Appearing(object sender, EventArgs e)
-        {
-            // The placeholder is added only when the list is empty, so appearing again after
-            // navigation never adds a second one; once a real variety exists no placeholder is
-            // added.
-            if (Setting.CreateProductSellerDtCash.Varities.Count == 0)
-            {
-                // Every title field carries the same word so the card shows it whichever of them
-                // the template binds; zero additions and deductions keep it out of any price
-                // change.
-                Setting.CreateProductSellerDtCash.Varities.Add(new CreateProductSellerVarietyDto() { Title = Word.AddVariety, ParentTitle = Word.AddVariety, PropertyTitle = Word.AddVariety, ChildTitle = Word.AddVariety, Additions = 0, Deductions = 0 });
-            }
-
-        }
-
-        private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
-        {
-
-            // A sender that is not a StackLayout makes this cast null and the property access
-            // throws; the template always attaches this handler to a StackLayout.
-            if ((sender as StackLayout).BindingContext is CreateProductSellerVarietyDto dto)
-            {
-                if (dto != null)
-                {
-                    // Reassigning the same list instance is what refreshes the view, since a plain
-                    // List raises no change notifications of its own.
-                    Variaty.ItemsSource = Setting.CreateProductSellerDtCash.Varities;
-
-                }
-            }
-        }
 
         public object item { get; set; } = 0;
 
@@ -115,6 +55,7 @@ namespace BrilaVel.View.Product
                     TextColor = Color.Black,
                     VerticalOptions = LayoutOptions.CenterAndExpand
                 };
+                itemTitleLabel.SetBinding(Label.TextProperty, "PropertyItemTitle");
 
                 // Each cell gets its own recognizer; all share one handler, which reads the tapped
                 // item from the layout's binding context.

@@ -1,9 +1,7 @@
-using WelbeTra.Command.Seller.Product;
 using WelbeTra.Dto.Common;
 using WelbeTra.Dto.Product;
 using WelbeTra.Dto.Seller;
 using WelbeTra.Dto.Seller.Product;
-using WelbeTra.Validation.Seller.Product;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +11,6 @@ using BrilaVel.Library;
 using BrilaVel.Model;
 using BrilaVel.MyControls.MyPopup;
 using FFImageLoading.Transformations;
-using WelbeTra.Dto.Seller.AvailableProduct;
 using WelbeTra.Enum;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
@@ -49,6 +46,9 @@ namespace BrilaVel.View.Product
         public CreateSellerProductPage(SellerCreateProductCatDto sellerCreateProductCatDto)
         {
             InitializeComponent();
+            LvProductImages.ItemTemplate = ProductImageTemplate;
+            LvProductBarcodeList.ItemTemplate = TextItemTemplate;
+            LvProductItemWithCat.ItemTemplate = CreateVarietyItemTemplate();
             _sellerCreateProductCatDto = sellerCreateProductCatDto;
             AppUtility.CheckNetAndPopPage(this);
 
@@ -361,8 +361,8 @@ namespace BrilaVel.View.Product
         private async void SpillToDisk(Stream stream)
         {
 
-            // The base64 that gets uploaded is made here, before the copy to disk, so the copy
-            // must begin from wherever the resize leaves the stream position.
+            // The base64 that gets uploaded is made here, before the copy to disk; the resize
+            // rewinds the stream, so the copy starts from its beginning.
             var base64 = await AppUtility.ResizeImage(stream);
 
             if (!Directory.Exists(_imageDirectory))

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditSellerProductPage : ContentPage
     {
         public EditSellerProductPage()

@@ -1,8 +1,6 @@
 using System.Net.Http;
 using BrilaVel.Library;
 using BrilaVel.Model;
-using BrilaVel.Services;
-using BrilaVel.Services.GoogleAnalytisc;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
@@ -19,7 +17,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class EditSellerProductPage : ContentPage
     {
         /// <summary>

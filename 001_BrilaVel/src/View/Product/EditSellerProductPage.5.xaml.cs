@@ -1,9 +1,4 @@
 using Acr.UserDialogs;
-using KiyanShop.Model;
-using KiyanShop.Service;
-using KiyanShop.Service.Api.Seller;
-using KiyanShop.Service.Api.Common;
-using KiyanShop.View.Component;
 using Syncfusion.XForms.BadgeView;
 using Syncfusion.XForms.ImageEditor;
 using Syncfusion.XForms.TabView;
@@ -11,40 +6,13 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing.Net.Mobile.Forms;
-using BrilaVel.Tool;
-using WelbeTra.Dto.Music;
 using WelbeTra.Dto.Product;
-using WelbeTra.Dto.Product.AddGalleryImage;
-using WelbeTra.Dto.Product.AddSimilarProduct;
 using WelbeTra.Dto.Seller;
-using WelbeTra.Dto.User;
-using WelbeTra.Dto.User.AddAddress;
-using WelbeTra.Dto.User.EditProfile;
-using WelbeTra.Enums;
-using WelbeTra.Input.Seller;
-using WelbeTra.Output.Seller;
-using WelbeTra.Output.Seller.EditSellerProduct;
-using WelbeTra.Output.Seller.EditSellerProductMusic;
-using WelbeTra.Output.Seller.EditSellerProductMusicVarietyList;
-using WelbeTra.Output.Seller.GetSellerProduct;
-using WelbeTra.Output.Seller.GetSellerProductCategories;
-using WelbeTra.Output.Seller.GetSellerProductGalleries;
-using WelbeTra.Output.Seller.GetSellerProductMusics;
-using WelbeTra.Output.Seller.GetSellerProductProperties;
-using WelbeTra.Output.Seller.GetSellerProductProperty;
-using WelbeTra.Output.Seller.GetSellerProductSimilarProduct;
-using WelbeTra.Output.Seller.GetSellerProductVariety;
-using WelbeTra.Output.Seller.GetSellerProductVarietyList;
-using WelbeTra.Output.Seller.GetSellerVarietyPropertyList;
-using WelbeTra.Output.User.UploadProfileImage;
 using Microsoft.AppCenter.Crashes;
 using Rg.Plugins.Popup.Extensions;
-using User = KiyanShop.Service.Api.Common.User;
 
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("View\\Product\\EditSellerProductPage.xaml")]
     public partial class EditSellerProductPage : ContentPage
     {
         /// <summary>

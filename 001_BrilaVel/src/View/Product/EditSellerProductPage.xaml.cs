@@ -39,6 +39,8 @@ namespace BrilaVel.View.Product
         public EditSellerProductPage(SellerProduct sellerProduct)
         {
             InitializeComponent();
+            LvProductItemWithCat.ItemTemplate = new DataTemplate(LoadPropertyItemTemplate);
+            LvProductVariety.ItemTemplate = CreateVarietyTemplate();
             // The page may already be popped here when there is no network, and construction still
             // continues.
             AppUtility.CheckNetAndPopPage(this);
@@ -218,6 +220,26 @@ namespace BrilaVel.View.Product
                     if (!result) return;
                     // Remove deletes only the first matching string, so with duplicate barcodes
                     // one tap removes one copy.
+                    _productBarcodeList.Remove(barcode);
+                    RefreshBarcodeListView();
+                }
+            });
+        }
+
+        private void BtnDelBarcode_OnClicked(object sender, EventArgs e)
+        {
+            // The row's trash button carries its barcode in AutomationId; it asks like a tap on the row.
+            var barcode = AppUtility.GetAutomationId<ImageButton, string>(sender);
+
+            AppUtility.GetDialog().Confirm(new ConfirmConfig
+            {
+                Title = "هشدار",
+                Message = "برای حذف " + barcode + " مطمئن هستید؟",
+                OkText = "بلی",
+                CancelText = "خیر",
+                OnAction = result =>
+                {
+                    if (!result) return;
                     _productBarcodeList.Remove(barcode);
                     RefreshBarcodeListView();
                 }

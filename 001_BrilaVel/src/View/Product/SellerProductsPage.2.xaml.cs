@@ -15,7 +15,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerProductsPage : ContentPage
     {
         private bool _closingPage;
@@ -29,20 +28,6 @@ namespace BrilaVel.View.Product
         private Label LblCountInactive;
         private Label LblCountEndBuild;
         private SfListView LvSellerProduct;
-
-        public SellerProductsPage()
-        {
-            InitializeComponent();
-
-            BackgroundColor = Color.White;
-            // The counts are loaded on a separate thread so building the page is not held up by
-            // them.
-            Thread thCount =
-                new Thread(new ParameterizedThreadStart(CountProductAsync));
-            thCount.Start();
-
-            IsInternetConnected.IsConnectedChanged += OnConnectivityChanged;
-        }
 
         private void InitializeComponent()
         {
@@ -252,32 +237,12 @@ namespace BrilaVel.View.Product
             return value as string;
         }
 
-        protected override void OnDisappearing()
-        {
-            // Unsubscribing here stops a returning connection from reloading the list of a page
-            // that is no longer shown.
-            IsInternetConnected.IsConnectedChanged -= OnConnectivityChanged;
-            base.OnDisappearing();
-        }
-
         protected override bool OnBackButtonPressed()
         {
             CloseThisPage();
-            // Returning true suppresses the default back handling; the page is popped as a modal
+            // Returning true suppresses the default back handling; the page is popped
             // through CloseThisPage instead.
             return true;
-        }
-
-        private void OnConnectivityChanged(object sender, EventArgs e)
-        {
-            // Only a change to connected triggers a reload; losing the connection leaves the
-            // current list as it is.
-            if (IsInternetConnected.IsConnected())
-            {
-                // A reconnect always reloads the active products of the selected category,
-                // whichever filter was showing before.
-                GetActiveProduct();
-            }
         }
 
         private async void CloseThisPage()
@@ -291,7 +256,7 @@ namespace BrilaVel.View.Product
 
             try
             {
-                await Navigation.PopModalAsync(true);
+                AppUtility.PopPage(this);
             }
             catch (Exception ex)
             {
@@ -302,151 +267,5 @@ namespace BrilaVel.View.Product
                 _closingPage = false;
             }
         }
-
-        private async void GetActiveProduct()
-        {
-            // CatListSelect must already hold a category here. It is first set once the categories
-            // finish loading and index 0 is selected.
-            var idCat = ((SellerProductCatsViewModel)LvSellerProductCat.BindingContext)
-                .CatListSelect.ProductCategoryServiceId;
-
-            ((ProductSearchViewModel) LvSellerProduct.BindingContext).CatId = idCat;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext)
-                .LoadCommand(new SellerProductCatDto
-                {
-                    ProductCategoryServiceId = idCat
-                });
-
-            await Task.Delay(1);
-        }
-
-        /// <summary>
-        /// This differs from GetActiveProduct only in the extra argument passed to LoadCommand. The
-        /// same holds for the two methods below.
-        /// </summary>
-        private async void GetInActiveProduct()
-        {
-            var idCat = ((SellerProductCatsViewModel)LvSellerProductCat.BindingContext)
-                .CatListSelect.ProductCategoryServiceId;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext).CatId = idCat;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext)
-                .LoadCommand(new SellerProductCatDto
-                {
-                    ProductCategoryServiceId = idCat
-                }, false);
-
-            await Task.Delay(1);
-
-        }
-
-        private async void GetEndInventory()
-        {
-            var idCat = ((SellerProductCatsViewModel)LvSellerProductCat.BindingContext)
-                .CatListSelect.ProductCategoryServiceId;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext).CatId = idCat;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext)
-                .LoadCommand(new SellerProductCatDto
-                {
-                    ProductCategoryServiceId = idCat
-                }, null, true);
-
-            await Task.Delay(1);
-        }
-
-        private async void GetEndBuild()
-        {
-            var idCat = ((SellerProductCatsViewModel)LvSellerProductCat.BindingContext)
-                .CatListSelect.ProductCategoryServiceId;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext).CatId = idCat;
-
-            ((ProductSearchViewModel)LvSellerProduct.BindingContext)
-                .LoadCommand(new SellerProductCatDto
-                {
-                    ProductCategoryServiceId = idCat
-                }, null, true, true);
-
-            await Task.Delay(1);
-        }
-
-        #region Events
-
-        private void SellerProductCatsViewModel_OnLoadDataCompleted(object sender, int count)
-        {
-            // Selecting the first category raises SelectionChanged, which loads its active
-            // products, so the product list fills as soon as the categories arrive.
-            LvSellerProductCat.SelectedIndex = 0;
-        }
-
-        private void LvSellerProductCat_OnSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
-        {
-            GetActiveProduct();
-        }
-
-        private void BtnCreateNew_OnClicked(object sender, EventArgs e)
-        {
-            Navigation.PushModalAsync(new SellerProductCreatePage(), true);
-        }
-
-        private void BtnFilter_OnClicked(object sender, EventArgs e)
-        {
-            ((ProductSearchViewModel) LvSellerProduct.BindingContext)
-                .FilterCommand.Execute(null);
-        }
-
-        private void BtnRefreshProducts_OnClicked(object sender, EventArgs e)
-        {
-            GetActiveProduct();
-            // A refresh reloads the active products and also recounts them on a new thread.
-            Thread thCount =
-                new Thread(new ParameterizedThreadStart(CountProductAsync));
-            thCount.Start();
-        }
-
-        private void BtnToEndInventory_OnTapped(object sender, EventArgs e)
-        {
-            // These filters only run when _productCount is above zero; at zero the tap does
-            // nothing.
-            if (_productCount > 0)
-                GetEndInventory();
-        }
-
-        private void BtnToEndBuild_OnTapped(object sender, EventArgs e)
-        {
-            if (_productCount > 0)
-                GetEndBuild();
-        }
-
-        private void BtnToInActive_OnTapped(object sender, EventArgs e)
-        {
-            if (_productCount > 0)
-                GetInActiveProduct();
-        }
-
-        private void BtnPageBack_OnClicked(object sender, EventArgs e)
-        {
-            CloseThisPage();
-        }
-
-        private async void LvSellerProduct_OnItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
-        {
-            // This picks the collection entry equal to the tapped item. If none matches, the edit
-            // page receives null.
-            var oProduct =
-                ((ProductSearchViewModel)LvSellerProduct.BindingContext)
-                .ProductSearchDtoCollection.FirstOrDefault(item => Equals(item, e.ItemData));
-
-            await Navigation.PushModalAsync(new SellerProductEditPage
-            {
-                ProductSearchDto = oProduct
-            }, true);
-        }
-
-        #endregion Events
     }
 }

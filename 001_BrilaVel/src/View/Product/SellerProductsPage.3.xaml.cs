@@ -1,6 +1,5 @@
 using BrilaVel.Library;
 using BrilaVel.Model.Products;
-using BrilaVel.View.Popup.Product;
 using BrilaVel.ViewModel.Product;
 using WelbeTra.Dto.Seller;
 using WelbeTra.Enum;
@@ -13,14 +12,12 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Product
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SellerProductsPage : ContentPage
 	{
 		#region Constructor
 
-		public SellerProductsPage()
+		private void InitCatTemplates()
 		{
-			InitializeComponent();
 			// The category list gets a separate template for the selected item, white text on a
 			// black card, so the selection shows against the WhiteSmoke cards.
 			LvSellerProductCat.ItemTemplate = CreateProductCatTemplate();

@@ -1,13 +1,11 @@
 using BrilaVel.ViewModel.Product;
 using FFImageLoading.Forms;
-using WelbeTra.Model;
 using Syncfusion.XForms.BadgeView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.Product
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerProductsPage : ContentPage
     {
         /// <summary>

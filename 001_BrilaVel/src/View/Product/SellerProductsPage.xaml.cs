@@ -1,15 +1,16 @@
 using Acr.UserDialogs;
-using BrilaVel.Dialog;
 using BrilaVel.Library;
 using BrilaVel.Model.Products;
 using BrilaVel.ViewModel.Product;
 using WelbeTra.Dto.Seller;
 using WelbeTra.Dto.Seller.Product;
+using WelbeTra.Enum;
 using Syncfusion.ListView.XForms;
 using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 
 namespace BrilaVel.View.Product
 {
@@ -22,11 +23,18 @@ namespace BrilaVel.View.Product
         /// Null means no category is chosen.
         /// </summary>
         SellerProductCatsDto _selectedCat=null;
+
+        /// <summary>
+        /// The product of the row whose status button was tapped last; the action sheet's choices act on it.
+        /// </summary>
+        private int _statusProductId;
         #region Constructor
 
         public SellerProductsPage()
         {
             InitializeComponent();
+            InitCatTemplates();
+            LvSellerProduct.ItemTemplate = new DataTemplate(CreateProductItemCell);
             RefreshProduct();
         }
 
@@ -124,6 +132,7 @@ namespace BrilaVel.View.Product
         private async void BtnChangeProductStatus_OnClicked(object sender, EventArgs e)
         {
            
+            _statusProductId = AppUtility.GetAutomationId<Button>(sender);
             switch (await DisplayActionSheet("عملیات", null, null, "اضافه کردن به گروه تخفیف ها", "توقف تولید", "ناموجود"))
             {
                 case "اضافه کردن به گروه تخفیف ها":ChangeSelectedItemsSpecialStatus();break;
@@ -132,6 +141,44 @@ namespace BrilaVel.View.Product
                 case "ناموجود": ChangeSelectedItemsProductStatus(2);break;
             }
 
+        }
+
+        /// <summary>
+        /// The service has no call for the discount groups yet, so the seller is told it is coming.
+        /// </summary>
+        private void ChangeSelectedItemsSpecialStatus()
+        {
+            AppUtility.GetDialog().Toast("به زودی");
+        }
+
+        /// <summary>
+        /// Sends the action sheet's code as the mode for the tapped row's product: 1 stops its
+        /// production, 2 marks it unavailable. The list reloads when the server accepts.
+        /// </summary>
+        private async void ChangeSelectedItemsProductStatus(int status)
+        {
+            var dialog = AppUtility.GetDialog();
+            var caller = new ChangeAvailableSellerProductCallerDto
+            {
+                AuthorizeCall = AppUtility.GetAuthorizeCall(),
+                ProductId = _statusProductId,
+                ChangeAvailableSellerProduct = (ChangeAvailableSellerProductMode)status
+            };
+
+            var progressDialog = dialog.Loading("بارگذاری..");
+            var result = await App.ServiceManager.ChangeAvailableSellerProductAsync(caller);
+            progressDialog?.Hide();
+            progressDialog?.Dispose();
+
+            if (result == null)
+            {
+                dialog.Toast("خطا در ارتباط با سرور");
+                return;
+            }
+
+            dialog.Toast(result.Messages);
+            if (result.Status)
+                RefreshProduct();
         }
 
         private void BtnFilter_OnClicked(object sender, EventArgs e)

@@ -1,8 +1,6 @@
 using Acr.UserDialogs;
-using BrilaVel.Helper;
 using BrilaVel.Interface;
 using BrilaVel.Library;
-using Ixronor;
 using Syncfusion.ListView.XForms;
 using WelbeTra.Dto.Seller;
 using Syncfusion.XForms.Cards;
@@ -12,14 +10,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductsTrackingPage : ContentPage
     {
-        public ProductsTrackingPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the card template for one final sale, binding to Id, DeliveryDateStr,
         /// PersianInsertDateStr, ImagesList and Price on the item's binding context. The labels and

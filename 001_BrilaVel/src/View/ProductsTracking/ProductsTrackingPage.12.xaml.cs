@@ -16,42 +16,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductsTrackingPage : ContentPage
     {
-        public ProductsTrackingPage()
-        {
-            InitializeComponent();
-
-            // The busy indicator starts hidden so the page opens without a loading overlay.
-            sfBusyIndicator.IsVisible = false;
-        }
-
-        private void BtnCanceledDetail_OnClicked(object sender, EventArgs e)
-        {
-            try
-            {
-                // The page is shown modally with animation turned off.
-                Navigation.PushModalAsync(new ProductsTrackingDetailPage(idItemSelected), false);
-            }
-            catch (Exception exception)
-            {
-                vs_control.Analytics.TrackEvent($"{GetType()}  ::  BtnConfirmEvaluation_OnClicked :  {exception} ");
-            }
-        }
-
-        /// <summary>
-        /// Looks up the bold font in the page's own resources first, then falls back to the
-        /// application's resources. If neither has "BoldFont", the application indexer throws
-        /// rather than returning null.
-        /// </summary>
-        private string GetBoldFont()
-        {
-            if (Resources != null && Resources.TryGetValue("BoldFont", out var font))
-                return (string)font;
-            return (string)Application.Current.Resources["BoldFont"];
-        }
-
         /// <summary>
         /// This is the item template for cancelled products. It is called once per realised card,
         /// so every card gets its own controls. The binding context of each card is a

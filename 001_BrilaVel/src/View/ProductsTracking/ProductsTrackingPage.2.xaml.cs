@@ -1,4 +1,3 @@
-using BrilaVel.View.Orders;
 using BrilaVel.ViewModel.ProductsTracking;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -13,7 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductsTrackingPage : ContentPage
     {
         private SfTabItem TabItemConfirmation;
@@ -28,11 +26,6 @@ namespace BrilaVel.View.ProductsTracking
         private Label LblTotalPriceCanceled;
         private Label LblTotalCountCanceled;
         private SfListView LvCanceled;
-
-        public ProductsTrackingPage()
-        {
-            InitializeComponent();
-        }
 
         private void InitializeComponent()
         {
@@ -250,92 +243,6 @@ namespace BrilaVel.View.ProductsTracking
             // the load-more handler receives the SfListView that asked for more items.
             listView.SetBinding(SfListView.LoadMoreCommandParameterProperty, new Binding(".", source: listView));
             return listView;
-        }
-
-        private void SfTabView_OnSelectionChanged(object sender, Syncfusion.XForms.TabView.SelectionChangedEventArgs e)
-        {
-            try
-            {
-                //0 => Confirmation
-                //1 => Preparation
-                //2 => OnDelivery
-                //3 => FinalSale
-                //4 => Canceled
-
-                if (!(BindingContext is ProductsTrackingViewModel productsTrackingViewModel)) return;
-
-                // Tab order fixes the index: 0 confirmation through 4 canceled. The status code
-                // sent to the command is the index plus one, so moving or inserting a tab means
-                // changing both here and in InitializeComponent.
-                switch (e.NewIndex)
-                {
-                    case 0:
-                        // Clearing and resetting the page counter before the fetch makes each
-                        // selection reload from page one instead of appending to whatever an
-                        // earlier visit loaded. A null collection is skipped.
-                        productsTrackingViewModel.FactorProductQueueCollection?.Clear();
-                        productsTrackingViewModel.CurrentQueuePage = 1;
-                        productsTrackingViewModel.ProductsTrackingListCommand.Execute(1);
-                        break;
-                    case 1:
-                        productsTrackingViewModel.FactorProductPreparationCollection?.Clear();
-                        productsTrackingViewModel.CurrentPreparationPage = 1;
-                        productsTrackingViewModel.ProductsTrackingListCommand.Execute(2);
-                        break;
-                    case 2:
-                        productsTrackingViewModel.FactorProductOnDeliveryCollection?.Clear();
-                        productsTrackingViewModel.CurrentOnDeliveryPage = 1;
-                        productsTrackingViewModel.ProductsTrackingListCommand.Execute(3);
-                        break;
-                    case 3:
-                        productsTrackingViewModel.FactorProductFinalSaleCollection?.Clear();
-                        productsTrackingViewModel.CurrentFinalSalePage = 1;
-                        productsTrackingViewModel.ProductsTrackingListCommand.Execute(4);
-                        break;
-                    case 4:
-                        productsTrackingViewModel.FactorProductCanceledCollection?.Clear();
-                        productsTrackingViewModel.CurrentCanceledPage = 1;
-                        productsTrackingViewModel.ProductsTrackingListCommand.Execute(5);
-                        break;
-                }
-            }
-            catch (Exception ex)
-            {
-                Crashes.TrackError(ex);
-                // The analytics report reads the seller code, so it runs in its own try block; a
-                // failure there is only written to debug output and never escapes the event
-                // handler.
-                try
-                {
-                    // Without a view model there is no seller code to report, so only the crash
-                    // entry above is recorded.
-                    if (!(BindingContext is ProductsTrackingViewModel productsTrackingViewModel)) return;
-                    Analytics.TrackEvent($"Method => {nameof(SfTabView_OnSelectionChanged)}() {Environment.NewLine}" +
-                                         $"ErrorFile => {nameof(ProductsTrackingPage)} {Environment.NewLine}" +
-                                         $"Error => {ex.Message} {Environment.NewLine}" +
-                                         $"SellerCode => {productsTrackingViewModel.AuthenticationUser.SubUserCode}");
-
-                }
-                catch (Exception e2)
-                {
-                    Debug.WriteLine(e2);
-                }
-            }
-        }
-
-        private void BtnPageBack_OnClicked(object sender, EventArgs e)
-        {
-
-            // The returned task is not awaited, so the handler returns before the navigation
-            // finishes.
-            Navigation.PopToRootAsync();
-        }
-
-        private void BtnSupportChat_OnClicked(object sender, EventArgs e)
-        {
-            // Opens support chat as a popup over this page instead of pushing it onto the
-            // navigation stack.
-            Navigation.PushPopupAsync(new View.NonDutyConfigViews.SupportChatPage());
         }
     }
 }

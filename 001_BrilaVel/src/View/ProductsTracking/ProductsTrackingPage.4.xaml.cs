@@ -1,6 +1,4 @@
 using BrilaVel.Library;
-using BrilaVel.Library.Ext;
-using BrilaVel.ViewModel.ProductsTrackingPage;
 using FFImageLoading.Forms;
 using WelbeTra.Dto.Seller;
 using Syncfusion.ListView.XForms;
@@ -10,14 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductsTrackingPage : ContentPage
     {
-        public ProductsTrackingPage()
-        {
-       
-        }
-
         private string GetBoldFont()
         {
             // Page-level resources win over application resources. A non-string value makes the

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProductsTrackingPage : ContentPage
     {
         /// <summary>

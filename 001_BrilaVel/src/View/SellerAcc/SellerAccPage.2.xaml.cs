@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.SellerAcc
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SellerAccPage : ContentPage
 	{
 		private Label LblDesc;
@@ -14,16 +13,14 @@ namespace BrilaVel.View.SellerAcc
 		private Label LblAccCode;
 		private SfListView LvSellerAcc;
 
-		public SellerAccPage()
-		{
-			// This hand-built InitializeComponent replaces the XAML-generated one; the Lbl* fields
-			// stay null until it runs.
-			InitializeComponent();
-		}
-
 		private static string FontResource(string key)
 		{
 			return (string)Application.Current.Resources[key];
+		}
+
+		private object LoadKardexItemTemplate()
+		{
+			return new KardexItemTemplate().LoadDataTemplate();
 		}
 
 		/// <summary>

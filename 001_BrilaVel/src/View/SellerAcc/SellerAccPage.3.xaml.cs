@@ -1,4 +1,3 @@
-using BrilaVel.Statics;
 using Microsoft.AppCenter.Analytics;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
@@ -6,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.SellerAcc
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SellerAccPage : ContentPage
     {
     }

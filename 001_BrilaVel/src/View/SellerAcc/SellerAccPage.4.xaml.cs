@@ -1,4 +1,3 @@
-using BrilaVel.Services;
 using BrilaVel.ViewModel.SellerAcc;
 
 using WelbeTra.Dto.Seller;

@@ -12,6 +12,12 @@ namespace WelbeTra.Dto.Seller
         public AuthorizeCall AuthorizeCall { get; set; }
         public int ShopId { get; set; }
         public int CatId { get; set; }
+        public string Name { get; set; }
+
+        /// <summary>
+        /// In toman; the page's price entry binds it.
+        /// </summary>
+        public long Price { get; set; }
         public List<string> BarcodeList { get; set; }
         public List<CreateProductImageDto> CreateProductImages { get; set; }
         public List<CreateProductSellerItemDto> CreateProductSellerItems { get; set; }

@@ -2,7 +2,7 @@ namespace BrilaVel.View.OrdersTracking.OnDelivery
 {
     using System;
     using System.Linq;
-    using BrilaVel.Library.AppUtility;
+    using static BrilaVel.Library.AppUtility;
     using BrilaVel.Model.Orders;
     using BrilaVel.View.Order;
     using BrilaVel.ViewModel.OrdersTracking.OnDelivery;
@@ -60,7 +60,7 @@ namespace BrilaVel.View.OrdersTracking.OnDelivery
         {
             // The item template binds each image's AutomationId to its row Id; 0 is taken as no
             // row and ignored.
-            var productOrderDetailId = sender.GetAutomationId<CachedImage>();
+            var productOrderDetailId = GetAutomationId<CachedImage>(sender);
 
             if (productOrderDetailId == 0)
                 return;

@@ -8,12 +8,10 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.OrdersTracking.Queue
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FactorOrderQueueDetailPage : ContentPage
     {
         #region [- Public Props -]
         public long FactorId { get; set; }
-        public ObservableCollection<FactorOrderingQueueViewModel> FactorOrderQueueDetailCollection { get; set; } = new ObservableCollection<FactorOrderingQueueViewModel>();
         #endregion
         public event EventHandler<int> Ev_RefreshList;
     }

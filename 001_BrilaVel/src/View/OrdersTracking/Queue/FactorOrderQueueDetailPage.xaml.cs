@@ -21,6 +21,7 @@ namespace BrilaVel.View.OrdersTracking.Queue
         public FactorOrderQueueDetailPage(FactorOrderQueueDto orderQueueDto)
         {
             InitializeComponent();
+            LvFactorDetailList.ItemTemplate = new DataTemplate(CreateOrderItemCell);
             LoadData(orderQueueDto);
         }
 

@@ -3,8 +3,6 @@ using BrilaVel.Library;
 using BrilaVel.ViewModel.ProductsTracking.FinalSale;
 using BrilaVel.Model;
 using BrilaVel.Model.Products;
-using BrilaVel.View.ProductsTracking.ReturnRequest;
-using BrilaVel.ViewModel.ProductsTracking.ReturnRequest;
 using System;
 using System.Linq;
 using BrilaVel.View.Product;

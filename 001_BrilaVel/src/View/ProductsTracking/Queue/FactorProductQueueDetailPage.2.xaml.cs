@@ -4,15 +4,11 @@ using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Cards;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WelbeTra.Common.Enums;
-using WelbeTra.Common.Requests;
-using WelbeTra.Common.Results;
 using BrilaVel;
 using System.Collections.Generic;
 
 namespace BrilaVel.View.ProductsTracking.Queue
 { 
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class FactorProductQueueDetailPage : ContentPage
 {
         /// <summary>

@@ -2,13 +2,10 @@ using Acr.UserDialogs;
 using BrilaVel.Library;
 using BrilaVel.Model;
 using BrilaVel.Model.Products;
-using BrilaVel.Styles;
-using BrilaVel.View.Factor;
 using BrilaVel.View.Product;
 using BrilaVel.ViewModel.ProductsTracking.Queue;
 using FFImageLoading.Forms;
 using WelbeTra.Dto.Seller;
-using WelbeTra.Dto.SupplierCoomnication;
 using System;
 using System.Linq;
 using Xamarin.Forms;
@@ -16,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking.Queue
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FactorProductQueueDetailPage : ContentPage
     {
         /// <summary>

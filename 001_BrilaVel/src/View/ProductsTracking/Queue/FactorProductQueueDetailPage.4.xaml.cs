@@ -9,13 +9,10 @@ using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Extensions;
 using Syncfusion.SfRotator.XForms;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.ProductsTracking.Queue
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FactorProductQueueDetailPage : ContentPage
     {
         public FactorProductQueueDetail _ProductDetail { get; set; }
@@ -47,43 +44,6 @@ namespace BrilaVel.View.ProductsTracking.Queue
                 // shows its default.
                 BindingContext = _ProductDetail;
             }
-        }
-
-        private void BtnProductDesc_OnClicked(object sender, EventArgs e)
-        {
-            var imageButton = sender as ImageButton;
-            // The button's AutomationId carries the product Id through the binding set in
-            // LoadProductTemplate. Convert.ToInt32 turns a null AutomationId into 0 rather than
-            // throwing.
-            var popup = new PopUps.ProductDescription(Convert.ToInt32(imageButton.AutomationId));
-            Navigation.PushPopupAsync(popup);
-        }
-
-        private void AddItem_Clicked(object sender, TappedEventArgs e)
-        {
-            Label label = sender as Label;
-            // int.Parse throws on a null or non-numeric AutomationId, so the label must have its
-            // AutomationId set to the numeric id.
-            int id = int.Parse(label.AutomationId);
-            // Taps on lines that are not editable are ignored, so no product page opens for them.
-            bool isEditable = ((FactorProductQueueDetail) label.BindingContext).IsEditable;
-            if (isEditable)
-            {
-                // The line's current unit price (Fie) and price model are passed along, so the
-                // product page opens with this line's pricing.
-                var detail = new SendOrderDetail(id,
-                    ((FactorProductQueueDetail) label.BindingContext).Fie,
-                    ((FactorProductQueueDetail) label.BindingContext).PriceModel_Id);
-                Navigation.PushAsync(new FactorProductsPage(detail));
-            }
-        }
-
-        private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
-        {
-            // The page's own detail Id is used here, not anything on the sender, so any element
-            // wired to this handler opens the same product.
-            var popup = new PopUps.ProductDescription(_ProductDetail.Id);
-            Navigation.PushPopupAsync(popup);
         }
 
         private object FindResource(string key)
@@ -124,7 +84,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
             productImage.SetBinding(Element.AutomationIdProperty, new Binding("Id"));
             productImage.SetBinding(CachedImage.SourceProperty, new Binding("Image"));
             var imageTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-            imageTap.Tapped += TapGestureRecognizer_OnTapped;
+            imageTap.Tapped += OnConvertToProductTapped;
             productImage.GestureRecognizers.Add(imageTap);
             header.Children.Add(productImage);
 

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
 using Acr.UserDialogs;
-using BrilaVel.Library.AppUtility;
+using BrilaVel.Library;
+using static BrilaVel.Library.AppUtility;
 using WelbeTra.Dto.Seller;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BrilaVel.Model.NavigationNode;
-using BrilaVel.View.Account.Request;
-using BrilaVel.View.Common.Subset.FactorInvoice;
-using BrilaVel.View.Factor.Each;
-using BrilaVel.View.Sample.Queue;
 using BrilaVel.ViewModel.ProductsTracking.Queue;
 using WelbeTra.Dto.Common;
 
@@ -166,31 +162,6 @@ namespace BrilaVel.View.ProductsTracking.Queue
                         ChangeDescription(factorProductQueueDto.Id, result.Text);
                 }
             });
-        }
-
-        private async void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
-        {
-            var opId = AppUtility.GetAutomationId<Xamarin.Forms.View>(sender);
-
-            if (opId == 0)
-            {
-                return;
-            }
-
-            var model = (FactorProductQueueDetailViewModel)LvFactorDetailList.BindingContext;
-
-            // Taps are matched by VariationLengthId, not Id. When several rows share it, the first
-            // row wins.
-            var factorProductQueueDto = model?.FactorProductQueueDetailCollection
-                .FirstOrDefault(x => x.VariationLengthId == opId);
-
-            if (factorProductQueueDto == null)
-            {
-                return;
-            }
-
-            await Navigation.PushAsync(new ProductSampleListPage(new ProductQueueParameterDto(factorProductQueueDto), new ProductSampleNode()));
-
         }
     }
 }

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using BrilaVel.Model;
+using WelbeTra.Dto.Common;
+using WelbeTra.Dto.Seller;
+
+namespace BrilaVel.ViewModel.OrdersTracking.Queue
+{
+    /// <summary>
+    /// The lines of one order factor waiting for confirmation, with the seller's local edits to
+    /// availability and notes. The page sends those edits when the factor is confirmed.
+    /// </summary>
+    public class FactorOrderQueueDetailViewModel : FactorOrderDetailViewModel<FactorOrderQueueDetailDto, FactorOrderQueueDetail>
+    {
+        public FactorOrderQueueDetailViewModel(int factorId) : base(factorId, nameof(FactorOrderQueueDetailCollection))
+        {
+        }
+
+        public ObservableCollection<FactorOrderQueueDetail> FactorOrderQueueDetailCollection => Collection;
+
+        protected override Task<ResultValue> GetDetailAsync(int factorId, int shopId, AuthorizeCall authorizeCall)
+        {
+            return App.ServiceManager.GetFactorOrderQueueDetailAsync(new FactorOrderQueueDetailCallerDto()
+            {
+                FactorId = factorId,
+                ShopId = shopId,
+                AuthorizeCall = authorizeCall
+            });
+        }
+
+        protected override FactorOrderQueueDetail ToModel(FactorOrderQueueDetailDto x)
+        {
+            return new FactorOrderQueueDetail()
+            {
+                Id = x.Id,
+                FactorId = x.FactorId,
+                ProductOrderId = x.ProductOrderId,
+                Fie = x.Fie,
+                Price = x.Price,
+                Count = x.Count,
+                CountSupplied = x.CountSupplied,
+                Score = x.Score,
+                Name = x.Name,
+                Image = x.Image,
+                Items = x.Items ?? new List<string>(),
+                Description = x.Description,
+                CustomerDescription = x.CustomerDescription,
+                SupportDescription = x.SupportDescription,
+                IsEditable = x.IsEditable,
+                IsAvailable = x.IsAvailable
+            };
+        }
+
+        /// <summary>
+        /// Gives every line the same availability and rebuilds the collection around the same
+        /// line objects.
+        /// </summary>
+        public void ChangeAvailable(bool available)
+        {
+            var factorOrderQueueDetail = Collection.ToList();
+
+            factorOrderQueueDetail.ForEach(x => x.IsAvailable = available);
+
+            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetail);
+
+            RaiseLoadDataCompleted();
+        }
+
+        /// <summary>
+        /// Only the first line with a matching Id changes; an unknown Id changes nothing.
+        /// </summary>
+        public void ChangeDescription(int id, string desc)
+        {
+            var factorOrderQueueDetail = Collection.ToList();
+
+            var line = factorOrderQueueDetail.Find(x => x.Id == id);
+            if (line == null)
+                return;
+
+            line.Description = desc;
+
+            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetail);
+
+            RaiseLoadDataCompleted();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using BrilaVel.Library;
+using WelbeTra.Dto.Seller;
+
+namespace BrilaVel.ViewModel.ProductsTracking.FinalSale
+{
+    public class FactorProductFinalSaleViewModel : FactorProductListViewModel<FactorProductFinalSaleDto>
+    {
+        public FactorProductFinalSaleViewModel()
+            : base(App.ServiceManager.GetFactorProductFinalSaleAsync, new FactorProductFinalSaleCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
+        {
+        }
+
+        public ObservableRangeCollection<FactorProductFinalSaleDto> FactorProductFinalSaleCollection => Collection;
+    }
+}

@@ -1,0 +1,19 @@
+using BrilaVel.Library;
+using WelbeTra.Dto.Seller;
+
+namespace BrilaVel.ViewModel.ProductsTracking.OnDelivery
+{
+    public class FactorProductOnDeliveryViewModel : FactorProductListViewModel<FactorProductOnDeliveryDto>
+    {
+        public FactorProductOnDeliveryViewModel()
+            : base(App.ServiceManager.GetFactorProductOnDeliveryAsync, new FactorProductOnDeliveryCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
+        {
+        }
+
+        public ObservableRangeCollection<FactorProductOnDeliveryDto> FactorProductOnDeliveryCollection => Collection;
+    }
+}
