@@ -108,10 +108,10 @@ namespace BrilaVel.Phone
                     Add(depth, "Editor" + Hint(editor.Placeholder, false) + ": " + Clean(editor.Text), editor, ownTap);
                     return;
                 case Switch toggle:
-                    Add(depth, "Switch: " + (toggle.IsToggled ? "on" : "off"), toggle, () => toggle.IsToggled = !toggle.IsToggled);
+                    Add(depth, "Switch" + Disabled(toggle) + ": " + (toggle.IsToggled ? "on" : "off"), toggle, () => toggle.IsToggled = !toggle.IsToggled);
                     return;
                 case CheckBox checkBox:
-                    Add(depth, "CheckBox: " + (checkBox.IsChecked ? "checked" : "unchecked"), checkBox, () => checkBox.IsChecked = !checkBox.IsChecked);
+                    Add(depth, "CheckBox" + Disabled(checkBox) + ": " + (checkBox.IsChecked ? "checked" : "unchecked"), checkBox, () => checkBox.IsChecked = !checkBox.IsChecked);
                     return;
                 case SfCheckBox sfCheckBox:
                     var state = sfCheckBox.IsChecked == null ? "indeterminate" : sfCheckBox.IsChecked.Value ? "checked" : "unchecked";

@@ -31,14 +31,15 @@ namespace BrilaVel.Phone
         private PhoneScreen _screen;
         private string _shownScreen;
         private bool _quit;
+        private readonly string _pictures;
 
         /// <summary>Boots the phone with the app's data in <paramref name="dataFolder"/> and starts the app against the service at <paramref name="serviceUrl"/>.</summary>
         public PhoneSession(string dataFolder, string serviceUrl)
         {
             dataFolder = Path.GetFullPath(dataFolder);
-            var pictures = Path.Combine(dataFolder, "Pictures");
-            Directory.CreateDirectory(pictures);
-            Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", pictures);
+            _pictures = Path.Combine(dataFolder, "Pictures");
+            Directory.CreateDirectory(_pictures);
+            Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", _pictures);
 
             _looper = MainLooper.Prepare();
             Headless.DataFolder = dataFolder;
@@ -93,6 +94,9 @@ namespace BrilaVel.Phone
                 return Report();
             }
 
+            // Android's pictures folder always exists; .NET names MyPictures only while the folder is there, and the
+            // app deletes it when a product page opens.
+            Directory.CreateDirectory(_pictures);
             string error;
             try
             {
@@ -184,6 +188,8 @@ namespace BrilaVel.Phone
                 case "toggle":
                     if (!(target is Switch || target is CheckBox || target is Syncfusion.XForms.Buttons.SfCheckBox))
                         return "element " + number + " is no switch or check box";
+                    if (!((VisualElement)target).IsEnabled)
+                        return "element " + number + " is disabled";
                     return Post(element.Tap);
                 case "pick":
                     if (!(target is Picker picker))

@@ -42,7 +42,7 @@ namespace BrilaVel.Tests
         /// editor (crop, then save).</summary>
         private static void TakePhoto(AppRun app, string title = null)
         {
-            var path = Path.Combine(Path.GetTempPath(), "brilavel-tests", "order-photo.png");
+            var path = Path.Combine(app.DataFolder, "order-photo.png");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (var bitmap = new SKBitmap(40, 30))
             using (var file = File.Create(path))

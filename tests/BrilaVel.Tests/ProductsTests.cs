@@ -49,7 +49,7 @@ namespace BrilaVel.Tests
         /// <summary>Picks a photo from the gallery button and saves it in the image editor (crop, then save).</summary>
         private static void AddPhoto(AppRun app, int button, string title = null)
         {
-            var path = Path.Combine(Path.GetTempPath(), "brilavel-tests", "product-photo.png");
+            var path = Path.Combine(Path.GetTempPath(), "brilavel-tests", "product-photo-" + Guid.NewGuid().ToString("N") + ".png");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (var bitmap = new SKBitmap(40, 30))
             using (var file = File.Create(path))
@@ -142,6 +142,23 @@ namespace BrilaVel.Tests
             app.Do("back");
             app.Do("ok");
             Assert.Contains("Label: کفش کوهنوردی", app.Do($"tap {app.Find("icon \\uF364")}"));
+        }
+
+        [Fact]
+        public void CatalogueAdd_OfAProductTheShopSells_IsRefused_AndLeavesTheListsAsTheyWere()
+        {
+            using var app = Open();
+            app.Do($"tap {app.Find("icon \\uF067")}");
+            app.Do($"type {app.Find("Entry")} ساعت هوشمند");
+            app.Do($"tap {app.Find("Label: ساعت هوشمند")}");
+            var refused = app.Do("ok");
+            Assert.Contains("toast: این محصول قبلا به فروشگاه شما اضافه شده است", refused);
+            Assert.Contains("== SellerSearchNewProductPage", app.Screen);
+            Assert.Contains("Label: ساعت هوشمند", app.Screen);
+
+            var list = app.Do($"tap {app.Find("icon \\uF00D")}");
+            Assert.Contains("محصولات (24)", list);
+            Assert.Contains("List: 20 rows", list);
         }
 
         [Fact]

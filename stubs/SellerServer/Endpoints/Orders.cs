@@ -1,7 +1,6 @@
 // Stand-in for the seller web service, which cannot be had here: the made-to-order products of the shops
 // (groups, units, priced items, pictures), the shops' open/closed state for orders, and the seller's account
 // ledger (data/orders.json), with the calls of the order product pages and the account page.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using WelbeTra.Dto.Common;
@@ -233,13 +232,10 @@ namespace SellerServer
 
         public static string CreateOrderProductSellerAsync(SellerCall call)
         {
-            var seller = call.CheckAuthorize(call.ReadAuthorize());
-            if (seller == null)
-                return NotAuthorized();
-
             var createOrderProductSellerDto = call.Read<CreateOrderProductSellerDto>();
-            if (seller.Shops.All(s => s.Id != createOrderProductSellerDto.ShopId))
-                return Reply(false, "این فروشگاه متعلق به شما نیست");
+            var refusal = CheckShop(call, call.ReadAuthorize(), createOrderProductSellerDto.ShopId);
+            if (refusal != null)
+                return refusal;
 
             var items = (createOrderProductSellerDto.CreateOrderProductSellerItems ?? new List<CreateOrderProductItemSellerDto>())
                 .Select(i => new OrderProductItem
@@ -251,7 +247,7 @@ namespace SellerServer
                     MinOrder = i.MinOrder,
                     MaxOrder = i.MaxOrder
                 }).ToList();
-            var refusal = CheckOrderProduct(call, createOrderProductSellerDto.ShopId, createOrderProductSellerDto.Name,
+            refusal = CheckOrderProduct(call, createOrderProductSellerDto.ShopId, createOrderProductSellerDto.Name,
                 createOrderProductSellerDto.OrderShopCatId ?? 0, createOrderProductSellerDto.UnitId, items);
             if (refusal != null)
                 return refusal;
@@ -322,12 +318,7 @@ namespace SellerServer
             if (product == null)
                 return refusal;
 
-            if (string.IsNullOrWhiteSpace(caller.ImageTitle))
-                return Reply(false, "عنوان عکس الزامی می باشد!");
-            if (!KeepOrderProductPicture(call, product, caller.Base64))
-                return Reply(false, "تصویر ارسالی معتبر نیست");
-
-            return Reply(true, "عکس اضافه شد", product.Images);
+            return AddPicture(caller.ImageTitle, () => KeepOrderProductPicture(call, product, caller.Base64), product.Images);
         }
 
         public static string RemoveOrderProductImageAsync(SellerCall call)
@@ -337,11 +328,7 @@ namespace SellerServer
             if (product == null)
                 return refusal;
 
-            if (!product.Images.Remove(caller.Image))
-                return Reply(false, "عکس مورد نظر یافت نشد");
-            call.Data.OrderProductPictures.Remove(caller.Image);
-
-            return Reply(true, "عکس حذف شد", product.Images);
+            return RemovePicture(call.Data.OrderProductPictures, product.Images, null, caller.Image);
         }
 
         /// <summary>
@@ -399,19 +386,9 @@ namespace SellerServer
         /// </summary>
         private static OrderShop SellerOrderShop(SellerCall call, AuthorizeCall authorizeCall, int shopId, out string refusal)
         {
-            refusal = null;
-            var seller = call.CheckAuthorize(authorizeCall);
-            if (seller == null)
-            {
-                refusal = NotAuthorized();
+            refusal = CheckShop(call, authorizeCall, shopId);
+            if (refusal != null)
                 return null;
-            }
-
-            if (seller.Shops.All(s => s.Id != shopId))
-            {
-                refusal = Reply(false, "این فروشگاه متعلق به شما نیست");
-                return null;
-            }
 
             var shop = call.Data.OrderShops.FirstOrDefault(s => s.ShopId == shopId);
             if (shop == null)
@@ -425,21 +402,9 @@ namespace SellerServer
         /// <summary>
         /// An order product of one of the shops of these credentials, else null with the refusal to send.
         /// </summary>
-        private static OrderProduct SellerOrderProduct(SellerCall call, AuthorizeCall authorizeCall, int id, out string refusal)
-        {
-            refusal = null;
-            var seller = call.CheckAuthorize(authorizeCall);
-            if (seller == null)
-            {
-                refusal = NotAuthorized();
-                return null;
-            }
-
-            var product = call.Data.OrderProducts.FirstOrDefault(p => p.Id == id && seller.Shops.Any(s => s.Id == p.ShopId));
-            if (product == null)
-                refusal = Reply(false, "محصول مورد نظر یافت نشد");
-            return product;
-        }
+        private static OrderProduct SellerOrderProduct(SellerCall call, AuthorizeCall authorizeCall, int id, out string refusal) =>
+            SellerProduct(call, authorizeCall, seller => call.Data.OrderProducts.FirstOrDefault(p => p.Id == id && seller.Shops.Any(s => s.Id == p.ShopId)),
+                out refusal);
 
         private static string CheckOrderProduct(SellerCall call, int shopId, string name, int catId, int unitId,
             List<OrderProductItem> items)
@@ -475,25 +440,8 @@ namespace SellerServer
         /// <summary>
         /// Keeps the picture's bytes and adds its address to the product; false when the text is no base64.
         /// </summary>
-        private static bool KeepOrderProductPicture(SellerCall call, OrderProduct product, string base64)
-        {
-            byte[] bytes;
-            try
-            {
-                bytes = Convert.FromBase64String(base64 ?? "");
-            }
-            catch (FormatException)
-            {
-                return false;
-            }
-            if (bytes.Length == 0)
-                return false;
-
-            var address = OrderProductPictureSite + product.Id + "-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".jpg";
-            call.Data.OrderProductPictures[address] = bytes;
-            product.Images.Add(address);
-            return true;
-        }
+        private static bool KeepOrderProductPicture(SellerCall call, OrderProduct product, string base64) =>
+            KeepPicture(call.Data.OrderProductPictures, product.Images, OrderProductPictureSite + product.Id, base64);
 
         /// <summary>
         /// The seller whose shop owns caller.Code, with that account; else null with the refusal to send.

@@ -104,7 +104,7 @@ namespace SellerServer
         public static string GetSellerProductCatsAsync(SellerCall call)
         {
             var caller = call.Read<ProductSearchForSellerDto>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -125,7 +125,7 @@ namespace SellerServer
         {
             var pagingDto = call.Read<PagingDto>();
             var caller = Extra<ProductSearchForSellerDto>(pagingDto) ?? new ProductSearchForSellerDto();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -164,7 +164,7 @@ namespace SellerServer
         public static string GetStatusProductWithSellerAsync(SellerCall call)
         {
             var caller = call.Read<StatusProductWithSellerCaller>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.SellerId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.SellerId);
             if (refusal != null)
                 return refusal;
 
@@ -253,7 +253,7 @@ namespace SellerServer
         public static string SellerAddToProductAsync(SellerCall call)
         {
             var caller = call.Read<SellerAddToProductCaller>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -273,7 +273,7 @@ namespace SellerServer
         public static string ConvertFactorItemToProductSellerAsync(SellerCall call)
         {
             var caller = call.Read<ConvertFactorItemToProductSellerCaller>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -292,7 +292,7 @@ namespace SellerServer
         public static string GetSellerCreateProductCatsAsync(SellerCall call)
         {
             var caller = call.Read<SellerCreateProductCatCallerDto>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -305,7 +305,7 @@ namespace SellerServer
         public static string GetCreateSellerProductAsync(SellerCall call)
         {
             var caller = call.Read<CreateProductSellerCaller>();
-            var refusal = CheckProductShop(call, caller.AuthorizeCall, caller.ShopId);
+            var refusal = CheckShop(call, caller.AuthorizeCall, caller.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -391,7 +391,7 @@ namespace SellerServer
         public static string SaveCreateSellerProductAsync(SellerCall call)
         {
             var createProductSellerDto = call.Read<CreateProductSellerDto>();
-            var refusal = CheckProductShop(call, createProductSellerDto.AuthorizeCall, createProductSellerDto.ShopId);
+            var refusal = CheckShop(call, createProductSellerDto.AuthorizeCall, createProductSellerDto.ShopId);
             if (refusal != null)
                 return refusal;
 
@@ -541,12 +541,8 @@ namespace SellerServer
             if (catalogueProduct == null)
                 return refusal;
 
-            if (string.IsNullOrWhiteSpace(caller.ImageTitle))
-                return Reply(false, "عنوان عکس الزامی می باشد!");
-            if (!KeepProductPicture(call, catalogueProduct, caller.Base64, caller.ImageTitle.Trim()))
-                return Reply(false, "تصویر ارسالی معتبر نیست");
-
-            return Reply(true, "عکس اضافه شد", catalogueProduct.Images);
+            return AddPicture(caller.ImageTitle, () => KeepProductPicture(call, catalogueProduct, caller.Base64, caller.ImageTitle.Trim()),
+                catalogueProduct.Images);
         }
 
         public static string RemoveProductImageAsync(SellerCall call)
@@ -556,69 +552,23 @@ namespace SellerServer
             if (catalogueProduct == null)
                 return refusal;
 
-            var index = catalogueProduct.Images.IndexOf(caller.Image);
-            if (index < 0)
-                return Reply(false, "عکس مورد نظر یافت نشد");
-            catalogueProduct.Images.RemoveAt(index);
-            if (index < catalogueProduct.ImageTitles.Count)
-                catalogueProduct.ImageTitles.RemoveAt(index);
-            call.Data.ProductPictures.Remove(caller.Image);
-
-            return Reply(true, "عکس حذف شد", catalogueProduct.Images);
-        }
-
-        /// <summary>
-        /// Null when the credentials are a seller's and the shop is one of theirs, else the refusal to send.
-        /// </summary>
-        private static string CheckProductShop(SellerCall call, AuthorizeCall authorizeCall, int shopId)
-        {
-            var seller = call.CheckAuthorize(authorizeCall);
-            if (seller == null)
-                return NotAuthorized();
-            if (seller.Shops.All(s => s.Id != shopId))
-                return Reply(false, "این فروشگاه متعلق به شما نیست");
-            return null;
+            return RemovePicture(call.Data.ProductPictures, catalogueProduct.Images, catalogueProduct.ImageTitles, caller.Image);
         }
 
         /// <summary>
         /// A product of one of the shops of these credentials, else null with the refusal to send.
         /// </summary>
-        private static ShopProduct SellerShopProduct(SellerCall call, AuthorizeCall authorizeCall, int id, out string refusal)
-        {
-            refusal = null;
-            var seller = call.CheckAuthorize(authorizeCall);
-            if (seller == null)
-            {
-                refusal = NotAuthorized();
-                return null;
-            }
-
-            var product = call.Data.ShopProducts.FirstOrDefault(p => p.Id == id && seller.Shops.Any(s => s.Id == p.ShopId));
-            if (product == null)
-                refusal = Reply(false, "محصول مورد نظر یافت نشد");
-            return product;
-        }
+        private static ShopProduct SellerShopProduct(SellerCall call, AuthorizeCall authorizeCall, int id, out string refusal) =>
+            SellerProduct(call, authorizeCall, seller => call.Data.ShopProducts.FirstOrDefault(p => p.Id == id && seller.Shops.Any(s => s.Id == p.ShopId)),
+                out refusal);
 
         /// <summary>
         /// A catalogue product one of the shops of these credentials sells, else null with the refusal to send.
         /// </summary>
-        private static CatalogueProduct SellerCatalogueProduct(SellerCall call, AuthorizeCall authorizeCall, int productId, out string refusal)
-        {
-            refusal = null;
-            var seller = call.CheckAuthorize(authorizeCall);
-            if (seller == null)
-            {
-                refusal = NotAuthorized();
-                return null;
-            }
-
-            if (!call.Data.ShopProducts.Any(p => p.ProductId == productId && seller.Shops.Any(s => s.Id == p.ShopId)))
-            {
-                refusal = Reply(false, "محصول مورد نظر یافت نشد");
-                return null;
-            }
-            return call.Data.CatalogueProducts.First(p => p.Id == productId);
-        }
+        private static CatalogueProduct SellerCatalogueProduct(SellerCall call, AuthorizeCall authorizeCall, int productId, out string refusal) =>
+            SellerProduct(call, authorizeCall, seller => call.Data.ShopProducts.Any(p => p.ProductId == productId && seller.Shops.Any(s => s.Id == p.ShopId))
+                ? call.Data.CatalogueProducts.First(p => p.Id == productId)
+                : null, out refusal);
 
         private static CatalogueProduct CatalogueProductOf(SellerCall call, ShopProduct product) =>
             call.Data.CatalogueProducts.First(p => p.Id == product.ProductId);
@@ -697,25 +647,13 @@ namespace SellerServer
         }
 
         /// <summary>
-        /// Keeps the picture's bytes and adds its address to the product; false when the text is no base64.
+        /// Keeps the picture's bytes and adds its address and title to the product; false when the text is no base64.
         /// </summary>
         private static bool KeepProductPicture(SellerCall call, CatalogueProduct product, string base64, string title)
         {
-            byte[] bytes;
-            try
-            {
-                bytes = Convert.FromBase64String(base64 ?? "");
-            }
-            catch (FormatException)
-            {
-                return false;
-            }
-            if (bytes.Length == 0)
+            if (!KeepPicture(call.Data.ProductPictures, product.Images, ProductPictureSite + product.Id, base64))
                 return false;
 
-            var address = ProductPictureSite + product.Id + "-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".jpg";
-            call.Data.ProductPictures[address] = bytes;
-            product.Images.Add(address);
             product.ImageTitles.Add(title);
             return true;
         }

@@ -44,7 +44,7 @@ namespace BrilaVel.View.Order
             // which gives each row's controls an identifier tied to its product.
             productImage.SetBinding(Element.AutomationIdProperty, "Id");
             productImage.SetBinding(CachedImage.SourceProperty, "Image");
-            // Tapping the picture, not the whole row, is what selects the item.
+            // Tapping the picture opens the product's edit page, as tapping the row does.
             var imageTap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
             imageTap.Tapped += TapGestureRecognizer_OnTapped;
             productImage.GestureRecognizers.Add(imageTap);

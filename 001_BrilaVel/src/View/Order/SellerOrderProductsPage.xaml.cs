@@ -107,13 +107,6 @@ namespace BrilaVel.View.Order
             AppUtility.PopPage(this);
         }
 
-        /// <summary>
-        /// The XAML's list is replaced by BuildLayout, so nothing raises this.
-        /// </summary>
-        private void FrameOrderProductItem_OnTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
-        {
-        }
-
         private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
         {
             // The product id is carried in the tapped image's AutomationId.

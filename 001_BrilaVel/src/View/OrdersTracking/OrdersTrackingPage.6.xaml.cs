@@ -1,6 +1,7 @@
 using System.Net.Http;
 
 using Xamarin.Forms;
+using Plugin.FirebasePushNotification;
 using Acr.UserDialogs;
 using Newtonsoft.Json;
 using WelbeTra.Dto.Seller;

@@ -1,21 +1,19 @@
-using System;
 using Syncfusion.ListView.XForms;
-using Syncfusion.XForms.Cards;
 using Xamarin.Forms;
 
 namespace BrilaVel.View.ProductsTracking
 {
     /// <summary>
     /// The item templates that InitializeComponent and the card builders ask for: each forwards to
-    /// a builder of this page, except the preparation and on-delivery cards, built here.
+    /// a builder of this page; the preparation and on-delivery cards are the shared factor card.
     /// </summary>
     public partial class ProductsTrackingPage
     {
         private object LoadQueueItemTemplate() => CreateQueueItemTemplate().CreateContent();
 
-        private object LoadPreparationItemTemplate() => CreateStageItem(BtnPreparationDetail_OnClicked);
+        private object LoadPreparationItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateImageItemTemplate(), BtnPreparationDetail_OnClicked);
 
-        private object LoadOnDeliveryItemTemplate() => CreateStageItem(BtnOnDeliveryDetail_OnClicked);
+        private object LoadOnDeliveryItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateImageItemTemplate(), BtnOnDeliveryDetail_OnClicked);
 
         private object LoadFinalSaleItemTemplate() => CreateFinalSaleItemTemplate().CreateContent();
 
@@ -26,76 +24,5 @@ namespace BrilaVel.View.ProductsTracking
         private object LoadFinalSaleImageCell() => CreateProductImageTemplate().CreateContent();
 
         private object LoadCanceledImageTemplate() => CreateProductImageTemplate().CreateContent();
-
-        /// <summary>
-        /// One factor card in the style of the queue card: Id and delivery date, insert date, the
-        /// image strip, then the "جزئیات" button (the Id in its AutomationId) and the price.
-        /// </summary>
-        private ViewCell CreateStageItem(EventHandler detailClicked)
-        {
-            var boldFont = GetBoldFont();
-
-            var factorLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Start, TextColor = Color.Black };
-            factorLabel.SetBinding(Label.TextProperty, new Binding("Id", stringFormat: "فاکتور : {0}"));
-
-            var deliveryLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End, TextColor = Color.Black };
-            deliveryLabel.SetBinding(Label.TextProperty, new Binding("DeliveryDateStr", stringFormat: " تحویل : {0}"));
-
-            var insertDateLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End };
-            insertDateLabel.SetBinding(Label.TextProperty, new Binding("PersianInsertDateStr", stringFormat: " ثبت : {0}"));
-
-            var imagesList = new SfListView
-            {
-                AutoFitMode = AutoFitMode.DynamicHeight,
-                FlowDirection = FlowDirection.LeftToRight,
-                IsScrollBarVisible = false,
-                Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal,
-                SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple,
-                ItemTemplate = CreateImageItemTemplate()
-            };
-            imagesList.SetBinding(SfListView.ItemsSourceProperty, new Binding("ImagesList"));
-
-            var detailButton = new Button
-            {
-                Padding = new Thickness(0),
-                BackgroundColor = Color.White,
-                BorderColor = Color.WhiteSmoke,
-                BorderWidth = 2,
-                FontFamily = boldFont,
-                FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Button)),
-                HorizontalOptions = LayoutOptions.FillAndExpand,
-                Text = "جزئیات",
-                TextColor = Color.Black
-            };
-            detailButton.SetBinding(Element.AutomationIdProperty, new Binding("Id"));
-            detailButton.Clicked += detailClicked;
-
-            var priceLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End, TextColor = Color.Red };
-            priceLabel.SetBinding(Label.TextProperty, new Binding("Price", stringFormat: "{0:N0} تومان"));
-
-            var content = new StackLayout
-            {
-                Orientation = StackOrientation.Vertical,
-                Children =
-                {
-                    new StackLayout { Margin = new Thickness(10, 0), Orientation = StackOrientation.Horizontal, Children = { factorLabel, deliveryLabel } },
-                    new BoxView { Margin = new Thickness(10, 0), BackgroundColor = Color.LightGray, HeightRequest = 1 },
-                    new StackLayout { Margin = new Thickness(10, 0), Orientation = StackOrientation.Horizontal, Children = { insertDateLabel } },
-                    imagesList,
-                    new StackLayout
-                    {
-                        Margin = new Thickness(10),
-                        Orientation = StackOrientation.Horizontal,
-                        Children =
-                        {
-                            new StackLayout { HeightRequest = 25, Orientation = StackOrientation.Horizontal, Children = { detailButton } },
-                            priceLabel
-                        }
-                    }
-                }
-            };
-
-            return new ViewCell { View = new SfCardView { Margin = new Thickness(0), CornerRadius = new Thickness(0), Content = content } };
-        }
     }
 }

@@ -1,5 +1,4 @@
-using System.Threading.Tasks;
-using WelbeTra.Dto.Common;
+using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.Canceled
@@ -7,19 +6,18 @@ namespace BrilaVel.ViewModel.OrdersTracking.Canceled
     /// <summary>
     /// The active shop's canceled order factors, 20 per page.
     /// </summary>
-    public class FactorOrderCanceledViewModel : FactorOrderListViewModel<FactorOrderCanceledDto>
+    public class FactorOrderCanceledViewModel : PagedListViewModel<FactorOrderCanceledDto>
     {
-        public Library.ObservableRangeCollection<FactorOrderCanceledDto> FactorOrderCanceledCollection => Collection;
-
-        protected override object CreateCaller(int shopId, AuthorizeCall authorizeCall)
+        // There is no canceled caller DTO: the queue's carries the same shop and AuthorizeCall.
+        public FactorOrderCanceledViewModel()
+            : base(App.ServiceManager.GetFactorOrderCanceledAsync, new FactorOrderQueueCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
         {
-            // There is no canceled caller DTO: the queue's carries the same shop and AuthorizeCall.
-            return new FactorOrderQueueCallerDto { ShopId = shopId, AuthorizeCall = authorizeCall };
         }
 
-        protected override Task<ResultValue> GetPageAsync(PagingDto pagingDto)
-        {
-            return App.ServiceManager.GetFactorOrderCanceledAsync(pagingDto);
-        }
+        public ObservableRangeCollection<FactorOrderCanceledDto> FactorOrderCanceledCollection => Collection;
     }
 }

@@ -1,5 +1,4 @@
-using System.Threading.Tasks;
-using WelbeTra.Dto.Common;
+using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.FinalSale
@@ -7,19 +6,18 @@ namespace BrilaVel.ViewModel.OrdersTracking.FinalSale
     /// <summary>
     /// The active shop's order factors finally sold, 20 per page.
     /// </summary>
-    public class FactorOrderFinalSaleViewModel : FactorOrderListViewModel<FactorOrderFinalSaleDto>
+    public class FactorOrderFinalSaleViewModel : PagedListViewModel<FactorOrderFinalSaleDto>
     {
-        public Library.ObservableRangeCollection<FactorOrderFinalSaleDto> FactorOrderFinalSaleCollection => Collection;
-
-        protected override object CreateCaller(int shopId, AuthorizeCall authorizeCall)
+        // The filters of the caller are left at their defaults.
+        public FactorOrderFinalSaleViewModel()
+            : base(App.ServiceManager.GetFactorOrderFinalSaleAsync, new FactorOrderFinalSaleCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
         {
-            // The filters of the caller are left at their defaults.
-            return new FactorOrderFinalSaleCallerDto { ShopId = shopId, AuthorizeCall = authorizeCall };
         }
 
-        protected override Task<ResultValue> GetPageAsync(PagingDto pagingDto)
-        {
-            return App.ServiceManager.GetFactorOrderFinalSaleAsync(pagingDto);
-        }
+        public ObservableRangeCollection<FactorOrderFinalSaleDto> FactorOrderFinalSaleCollection => Collection;
     }
 }

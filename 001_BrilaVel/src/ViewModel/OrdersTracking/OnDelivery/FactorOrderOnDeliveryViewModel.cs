@@ -1,5 +1,4 @@
-using System.Threading.Tasks;
-using WelbeTra.Dto.Common;
+using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.OnDelivery
@@ -7,18 +6,17 @@ namespace BrilaVel.ViewModel.OrdersTracking.OnDelivery
     /// <summary>
     /// The active shop's order factors on delivery, 20 per page.
     /// </summary>
-    public class FactorOrderOnDeliveryViewModel : FactorOrderListViewModel<FactorOrderOnDeliveryDto>
+    public class FactorOrderOnDeliveryViewModel : PagedListViewModel<FactorOrderOnDeliveryDto>
     {
-        public Library.ObservableRangeCollection<FactorOrderOnDeliveryDto> FactorOrderOnDeliveryCollection => Collection;
-
-        protected override object CreateCaller(int shopId, AuthorizeCall authorizeCall)
+        public FactorOrderOnDeliveryViewModel()
+            : base(App.ServiceManager.GetFactorOrderOnDeliveryAsync, new FactorOrderOnDeliveryCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
         {
-            return new FactorOrderOnDeliveryCallerDto { ShopId = shopId, AuthorizeCall = authorizeCall };
         }
 
-        protected override Task<ResultValue> GetPageAsync(PagingDto pagingDto)
-        {
-            return App.ServiceManager.GetFactorOrderOnDeliveryAsync(pagingDto);
-        }
+        public ObservableRangeCollection<FactorOrderOnDeliveryDto> FactorOrderOnDeliveryCollection => Collection;
     }
 }

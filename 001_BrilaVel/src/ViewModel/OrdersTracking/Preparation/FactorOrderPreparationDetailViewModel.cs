@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Threading.Tasks;
+using BrilaVel.Library;
 using BrilaVel.Model;
-using WelbeTra.Dto.Common;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.Preparation
@@ -10,43 +9,35 @@ namespace BrilaVel.ViewModel.OrdersTracking.Preparation
     /// <summary>
     /// The lines of one order factor under preparation.
     /// </summary>
-    public class FactorOrderPreparationDetailViewModel : FactorOrderDetailViewModel<FactorOrderPreparationDetailDto, FactorOrderPreparationDetail>
+    public class FactorOrderPreparationDetailViewModel : FactorDetailViewModel<FactorOrderPreparationDetailDto, FactorOrderPreparationDetail>
     {
-        public FactorOrderPreparationDetailViewModel(int factorId) : base(factorId, nameof(FactorOrderPreparationDetailCollection))
+        public FactorOrderPreparationDetailViewModel(int factorId)
+            : base(nameof(FactorOrderPreparationDetailCollection), () => App.ServiceManager.GetFactorOrderPreparationDetailAsync(new FactorOrderPreparationDetailCallerDto
+                {
+                    FactorId = factorId,
+                    ShopId = AppUtility.GetActiveSellerSummery().Id,
+                    AuthorizeCall = AppUtility.GetAuthorizeCall()
+                }),
+                x => new FactorOrderPreparationDetail
+                {
+                    Id = x.Id,
+                    FactorId = x.FactorId,
+                    ProductOrderId = x.ProductOrderId,
+                    Fie = x.Fie,
+                    Price = x.Price,
+                    Count = x.Count,
+                    CountSupplied = x.CountSupplied,
+                    Score = x.Score,
+                    Name = x.Name,
+                    Image = x.Image,
+                    Items = x.Items ?? new List<string>(),
+                    Description = x.Description,
+                    CustomerDescription = x.CustomerDescription,
+                    SupportDescription = x.SupportDescription
+                })
         {
         }
 
         public ObservableCollection<FactorOrderPreparationDetail> FactorOrderPreparationDetailCollection => Collection;
-
-        protected override Task<ResultValue> GetDetailAsync(int factorId, int shopId, AuthorizeCall authorizeCall)
-        {
-            return App.ServiceManager.GetFactorOrderPreparationDetailAsync(new FactorOrderPreparationDetailCallerDto()
-            {
-                FactorId = factorId,
-                ShopId = shopId,
-                AuthorizeCall = authorizeCall
-            });
-        }
-
-        protected override FactorOrderPreparationDetail ToModel(FactorOrderPreparationDetailDto x)
-        {
-            return new FactorOrderPreparationDetail()
-            {
-                Id = x.Id,
-                FactorId = x.FactorId,
-                ProductOrderId = x.ProductOrderId,
-                Fie = x.Fie,
-                Price = x.Price,
-                Count = x.Count,
-                CountSupplied = x.CountSupplied,
-                Score = x.Score,
-                Name = x.Name,
-                Image = x.Image,
-                Items = x.Items ?? new List<string>(),
-                Description = x.Description,
-                CustomerDescription = x.CustomerDescription,
-                SupportDescription = x.SupportDescription
-            };
-        }
     }
 }

@@ -1,5 +1,4 @@
-using System.Threading.Tasks;
-using WelbeTra.Dto.Common;
+using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.Preparation
@@ -7,18 +6,17 @@ namespace BrilaVel.ViewModel.OrdersTracking.Preparation
     /// <summary>
     /// The active shop's order factors under preparation, 20 per page.
     /// </summary>
-    public class FactorOrderPreparationViewModel : FactorOrderListViewModel<FactorOrderPreparationDto>
+    public class FactorOrderPreparationViewModel : PagedListViewModel<FactorOrderPreparationDto>
     {
-        public Library.ObservableRangeCollection<FactorOrderPreparationDto> FactorOrderPreparationCollection => Collection;
-
-        protected override object CreateCaller(int shopId, AuthorizeCall authorizeCall)
+        public FactorOrderPreparationViewModel()
+            : base(App.ServiceManager.GetFactorOrderPreparationAsync, new FactorOrderPreparationCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
         {
-            return new FactorOrderPreparationCallerDto { ShopId = shopId, AuthorizeCall = authorizeCall };
         }
 
-        protected override Task<ResultValue> GetPageAsync(PagingDto pagingDto)
-        {
-            return App.ServiceManager.GetFactorOrderPreparationAsync(pagingDto);
-        }
+        public ObservableRangeCollection<FactorOrderPreparationDto> FactorOrderPreparationCollection => Collection;
     }
 }

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
+using BrilaVel.Library;
 using BrilaVel.Model;
-using WelbeTra.Dto.Common;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.Queue
@@ -12,46 +11,38 @@ namespace BrilaVel.ViewModel.OrdersTracking.Queue
     /// The lines of one order factor waiting for confirmation, with the seller's local edits to
     /// availability and notes. The page sends those edits when the factor is confirmed.
     /// </summary>
-    public class FactorOrderQueueDetailViewModel : FactorOrderDetailViewModel<FactorOrderQueueDetailDto, FactorOrderQueueDetail>
+    public class FactorOrderQueueDetailViewModel : FactorDetailViewModel<FactorOrderQueueDetailDto, FactorOrderQueueDetail>
     {
-        public FactorOrderQueueDetailViewModel(int factorId) : base(factorId, nameof(FactorOrderQueueDetailCollection))
+        public FactorOrderQueueDetailViewModel(int factorId)
+            : base(nameof(FactorOrderQueueDetailCollection), () => App.ServiceManager.GetFactorOrderQueueDetailAsync(new FactorOrderQueueDetailCallerDto
+                {
+                    FactorId = factorId,
+                    ShopId = AppUtility.GetActiveSellerSummery().Id,
+                    AuthorizeCall = AppUtility.GetAuthorizeCall()
+                }),
+                x => new FactorOrderQueueDetail
+                {
+                    Id = x.Id,
+                    FactorId = x.FactorId,
+                    ProductOrderId = x.ProductOrderId,
+                    Fie = x.Fie,
+                    Price = x.Price,
+                    Count = x.Count,
+                    CountSupplied = x.CountSupplied,
+                    Score = x.Score,
+                    Name = x.Name,
+                    Image = x.Image,
+                    Items = x.Items ?? new List<string>(),
+                    Description = x.Description,
+                    CustomerDescription = x.CustomerDescription,
+                    SupportDescription = x.SupportDescription,
+                    IsEditable = x.IsEditable,
+                    IsAvailable = x.IsAvailable
+                })
         {
         }
 
         public ObservableCollection<FactorOrderQueueDetail> FactorOrderQueueDetailCollection => Collection;
-
-        protected override Task<ResultValue> GetDetailAsync(int factorId, int shopId, AuthorizeCall authorizeCall)
-        {
-            return App.ServiceManager.GetFactorOrderQueueDetailAsync(new FactorOrderQueueDetailCallerDto()
-            {
-                FactorId = factorId,
-                ShopId = shopId,
-                AuthorizeCall = authorizeCall
-            });
-        }
-
-        protected override FactorOrderQueueDetail ToModel(FactorOrderQueueDetailDto x)
-        {
-            return new FactorOrderQueueDetail()
-            {
-                Id = x.Id,
-                FactorId = x.FactorId,
-                ProductOrderId = x.ProductOrderId,
-                Fie = x.Fie,
-                Price = x.Price,
-                Count = x.Count,
-                CountSupplied = x.CountSupplied,
-                Score = x.Score,
-                Name = x.Name,
-                Image = x.Image,
-                Items = x.Items ?? new List<string>(),
-                Description = x.Description,
-                CustomerDescription = x.CustomerDescription,
-                SupportDescription = x.SupportDescription,
-                IsEditable = x.IsEditable,
-                IsAvailable = x.IsAvailable
-            };
-        }
 
         /// <summary>
         /// Gives every line the same availability and rebuilds the collection around the same

@@ -1,5 +1,4 @@
-using System.Threading.Tasks;
-using WelbeTra.Dto.Common;
+using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.OrdersTracking.Queue
@@ -7,18 +6,17 @@ namespace BrilaVel.ViewModel.OrdersTracking.Queue
     /// <summary>
     /// The active shop's order factors waiting for confirmation, 20 per page.
     /// </summary>
-    public class FactorOrderQueueViewModel : FactorOrderListViewModel<FactorOrderQueueDto>
+    public class FactorOrderQueueViewModel : PagedListViewModel<FactorOrderQueueDto>
     {
-        public Library.ObservableRangeCollection<FactorOrderQueueDto> FactorOrderQueueCollection => Collection;
-
-        protected override object CreateCaller(int shopId, AuthorizeCall authorizeCall)
+        public FactorOrderQueueViewModel()
+            : base(App.ServiceManager.GetFactorOrderQueueAsync, new FactorOrderQueueCallerDto
+            {
+                ShopId = AppUtility.GetActiveSellerSummery().Id,
+                AuthorizeCall = AppUtility.GetAuthorizeCall()
+            })
         {
-            return new FactorOrderQueueCallerDto { ShopId = shopId, AuthorizeCall = authorizeCall };
         }
 
-        protected override Task<ResultValue> GetPageAsync(PagingDto pagingDto)
-        {
-            return App.ServiceManager.GetFactorOrderQueueAsync(pagingDto);
-        }
+        public ObservableRangeCollection<FactorOrderQueueDto> FactorOrderQueueCollection => Collection;
     }
 }

@@ -5,10 +5,10 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.Canceled
 {
-    public class FactorProductCanceledDetailViewModel : FactorProductDetailViewModel<FactorProductCanceledDetailDto, FactorProductCanceledDetail>
+    public class FactorProductCanceledDetailViewModel : FactorDetailViewModel<FactorProductCanceledDetailDto, FactorProductCanceledDetail>
     {
         public FactorProductCanceledDetailViewModel(int factorId)
-            : base(() => App.ServiceManager.GetFactorProductCanceledDetailAsync(new FactorProductCanceledDetailCallerDto
+            : base(nameof(FactorProductCanceledDetailCollection), () => App.ServiceManager.GetFactorProductCanceledDetailAsync(new FactorProductCanceledDetailCallerDto
                 {
                     FactorId = factorId,
                     ShopId = AppUtility.GetActiveSellerSummery().Id,

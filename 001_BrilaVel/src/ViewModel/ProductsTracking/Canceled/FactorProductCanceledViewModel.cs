@@ -3,7 +3,7 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.Canceled
 {
-    public class FactorProductCanceledViewModel : FactorProductListViewModel<FactorProductCanceledDto>
+    public class FactorProductCanceledViewModel : PagedListViewModel<FactorProductCanceledDto>
     {
         public FactorProductCanceledViewModel()
             : base(App.ServiceManager.GetFactorProductCanceledAsync, new FactorProductCanceledCallerDto

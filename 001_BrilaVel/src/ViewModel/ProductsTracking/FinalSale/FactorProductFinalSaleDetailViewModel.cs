@@ -5,10 +5,10 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.FinalSale
 {
-    public class FactorProductFinalSaleDetailViewModel : FactorProductDetailViewModel<FactorProductFinalSaleDetailDto, FactorProductFinalSaleDetail>
+    public class FactorProductFinalSaleDetailViewModel : FactorDetailViewModel<FactorProductFinalSaleDetailDto, FactorProductFinalSaleDetail>
     {
         public FactorProductFinalSaleDetailViewModel(int factorId)
-            : base(() => App.ServiceManager.GetFactorProductFinalSaleDetailAsync(new FactorProductFinalSaleDetailCallerDto
+            : base(nameof(FactorProductFinalSaleDetailCollection), () => App.ServiceManager.GetFactorProductFinalSaleDetailAsync(new FactorProductFinalSaleDetailCallerDto
                 {
                     FactorId = factorId,
                     ShopId = AppUtility.GetActiveSellerSummery().Id,

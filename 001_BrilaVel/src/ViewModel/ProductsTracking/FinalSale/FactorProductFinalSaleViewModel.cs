@@ -3,7 +3,7 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.FinalSale
 {
-    public class FactorProductFinalSaleViewModel : FactorProductListViewModel<FactorProductFinalSaleDto>
+    public class FactorProductFinalSaleViewModel : PagedListViewModel<FactorProductFinalSaleDto>
     {
         public FactorProductFinalSaleViewModel()
             : base(App.ServiceManager.GetFactorProductFinalSaleAsync, new FactorProductFinalSaleCallerDto

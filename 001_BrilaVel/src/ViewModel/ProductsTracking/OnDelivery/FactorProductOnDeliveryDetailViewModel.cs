@@ -5,10 +5,10 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.OnDelivery
 {
-    public class FactorProductOnDeliveryDetailViewModel : FactorProductDetailViewModel<FactorProductOnDeliveryDetailDto, FactorProductOnDeliveryDetail>
+    public class FactorProductOnDeliveryDetailViewModel : FactorDetailViewModel<FactorProductOnDeliveryDetailDto, FactorProductOnDeliveryDetail>
     {
         public FactorProductOnDeliveryDetailViewModel(int factorId)
-            : base(() => App.ServiceManager.GetFactorProductOnDeliveryDetailAsync(new FactorProductOnDeliveryDetailCallerDto
+            : base(nameof(FactorProductOnDeliveryDetailCollection), () => App.ServiceManager.GetFactorProductOnDeliveryDetailAsync(new FactorProductOnDeliveryDetailCallerDto
                 {
                     FactorId = factorId,
                     ShopId = AppUtility.GetActiveSellerSummery().Id,

@@ -3,7 +3,7 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.OnDelivery
 {
-    public class FactorProductOnDeliveryViewModel : FactorProductListViewModel<FactorProductOnDeliveryDto>
+    public class FactorProductOnDeliveryViewModel : PagedListViewModel<FactorProductOnDeliveryDto>
     {
         public FactorProductOnDeliveryViewModel()
             : base(App.ServiceManager.GetFactorProductOnDeliveryAsync, new FactorProductOnDeliveryCallerDto

@@ -5,10 +5,10 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.Preparation
 {
-    public class FactorProductPreparationDetailViewModel : FactorProductDetailViewModel<FactorProductPreparationDetailDto, FactorProductPreparationDetail>
+    public class FactorProductPreparationDetailViewModel : FactorDetailViewModel<FactorProductPreparationDetailDto, FactorProductPreparationDetail>
     {
         public FactorProductPreparationDetailViewModel(int factorId)
-            : base(() => App.ServiceManager.GetFactorProductPreparationDetailAsync(new FactorProductPreparationDetailCallerDto
+            : base(nameof(FactorProductPreparationDetailCollection), () => App.ServiceManager.GetFactorProductPreparationDetailAsync(new FactorProductPreparationDetailCallerDto
                 {
                     FactorId = factorId,
                     ShopId = AppUtility.GetActiveSellerSummery().Id,

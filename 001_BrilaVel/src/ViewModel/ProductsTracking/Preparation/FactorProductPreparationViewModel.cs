@@ -3,7 +3,7 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.Preparation
 {
-    public class FactorProductPreparationViewModel : FactorProductListViewModel<FactorProductPreparationDto>
+    public class FactorProductPreparationViewModel : PagedListViewModel<FactorProductPreparationDto>
     {
         public FactorProductPreparationViewModel()
             : base(App.ServiceManager.GetFactorProductPreparationAsync, new FactorProductPreparationCallerDto

@@ -3,7 +3,7 @@ using WelbeTra.Dto.Seller;
 
 namespace BrilaVel.ViewModel.ProductsTracking.Queue
 {
-    public class FactorProductQueueViewModel : FactorProductListViewModel<FactorProductQueueDto>
+    public class FactorProductQueueViewModel : PagedListViewModel<FactorProductQueueDto>
     {
         public FactorProductQueueViewModel()
             : base(App.ServiceManager.GetFactorProductQueueAsync, new FactorProductQueueCallerDto

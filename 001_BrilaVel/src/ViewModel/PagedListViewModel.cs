@@ -1,21 +1,26 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
 using BrilaVel.Library;
 using WelbeTra.Dto.Common;
 using Xamarin.Forms;
 
-namespace BrilaVel.ViewModel.OrdersTracking
+namespace BrilaVel.ViewModel
 {
     /// <summary>
-    /// Loads the active shop's order factors of one stage, 20 per page, appending each page to one
-    /// collection. Each stage names its caller DTO, its service call and its collection.
+    /// Loads a list of the active shop (the factors of one stage, the order products of one group),
+    /// 20 per page, and appends each page to one collection. Each list gives its service call and
+    /// its caller DTO (sent as ExtraData).
     /// </summary>
-    public abstract class FactorOrderListViewModel<T> : INotifyPropertyChanged
+    public class PagedListViewModel<T> : INotifyPropertyChanged
     {
         #region Fields
+
+        private readonly Func<PagingDto, Task<ResultValue>> _getPage;
+        private readonly object _callerDto;
+        public Command<object> LoadMoreItemsCommand { get; set; }
 
         private bool _isBusy;
         private readonly int _count = 20;
@@ -25,8 +30,11 @@ namespace BrilaVel.ViewModel.OrdersTracking
 
         #region Ctor
 
-        protected FactorOrderListViewModel()
+        protected PagedListViewModel(Func<PagingDto, Task<ResultValue>> getPage, object callerDto)
         {
+            _getPage = getPage;
+            _callerDto = callerDto;
+
             // Not awaited, so the first page arrives after the constructor returns.
             GetDataFromServer(_page, _count);
 
@@ -36,8 +44,6 @@ namespace BrilaVel.ViewModel.OrdersTracking
         #endregion
 
         #region Viewmodel
-
-        public Command<object> LoadMoreItemsCommand { get; set; }
 
         protected ObservableRangeCollection<T> Collection { get; } = new ObservableRangeCollection<T>();
 
@@ -51,18 +57,11 @@ namespace BrilaVel.ViewModel.OrdersTracking
             }
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         #endregion
 
-        #region Stage
+        #region INotifyPropertyChanged Members Events
 
-        /// <summary>
-        /// The stage's caller DTO, sent as the page's ExtraData.
-        /// </summary>
-        protected abstract object CreateCaller(int shopId, AuthorizeCall authorizeCall);
-
-        protected abstract Task<ResultValue> GetPageAsync(PagingDto pagingDto);
+        public event PropertyChangedEventHandler PropertyChanged;
 
         #endregion
 
@@ -81,7 +80,6 @@ namespace BrilaVel.ViewModel.OrdersTracking
             {
                 IsBusy = true;
                 _page++;
-
                 await GetDataFromServer(_page, _count);
             }
             catch
@@ -101,30 +99,28 @@ namespace BrilaVel.ViewModel.OrdersTracking
         private async Task GetDataFromServer(int page, int count)
         {
             var dialog = AppUtility.GetDialog();
-
-            var pagingDto = new PagingDto()
-            {
-                ExtraData = CreateCaller(AppUtility.GetActiveSellerSummery().Id, AppUtility.GetAuthorizeCall()),
-                PageCount = count,
-                Page = page
-            };
+            var pagingDto = new PagingDto() { ExtraData = _callerDto, PageCount = count, Page = page };
 
             var progressDialog = dialog.Loading(title: "بارگذاری..");
-            var factorResult = await GetPageAsync(pagingDto);
+            var result = await _getPage(pagingDto);
             progressDialog?.Hide(); progressDialog?.Dispose();
 
             // A null result or a failed Status leaves the list as it is.
-            if (factorResult == null || !factorResult.Status)
+            if (result == null || !result.Status)
                 return;
 
-            Collection.AddRange(AppUtility.Deserialize<List<T>>(factorResult.ReturnData.ToString()));
+            Collection.AddRange(AppUtility.Deserialize<List<T>>(result.ReturnData.ToString()));
         }
 
         #endregion
+
+        #region EventCaller
 
         public void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        #endregion
     }
 }

@@ -5,17 +5,17 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
 using BrilaVel.Library;
 using WelbeTra.Dto.Common;
 
-namespace BrilaVel.ViewModel.OrdersTracking
+namespace BrilaVel.ViewModel
 {
     /// <summary>
-    /// Loads the lines of one order factor of the active shop into the stage's model. Each stage
-    /// names its service call, its mapping and its collection.
+    /// Loads the lines of one factor of a stage for the active shop and raises LoadDataCompleted
+    /// with their number. Each stage gives its collection's name, its service call and maps its
+    /// DTO to its model.
     /// </summary>
-    public abstract class FactorOrderDetailViewModel<TDto, TModel> : INotifyPropertyChanged
+    public class FactorDetailViewModel<TDto, TModel> : INotifyPropertyChanged
     {
         #region fields
 
@@ -30,12 +30,12 @@ namespace BrilaVel.ViewModel.OrdersTracking
         /// <summary>
         /// collectionName is the stage's collection property, which the page's XAML binds.
         /// </summary>
-        protected FactorOrderDetailViewModel(int factorId, string collectionName)
+        protected FactorDetailViewModel(string collectionName, Func<Task<ResultValue>> getDetail, Func<TDto, TModel> map)
         {
             _collectionName = collectionName;
 
-            // Not awaited. Until the server answers, the collection is empty.
-            GetDataFromServer(factorId);
+            // Not awaited: the lines and the event arrive after the page has subscribed.
+            GetDataFromServer(getDetail, map);
         }
 
         #endregion
@@ -60,35 +60,21 @@ namespace BrilaVel.ViewModel.OrdersTracking
 
         #endregion
 
-        #region Stage
-
-        protected abstract Task<ResultValue> GetDetailAsync(int factorId, int shopId, AuthorizeCall authorizeCall);
-
-        /// <summary>
-        /// Copies one DTO into the model field by field. Items must never be null: the model's
-        /// ItemsStr joins it.
-        /// </summary>
-        protected abstract TModel ToModel(TDto dto);
-
-        #endregion
-
         #region Data From Server
 
-        private async void GetDataFromServer(int factorId)
+        private async void GetDataFromServer(Func<Task<ResultValue>> getDetail, Func<TDto, TModel> map)
         {
             var dialog = AppUtility.GetDialog();
 
             var progressDialog = dialog.Loading(title: "بارگذاری..");
-            var detailResult = await GetDetailAsync(factorId, AppUtility.GetActiveSellerSummery().Id, AppUtility.GetAuthorizeCall());
+            var result = await getDetail();
             progressDialog?.Hide(); progressDialog?.Dispose();
 
             // A null result or a failed Status keeps the current collection and raises no event.
-            if (detailResult == null || !detailResult.Status)
+            if (result == null || !result.Status)
                 return;
 
-            var detailList = AppUtility.Deserialize<List<TDto>>(detailResult.ReturnData.ToString());
-
-            Collection = new ObservableCollection<TModel>(detailList.Select(ToModel));
+            Collection = new ObservableCollection<TModel>(AppUtility.Deserialize<List<TDto>>(result.ReturnData.ToString()).Select(map));
 
             RaiseLoadDataCompleted();
         }
