@@ -60,9 +60,4 @@ namespace Acr.UserDialogs
         Default,
         Number
     }
-
-    public enum MaskType
-    {
-        Black
-    }
 }

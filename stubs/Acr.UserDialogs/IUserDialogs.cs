@@ -10,9 +10,7 @@ namespace Acr.UserDialogs
         void Prompt(PromptConfig config);
         void Toast(string title, TimeSpan? dismissTimer = null);
         void Toast(ToastConfig config);
-        IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true, MaskType? maskType = null);
-        void ShowLoading(string title = null, MaskType? maskType = null);
-        void HideLoading();
+        IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true);
     }
 
     public interface IProgressDialog : IDisposable

@@ -8,8 +8,8 @@ namespace Acr.UserDialogs
 {
     public static class UserDialogs
     {
-        /// <summary>The dialogs of the phone stand-in; settable so another implementation can be plugged in.</summary>
-        public static IUserDialogs Instance { get; set; } = new UserDialogsImpl();
+        /// <summary>The dialogs of the phone stand-in.</summary>
+        public static IUserDialogs Instance { get; } = new UserDialogsImpl();
 
         public static void Init(Activity activity)
         {

@@ -7,8 +7,6 @@ namespace Acr.UserDialogs
 {
     internal class UserDialogsImpl : IUserDialogs
     {
-        private IProgressDialog _loading;
-
         public void Alert(AlertConfig config)
         {
             Headless.ShowDialog("alert", config.Title, config.Message, new[] { config.OkText }, (ok, text, index) => { });
@@ -38,7 +36,7 @@ namespace Acr.UserDialogs
             Toast(config.Message);
         }
 
-        public IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true, MaskType? maskType = null)
+        public IProgressDialog Loading(string title = null, Action onCancel = null, string cancelText = null, bool show = true)
         {
             var dialog = new ProgressDialog(title);
             if (show)
@@ -47,17 +45,6 @@ namespace Acr.UserDialogs
             }
 
             return dialog;
-        }
-
-        public void ShowLoading(string title = null, MaskType? maskType = null)
-        {
-            _loading ??= Loading(title);
-        }
-
-        public void HideLoading()
-        {
-            _loading?.Hide();
-            _loading = null;
         }
 
         private class ProgressDialog : IProgressDialog

@@ -9,19 +9,6 @@ namespace Android.Content
     }
 }
 
-namespace Android.Content.PM
-{
-    [Flags]
-    public enum ConfigChanges
-    {
-        Orientation = 0x80,
-        ScreenLayout = 0x100,
-        UiMode = 0x200,
-        ScreenSize = 0x400,
-        SmallestScreenSize = 0x800
-    }
-}
-
 namespace Android.OS
 {
     public class Bundle
@@ -47,9 +34,7 @@ namespace Android.Runtime
 {
     public enum JniHandleOwnership
     {
-        DoNotTransfer = 0,
-        TransferLocalRef = 1,
-        TransferGlobalRef = 2
+        DoNotTransfer = 0
     }
 
     public static class ResourceIdManager
@@ -63,7 +48,6 @@ namespace Android.Runtime
 namespace Android.App
 {
     using Android.Content;
-    using Android.Content.PM;
     using Android.OS;
     using Android.Runtime;
 
@@ -90,14 +74,8 @@ namespace Android.App
         {
         }
 
-        /// <summary>The hardware back button.</summary>
+        /// <summary>The hardware back button: closes the activity; it is the app's only one, so the app ends.</summary>
         public virtual void OnBackPressed()
-        {
-            Finish();
-        }
-
-        /// <summary>Closes the activity; it is the app's only one, so the app ends.</summary>
-        public virtual void Finish()
         {
             Xamarin.Forms.Platform.Android.MainLooper.Current?.End();
         }
@@ -112,9 +90,6 @@ namespace Android.App
     public sealed class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
         public bool MainLauncher { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
     }
 }

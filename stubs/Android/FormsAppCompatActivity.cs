@@ -21,7 +21,7 @@ namespace Xamarin.Forms.Platform.Android
         {
             _application = application;
             Application.Current = application;
-            MainLooper.Current.Idle += ShowPages;
+            MainLooper.Current.WorkDone += ShowPages;
             application.PropertyChanged += (sender, e) =>
             {
                 // A new main page replaces the whole screen, modal pages included.

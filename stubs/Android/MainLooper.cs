@@ -35,8 +35,11 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>Whether the app has ended (Quit, or back on the first page).</summary>
         public bool Ended { get; private set; }
 
-        /// <summary>Called each time the queue runs empty: the screen shows what the pages now are.</summary>
-        public event Action Idle;
+        /// <summary>
+        /// Called after each piece of UI work: the screen shows what the pages now are, as Android's does, before the
+        /// next queued work (such as a reply) runs.
+        /// </summary>
+        public event Action WorkDone;
 
         public void End()
         {
@@ -92,19 +95,12 @@ namespace Xamarin.Forms.Platform.Android
             {
                 var start = _clock.Elapsed;
                 var lastWork = start;
-                var idleSent = false;
                 while (!Ended && _clock.Elapsed - start < max)
                 {
                     if (RunOne())
                     {
+                        Run(() => WorkDone?.Invoke());
                         lastWork = _clock.Elapsed;
-                        idleSent = false;
-                        continue;
-                    }
-                    if (!idleSent)
-                    {
-                        idleSent = true;
-                        Run(() => Idle?.Invoke());
                         continue;
                     }
                     var waited = _clock.Elapsed - lastWork;

@@ -22,11 +22,8 @@ namespace FFImageLoading.Forms
         public ImageSource ErrorPlaceholder { get; set; }
         public TimeSpan? CacheDuration { get; set; }
         public CacheType? CacheType { get; set; }
-        public double DownsampleHeight { get; set; }
-        public double DownsampleWidth { get; set; }
         public bool DownsampleToViewSize { get; set; }
         public bool DownsampleUseDipUnits { get; set; }
-        public int? LoadingDelay { get; set; }
 
         public event EventHandler<CachedImageEvents.SuccessEventArgs> Success;
 

@@ -1,14 +1,8 @@
-// Stand-in for Microsoft.AppCenter.Analytics (not served here): an event is only written to the log (standard error).
-using System;
-using System.Collections.Generic;
-
+// Stand-in for the namespace Microsoft.AppCenter.Analytics (not served here), which the app's files only name in a
+// `using`: one internal type makes the namespace exist.
 namespace Microsoft.AppCenter.Analytics
 {
-    public static class Analytics
+    internal static class NamespaceMarker
     {
-        public static void TrackEvent(string name, IDictionary<string, string> properties = null)
-        {
-            Console.Error.WriteLine("AppCenter event: " + name);
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Essentials' device information (the served package throws off a phone): the network state the
-// phone stand-in switches (Headless.Online) and the screen of a common 1080 x 2220 phone.
+// phone stand-in switches (Headless.Online) and the screen of a common 1080 x 2220 phone (its width and density).
 using Xamarin.Forms.Platform.Android;
 
 namespace Xamarin.Essentials
@@ -17,22 +17,19 @@ namespace Xamarin.Essentials
 
     public static class DeviceDisplay
     {
-        public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2220, 2.625);
+        public static DisplayInfo MainDisplayInfo => new DisplayInfo(1080, 2.625);
     }
 
     public readonly struct DisplayInfo
     {
-        public DisplayInfo(double width, double height, double density)
+        public DisplayInfo(double width, double density)
         {
             Width = width;
-            Height = height;
             Density = density;
         }
 
         /// <summary>In pixels.</summary>
         public double Width { get; }
-        /// <summary>In pixels.</summary>
-        public double Height { get; }
         public double Density { get; }
     }
 }

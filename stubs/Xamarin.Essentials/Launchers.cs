@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Essentials' PhoneDialer, Browser, Launcher and Share (the served package throws off a phone):
+// Stand-in for Xamarin.Essentials' PhoneDialer, Browser and Share (the served package throws off a phone):
 // there are no other apps here, so what the app asks for is told to the phone stand-in through Headless.Notice.
 using System;
 using System.Linq;
@@ -45,21 +45,10 @@ namespace Xamarin.Essentials
 
     public enum BrowserLaunchMode
     {
-        SystemPreferred,
-        External
     }
 
     public class BrowserLaunchOptions
     {
-    }
-
-    public static class Launcher
-    {
-        public static Task OpenAsync(Uri uri)
-        {
-            Headless.Notice("open: " + uri);
-            return Task.CompletedTask;
-        }
     }
 
     public static class Share

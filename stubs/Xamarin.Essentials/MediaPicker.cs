@@ -29,18 +29,16 @@ namespace Xamarin.Essentials
 
     public class FileResult
     {
+        private readonly string _fullPath;
+
         public FileResult(string fullPath)
         {
-            FullPath = fullPath;
+            _fullPath = fullPath;
         }
-
-        public string FullPath { get; }
-
-        public string FileName => Path.GetFileName(FullPath);
 
         public Task<Stream> OpenReadAsync()
         {
-            return Task.FromResult<Stream>(File.OpenRead(FullPath));
+            return Task.FromResult<Stream>(File.OpenRead(_fullPath));
         }
     }
 }

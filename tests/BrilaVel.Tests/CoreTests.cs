@@ -88,13 +88,15 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
-        public void AdsTab_ShowsAPageAndLoadsMore()
+        public void AdsTab_ShowsAPageLoadsMore_AndAnAdOpensItsLink()
         {
             using var app = AppRun.SignIn();
             app.Do($"tap {app.Find("تبلیغات")}");
             Assert.Contains("List: 20 rows", app.Screen);
             app.Do($"more {app.Find("List:")}");
             Assert.Contains("List: 25 rows", app.Screen);
+            Assert.Contains("browser: https://seller-shop.example/folio/ads/1", app.Do($"tap {app.Find("آگهی شماره 1")}"));
+            Assert.DoesNotContain("browser:", app.Do($"tap {app.Find("آگهی شماره 2")}"));
         }
 
         [Fact]
@@ -103,6 +105,7 @@ namespace BrilaVel.Tests
             using var app = AppRun.SignIn();
             app.Do($"tap {app.Find("پروفایل")}");
             app.Do($"tap {app.Find("uF013")}");
+            Assert.Contains("Label: App Version: 2.7", app.Screen);
             Assert.Contains("browser: https://sellers-portal.example/folio/index/helpseller", app.Do($"tap {app.Find("راهنما")}"));
             Assert.Contains("browser: https://sellers-portal.example/app/chat", app.Do($"tap {app.Find("چت با ما")}"));
             Assert.Contains("dial: 03112345678", app.Do($"tap {app.Find("ارتباط با ما")}"));

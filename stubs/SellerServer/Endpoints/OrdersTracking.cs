@@ -48,7 +48,7 @@ namespace SellerServer
         public static string GetFactorOrderCanceledDetailAsync(SellerCall call) => OrderFactorLines(call, FactorStage.Canceled);
 
         /// <summary>
-        /// The seller's answers to queued lines (see CommitFactorQueue); an empty list is refused.
+        /// The seller's answers to queued lines (see CommitFactorQueue).
         /// </summary>
         public static string CommitFactorOrderQueueDetailAsync(SellerCall call)
         {
@@ -56,10 +56,7 @@ namespace SellerServer
             if (seller == null)
                 return NotAuthorized();
 
-            var answers = call.Read<List<CommitFactorOrderQueueDetailCallerDto>>() ?? new List<CommitFactorOrderQueueDetailCallerDto>();
-            if (answers.Count == 0)
-                return Reply(false, "هیچ کالایی ارسال نشده است");
-
+            var answers = call.Read<List<CommitFactorOrderQueueDetailCallerDto>>();
             return CommitFactorQueue(seller, call.Data.OrderFactors, answers.Select(a => (a.FactorOrderDetailId, a.IsAvailable, a.ShopDescription)),
                 "سفارش تایید شد و به مرحله آماده سازی رفت");
         }

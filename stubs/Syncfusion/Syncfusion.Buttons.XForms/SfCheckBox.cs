@@ -1,16 +1,11 @@
-// Stand-in for Syncfusion SfButton and SfCheckBox (Syncfusion.Buttons.XForms, not served here). The check box
+// Stand-in for Syncfusion SfCheckBox (Syncfusion.Buttons.XForms, not served here). The check box
 // holds a two-way, three-state IsChecked and shows its Text in a Label; the phone stand-in taps it with Toggle().
 // Colours and fonts are only kept.
 using Xamarin.Forms;
 
 namespace Syncfusion.XForms.Buttons
 {
-    public class SfButton : ContentView
-    {
-        public string FontFamily { get; set; }
-    }
-
-    public class SfCheckBox : SfButton
+    public class SfCheckBox : ContentView
     {
         public static readonly BindableProperty IsCheckedProperty = BindableProperty.Create(
             nameof(IsChecked), typeof(bool?), typeof(SfCheckBox), false, BindingMode.TwoWay);
@@ -38,6 +33,7 @@ namespace Syncfusion.XForms.Buttons
         }
 
         public bool IsThreeState { get; set; }
+        public string FontFamily { get; set; }
 
         public string Text
         {

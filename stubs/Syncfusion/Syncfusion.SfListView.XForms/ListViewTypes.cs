@@ -8,7 +8,6 @@ namespace Syncfusion.ListView.XForms
 {
     public enum AutoFitMode
     {
-        None,
         Height,
         DynamicHeight
     }
@@ -44,14 +43,12 @@ namespace Syncfusion.ListView.XForms
 
     public class ItemSelectionChangedEventArgs : EventArgs
     {
-        public ItemSelectionChangedEventArgs(IList<object> addedItems, IList<object> removedItems)
+        public ItemSelectionChangedEventArgs(IList<object> addedItems)
         {
             AddedItems = addedItems;
-            RemovedItems = removedItems;
         }
 
         public IList<object> AddedItems { get; }
-        public IList<object> RemovedItems { get; }
     }
 
     public class ItemDoubleTappedEventArgs : EventArgs

@@ -14,20 +14,6 @@ namespace Syncfusion.ListView.XForms.Helpers
     }
 }
 
-namespace Syncfusion.SfListView.XForms
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace Syncfusion.SfPopupLayout.XForms.Enums
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace Syncfusion.XForms.Rotator
 {
     internal static class NamespaceMarker

@@ -18,10 +18,6 @@ namespace Syncfusion.ListView.XForms
             nameof(ItemsSource), typeof(IEnumerable), typeof(SfListView), null,
             propertyChanged: (b, o, n) => ((SfListView)b).OnItemsSourceChanged((IEnumerable)o, (IEnumerable)n));
 
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(
-            nameof(SelectedItem), typeof(object), typeof(SfListView), null, BindingMode.TwoWay,
-            propertyChanged: (b, o, n) => ((SfListView)b).OnSelectedItemChanged(o, n));
-
         public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(
             nameof(IsBusy), typeof(bool), typeof(SfListView), false);
 
@@ -33,6 +29,7 @@ namespace Syncfusion.ListView.XForms
 
         private readonly StackLayout _rows = new StackLayout { Spacing = 0 };
         private DataTemplate _itemTemplate;
+        private object _selectedItem;
 
         public SfListView()
         {
@@ -58,21 +55,17 @@ namespace Syncfusion.ListView.XForms
             }
         }
 
+        /// <summary>Selecting another item raises SelectionChanged.</summary>
         public object SelectedItem
         {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-
-        /// <summary>The index of SelectedItem in ItemsSource, -1 when none; setting it selects that item.</summary>
-        public int SelectedIndex
-        {
-            get => IndexOf(SelectedItem);
+            get => _selectedItem;
             set
             {
-                var items = Items();
-                if (value >= 0 && value < items.Count)
-                    SelectedItem = items[value];
+                if (Equals(value, _selectedItem))
+                    return;
+                _selectedItem = value;
+                var added = value == null ? new List<object>() : new List<object> { value };
+                SelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(added));
             }
         }
 
@@ -102,7 +95,6 @@ namespace Syncfusion.ListView.XForms
         public Thickness ItemSpacing { get; set; }
         public bool IsScrollBarVisible { get; set; } = true;
         public bool IsScrollingEnabled { get; set; } = true;
-        public Color SelectionBackgroundColor { get; set; }
         public DataTemplate SelectedItemTemplate { get; set; }
         public LayoutBase LayoutManager { get; set; }
 
@@ -174,21 +166,9 @@ namespace Syncfusion.ListView.XForms
             return row;
         }
 
-        private void OnSelectedItemChanged(object oldValue, object newValue)
-        {
-            var added = newValue == null ? new List<object>() : new List<object> { newValue };
-            var removed = oldValue == null ? new List<object>() : new List<object> { oldValue };
-            SelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(added, removed));
-        }
-
         private IList<object> Items()
         {
             return ItemsSource?.Cast<object>().ToList() ?? new List<object>();
-        }
-
-        private int IndexOf(object item)
-        {
-            return item == null ? -1 : Items().IndexOf(item);
         }
     }
 }

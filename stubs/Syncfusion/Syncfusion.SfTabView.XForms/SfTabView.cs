@@ -30,10 +30,9 @@ namespace Syncfusion.XForms.TabView
             {
                 if (value == _selectedIndex || value < 0 || value >= Items.Count)
                     return;
-                var previous = _selectedIndex < Items.Count ? Items[_selectedIndex] : null;
                 _selectedIndex = value;
                 ShowSelected();
-                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(value, Items[value].Title, previous));
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(value, Items[value].Title));
             }
         }
 
@@ -101,33 +100,17 @@ namespace Syncfusion.XForms.TabView
         public double TitleFontSize { get; set; }
     }
 
-    /// <summary>The tab written in XAML: its child is its Content and HeaderText is its Title.</summary>
-    [ContentProperty(nameof(Content))]
-    public class TabItem : SfTabItem
-    {
-        public string HeaderText
-        {
-            get => Title;
-            set => Title = value;
-        }
-    }
-
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(int index, string name, object previousValue)
+        public SelectionChangedEventArgs(int index, string name)
         {
             Index = index;
-            NewIndex = index;
             Name = name;
-            PreviousValue = previousValue;
         }
 
         public int Index { get; }
-        public int NewIndex { get; }
         /// <summary>The Title of the selected tab.</summary>
         public string Name { get; }
-        /// <summary>The tab that was selected before.</summary>
-        public object PreviousValue { get; }
     }
 
     public class SelectionIndicatorSettings

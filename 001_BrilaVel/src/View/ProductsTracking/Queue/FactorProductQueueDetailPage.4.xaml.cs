@@ -227,8 +227,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
                 }
             };
             btnProductDesc.SetBinding(Element.AutomationIdProperty, new Binding("Id"));
-            // The edit button is hidden on lines that are not editable, which matches the check in
-            // AddItem_Clicked.
+            // The edit button is hidden on lines that are not editable.
             btnProductDesc.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsEditable"));
             btnProductDesc.Clicked += BtnProductDesc_OnClicked;
             scoreRow.Children.Add(btnProductDesc);
