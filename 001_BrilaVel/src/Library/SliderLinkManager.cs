@@ -6,17 +6,15 @@ namespace BrilaVel.Library
 {
     /// <summary>
     /// Opens what a slider or an ad links to. The seller app has no screens for the shop's customers'
-    /// products, news or shops, so only address links lead somewhere.
+    /// products, news or shops, so only address links lead somewhere and the navigation is not needed.
     /// </summary>
     public class SliderLinkManager
     {
         private readonly AppLink _appLink;
-        private readonly INavigation _navigation;
 
         public SliderLinkManager(AppLink appLink, INavigation navigation)
         {
             _appLink = appLink;
-            _navigation = navigation;
         }
 
         public async void Interpretation()
