@@ -31,17 +31,14 @@ namespace SellerServer
             AuthorizeText == null ? null : JsonConvert.DeserializeObject<AuthorizeCall>(AuthorizeText);
 
         /// <summary>
-        /// The seller these credentials belong to, or null. The previous password is accepted too:
-        /// after a password change the app keeps sending the old one until the next sign-in.
+        /// The seller these credentials belong to, or null.
         /// </summary>
         public SellerAccount CheckAuthorize(AuthorizeCall authorizeCall)
         {
             if (authorizeCall == null)
                 return null;
 
-            return Data.Sellers.FirstOrDefault(s => s.User == authorizeCall.User &&
-                                                    (s.Pass == authorizeCall.Pass ||
-                                                     (s.PreviousPass != null && s.PreviousPass == authorizeCall.Pass)));
+            return Data.Sellers.FirstOrDefault(s => s.User == authorizeCall.User && s.Pass == authorizeCall.Pass);
         }
     }
 }

@@ -22,10 +22,6 @@ namespace SellerServer
         public string User { get; set; }
         public string Pass { get; set; }
 
-        /// <summary>
-        /// The password before the last change, still accepted in an AuthorizeCall.
-        /// </summary>
-        public string PreviousPass { get; set; }
         public string FName { get; set; }
         public string LName { get; set; }
 
@@ -34,8 +30,6 @@ namespace SellerServer
         /// </summary>
         public Dictionary<int, bool> Permission { get; set; } = new Dictionary<int, bool>();
         public List<SellerSummeryDto> Shops { get; set; } = new List<SellerSummeryDto>();
-        public bool HasNewOrderFactors { get; set; }
-        public bool HasNewProductFactors { get; set; }
     }
 
     /// <summary>

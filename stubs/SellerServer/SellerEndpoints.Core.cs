@@ -1,5 +1,6 @@
 // Stand-in for the seller web service, which cannot be had here: the core calls (sign-in, password,
 // settings, sliders, shops, new-factor flags).
+using System.Collections.Generic;
 using System.Linq;
 using WelbeTra.Dto.Common;
 using WelbeTra.Dto.Seller;
@@ -50,7 +51,6 @@ namespace SellerServer
             if ((changePasswordDto.NewPassword ?? "").Length < 6)
                 return Reply(false, "رمز عبور انتخابی شما باید حداقل 6 حرف باشد");
 
-            seller.PreviousPass = seller.Pass;
             seller.Pass = changePasswordDto.NewPassword;
             return Reply(true, "رمز عبور با موفقیت تغییر کرد");
         }
@@ -84,8 +84,8 @@ namespace SellerServer
 
             return Reply(true, "", new HasNewFactorsDto
             {
-                HasNewOrderFactors = seller.HasNewOrderFactors,
-                HasNewProductFactors = seller.HasNewProductFactors
+                HasNewOrderFactors = NewFactors(seller, call.Data.OrderFactors).Any(),
+                HasNewProductFactors = NewFactors(seller, call.Data.ProductFactors).Any()
             });
         }
 
@@ -95,9 +95,17 @@ namespace SellerServer
             if (seller == null)
                 return NotAuthorized();
 
-            seller.HasNewOrderFactors = false;
-            seller.HasNewProductFactors = false;
+            foreach (var factor in NewFactors(seller, call.Data.OrderFactors))
+                factor.IsNew = false;
+            foreach (var factor in NewFactors(seller, call.Data.ProductFactors))
+                factor.IsNew = false;
             return Reply(true, "");
         }
+
+        /// <summary>
+        /// The factors of the seller's shops that wait in the queue and that the seller has not been told of.
+        /// </summary>
+        private static IEnumerable<Factor<TLine>> NewFactors<TLine>(SellerAccount seller, IEnumerable<Factor<TLine>> factors) where TLine : FactorLine =>
+            factors.Where(f => f.IsNew && f.Stage == FactorStage.Queue && seller.Shops.Any(s => s.Id == f.ShopId));
     }
 }

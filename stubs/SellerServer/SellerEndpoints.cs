@@ -36,6 +36,11 @@ namespace SellerServer
         public FactorStage Stage { get; set; }
         public DateTime? InsertDate { get; set; }
         public DateTime? DeliveryDate { get; set; }
+
+        /// <summary>
+        /// A queued factor the seller has not yet been told of (see CheckHasNewFactorsAsync).
+        /// </summary>
+        public bool IsNew { get; set; }
         public List<TLine> Lines { get; set; } = new List<TLine>();
 
         public int Price => Lines.Sum(l => l.Price);

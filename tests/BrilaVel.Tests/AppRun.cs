@@ -22,16 +22,20 @@ namespace BrilaVel.Tests
         private readonly WebApplication _server;
         private readonly PhoneSession _phone;
 
-        private AppRun(string dataFolder = null, Func<string, string> editCoreData = null)
+        private AppRun(Func<string, string> editData)
         {
-            DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "brilavel-tests", Guid.NewGuid().ToString("N"));
-            _server = SellerServerHost.Start("http://127.0.0.1:0", editCoreData == null ? null : ServerData(editCoreData));
+            DataFolder = Path.Combine(Path.GetTempPath(), "brilavel-tests", Guid.NewGuid().ToString("N"));
+            _server = SellerServerHost.Start("http://127.0.0.1:0", editData == null ? null : ServerData(editData));
             ServiceUrl = _server.Urls.First() + "/";
             _phone = new PhoneSession(DataFolder, ServiceUrl);
         }
 
-        private AppRun(AppRun earlier) : this(earlier.DataFolder)
+        private AppRun(AppRun earlier)
         {
+            DataFolder = earlier.DataFolder;
+            _server = earlier._server;
+            ServiceUrl = earlier.ServiceUrl;
+            _phone = new PhoneSession(DataFolder, ServiceUrl);
         }
 
         public string DataFolder { get; }
@@ -41,21 +45,21 @@ namespace BrilaVel.Tests
 
         public bool Ended => _phone.Ended;
 
-        /// <summary>The app at its login page; the server's core data may be edited first.</summary>
-        public static AppRun Start(Func<string, string> editCoreData = null) => new AppRun(null, editCoreData);
+        /// <summary>The app at its login page; the text of each of the server's data files may be edited first.</summary>
+        public static AppRun Start(Func<string, string> editData = null) => new AppRun(editData);
 
         /// <summary>The app signed in with the server's seller, at the dashboard.</summary>
-        public static AppRun SignIn(Func<string, string> editCoreData = null)
+        public static AppRun SignIn(Func<string, string> editData = null)
         {
-            var app = Start(editCoreData);
+            var app = Start(editData);
             app.SignInAs(User, Pass);
             return app;
         }
 
-        /// <summary>The phone started again on the same data folder, as after closing the app.</summary>
+        /// <summary>The phone started again on the same data folder and server, as after closing the app.</summary>
         public AppRun Restart()
         {
-            Dispose();
+            _phone.Dispose();
             return new AppRun(this);
         }
 
@@ -81,14 +85,21 @@ namespace BrilaVel.Tests
             return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
         }
 
-        private static string ServerData(Func<string, string> editCoreData)
+        /// <summary>The number of the first element holding text after the line holding anchor.</summary>
+        public int After(string anchor, string text)
+        {
+            var lines = Screen.Split('\n');
+            var line = lines.Skip(Array.FindIndex(lines, l => l.Contains(anchor)))
+                .First(l => l.Contains(text) && Regex.IsMatch(l, @"^\s*\[\d+\]"));
+            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
+        }
+
+        private static string ServerData(Func<string, string> editData)
         {
             var folder = Path.Combine(Path.GetTempPath(), "brilavel-tests", "server-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"), "*.json"))
-                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-            var core = Path.Combine(folder, "core.json");
-            File.WriteAllText(core, editCoreData(File.ReadAllText(core)));
+                File.WriteAllText(Path.Combine(folder, Path.GetFileName(file)), editData(File.ReadAllText(file)));
             return folder;
         }
 

@@ -33,6 +33,16 @@ namespace BrilaVel.Tests
             Assert.Contains("Label: فروشگاه مرکزی رضایی", screen);
             foreach (var slider in new[] { "70-1", "71-1", "72-1", "73-1", "74-1" })
                 Assert.Contains($"Slider/{slider}.jpg", screen);
+
+            // The alert switch off and on again asks once more: the factors were seen.
+            app.Do($"toggle {app.Find("Switch")}");
+            app.Do("ok");
+            app.Do($"toggle {app.Find("Switch")}");
+            Assert.DoesNotContain("toast:", app.Do("ok"));
+
+            using var emptyQueues = AppRun.Start(data => data.Replace("\"Stage\": \"Queue\"", "\"Stage\": \"Preparation\""));
+            Assert.DoesNotContain("toast:", emptyQueues.SignInAs(AppRun.User, AppRun.Pass));
+            Assert.Contains("MainPage", emptyQueues.Screen);
         }
 
         [Fact]
@@ -114,9 +124,11 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
-        public void ChangePassword_RefusesAMismatch_AndTheNewPasswordSignsIn()
+        public void ChangePassword_RefusesAMismatch_AndTheNewPasswordIsSentAndRemembered()
         {
-            using var app = AppRun.SignIn();
+            var app = AppRun.Start();
+            app.Do($"toggle {app.Find("CheckBox")}");
+            app.SignInAs(AppRun.User, AppRun.Pass);
             app.Do($"tap {app.Find("پروفایل")}");
             app.Do($"tap {app.Find("تغییر رمز عبور")}");
             app.Do($"type {app.Find("رمز عبور جدید")} 7654321");
@@ -124,11 +136,22 @@ namespace BrilaVel.Tests
             app.Do($"type {app.Find("تکرار")} 7654321");
             Assert.Contains("toast: رمز عبور با موفقیت تغییر کرد", app.Do($"tap {app.Find("ارسال درخواست")}"));
 
-            app.Do($"tap {app.Find("uF013")}");
-            app.Do($"tap {app.Find("خروج از حساب کاربری")}");
-            Assert.Contains("toast: نام کاربری یا رمز عبور صحیح نمی باشد", app.SignInAs(AppRun.User, AppRun.Pass));
-            app.SignInAs(AppRun.User, "7654321");
-            Assert.Contains("MainPage", app.Screen);
+            app.Do($"tap {app.Find("خانه")}");
+            Assert.Contains("List: 20 rows", app.Do($"tap {app.Find("محصولات من")}"));
+            app.Do("back");
+            app.Do($"tap {app.Find("پروفایل")}");
+            app.Do($"tap {app.Find("تغییر رمز عبور")}");
+            app.Do($"type {app.Find("رمز عبور جدید")} 8765432");
+            app.Do($"type {app.Find("تکرار")} 8765432");
+            Assert.Contains("toast: رمز عبور با موفقیت تغییر کرد", app.Do($"tap {app.Find("ارسال درخواست")}"));
+
+            using var again = app.Restart();
+            again.Do($"tap {again.Find("ورود")}");
+            Assert.Contains("MainPage", again.Screen);
+            again.Do($"tap {again.Find("پروفایل")}");
+            again.Do($"tap {again.Find("uF013")}");
+            again.Do($"tap {again.Find("خروج از حساب کاربری")}");
+            Assert.Contains("toast: نام کاربری یا رمز عبور صحیح نمی باشد", again.SignInAs(AppRun.User, "7654321"));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using SkiaSharp;
 using Xunit;
@@ -20,21 +19,12 @@ namespace BrilaVel.Tests
             return app;
         }
 
-        /// <summary>The number of the first element holding text after the line holding anchor.</summary>
-        private static int After(AppRun app, string anchor, string text)
-        {
-            var lines = app.Screen.Split('\n');
-            var line = lines.Skip(Array.FindIndex(lines, l => l.Contains(anchor)))
-                .First(l => l.Contains(text) && Regex.IsMatch(l, @"^\s*\[\d+\]"));
-            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
-        }
-
         /// <summary>Adds a priced item through the item popup of the create or edit page.</summary>
         private static void AddItem(AppRun app, string title, string price)
         {
             app.Do($"tap {app.Find("Button: افزودن تنوع")}");
-            app.Do($"type {After(app, "عنوان :", "Entry")} {title}");
-            app.Do($"type {After(app, "قیمت :", "Entry")} {price}");
+            app.Do($"type {app.After("عنوان :", "Entry")} {title}");
+            app.Do($"type {app.After("قیمت :", "Entry")} {price}");
             app.Do($"tap {app.Find("Button: ثبت")}");
         }
 
@@ -109,8 +99,8 @@ namespace BrilaVel.Tests
         public void StatusButton_SwitchesTheProductBetweenActiveAndInactive()
         {
             using var app = Open();
-            Assert.Contains("toast: محصول فعال شد", app.Do($"tap {After(app, "شال دست باف", "Button:")}"));
-            Assert.Equal(After(app, "شال دست باف", "Button:"), After(app, "شال دست باف", "Button: فعال است"));
+            Assert.Contains("toast: محصول فعال شد", app.Do($"tap {app.After("شال دست باف", "Button:")}"));
+            Assert.Equal(app.After("شال دست باف", "Button:"), app.After("شال دست باف", "Button: فعال است"));
         }
 
         [Fact]
@@ -175,8 +165,8 @@ namespace BrilaVel.Tests
             app.Do($"tap {app.Find("icon \\uF067")}");
             app.Do($"tap {app.Find("Button: افزودن تنوع")}");
             Assert.Equal(6, Regex.Matches(app.Screen, @"Entry: \n").Count);
-            app.Do($"type {After(app, "عنوان :", "Entry")} یک کیلو");
-            app.Do($"type {After(app, "قیمت :", "Entry")} 500000");
+            app.Do($"type {app.After("عنوان :", "Entry")} یک کیلو");
+            app.Do($"type {app.After("قیمت :", "Entry")} 500000");
             app.Do($"tap {app.Find("Button: ثبت")}");
             Assert.Contains("Label: 0 تومان", app.Screen);
 
@@ -191,14 +181,14 @@ namespace BrilaVel.Tests
             using var app = Open();
             app.Do($"tap {app.Find("Label: دسر لیوانی")}");
             app.Do($"tap {app.Find("Label: پاناکوتا")}");
-            app.Do($"type {After(app, "تخفیف :", "Entry")} 20000");
+            app.Do($"type {app.After("تخفیف :", "Entry")} 20000");
             app.Do($"tap {app.Find("Button: ثبت")}");
 
             var screen = app.Screen;
             Assert.Contains("List: 2 rows", screen);
             Assert.Contains("Label: 20,000 تومان", screen);
-            Assert.Equal(After(app, "Label: تیرامیسو", "تومان"), After(app, "Label: تیرامیسو", "Label: 120,000 تومان"));
-            Assert.Equal(After(app, "Label: تیرامیسو", "تومان") + 1, After(app, "Label: تیرامیسو", "Label: 10,000 تومان"));
+            Assert.Equal(app.After("Label: تیرامیسو", "تومان"), app.After("Label: تیرامیسو", "Label: 120,000 تومان"));
+            Assert.Equal(app.After("Label: تیرامیسو", "تومان") + 1, app.After("Label: تیرامیسو", "Label: 10,000 تومان"));
         }
 
         [Fact]

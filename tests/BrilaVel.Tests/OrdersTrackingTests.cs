@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -18,19 +16,14 @@ namespace BrilaVel.Tests
             return app;
         }
 
-        /// <summary>The number of the first element holding text after the line holding anchor.</summary>
-        private static int After(AppRun app, string anchor, string text)
-        {
-            var lines = app.Screen.Split('\n');
-            var line = lines.Skip(Array.FindIndex(lines, l => l.Contains(anchor)))
-                .First(l => l.Contains(text) && Regex.IsMatch(l, @"^\s*\[\d+\]"));
-            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
-        }
-
         private static void OpenTab(AppRun app, int index) => app.Do($"tab {app.Find("Tabs:")} {index}");
 
-        private static void OpenDetail(AppRun app, int factorId) =>
-            app.Do($"tap {After(app, $"فاکتور : {factorId}", "Button: جزئیات")}");
+        /// <summary>Taps the "جزئیات" button of the card of this factor; the header shows the factor.</summary>
+        private static void OpenDetail(AppRun app, int factorId)
+        {
+            app.Do($"tap {app.After($"فاکتور : {factorId}", "Button: جزئیات")}");
+            Assert.Contains($"Label: مرسوله  {factorId}", app.Screen);
+        }
 
         [Fact]
         public void Queue_ShowsTheNewestCards_AndLoadsTheNextPageOnScroll()
@@ -43,7 +36,7 @@ namespace BrilaVel.Tests
             Assert.Contains("Label:  تحویل : 1403/03/25 16:00", screen);
             Assert.Contains("Label:  ثبت : 1403/03/21 10:30", screen);
             Assert.Contains("Label: 1,330,000 تومان", screen);
-            Assert.Equal(After(app, "فاکتور : 4022", "List: 2 rows"), After(app, "فاکتور : 4022", "List:"));
+            Assert.Equal(app.After("فاکتور : 4022", "List: 2 rows"), app.After("فاکتور : 4022", "List:"));
             Assert.DoesNotContain("فاکتور : 4001", screen);
 
             app.Do($"more {app.Find("List: 20 rows")}");
@@ -107,8 +100,8 @@ namespace BrilaVel.Tests
             Assert.Equal(2, Regex.Matches(app.Screen, "Switch: off").Count);
             Assert.Contains("toast: توضیحات کالای ناموجود الزامی  می باشد", app.Do($"tap {app.Find("Button: ثبت")}"));
 
-            app.Do($"toggle {After(app, "جعبه هدیه چوبی", "Switch")}");
-            app.Do($"tap {After(app, "کیک تولد سفارشی", "icon \\uF304")}");
+            app.Do($"toggle {app.After("جعبه هدیه چوبی", "Switch")}");
+            app.Do($"tap {app.After("کیک تولد سفارشی", "icon \\uF304")}");
             app.Do("answer طعم شکلاتی تمام شده است");
             Assert.Contains("Label: طعم شکلاتی تمام شده است", app.Screen);
             Assert.Contains("toast: سفارش تایید شد و به مرحله آماده سازی رفت", app.Do($"tap {app.Find("Button: ثبت")}"));

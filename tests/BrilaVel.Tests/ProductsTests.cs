@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
 using SkiaSharp;
 using Xunit;
 
@@ -20,15 +18,6 @@ namespace BrilaVel.Tests
             return app;
         }
 
-        /// <summary>The number of the first element holding text after the line holding anchor.</summary>
-        private static int After(AppRun app, string anchor, string text)
-        {
-            var lines = app.Screen.Split('\n');
-            var line = lines.Skip(Array.FindIndex(lines, l => l.Contains(anchor)))
-                .First(l => l.Contains(text) && Regex.IsMatch(l, @"^\s*\[\d+\]"));
-            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
-        }
-
         /// <summary>Picks the entry with this text on the search page the tap opens.</summary>
         private static string Pick(AppRun app, int tap, string entry)
         {
@@ -40,9 +29,9 @@ namespace BrilaVel.Tests
         private static void AddVariety(AppRun app, string button, string property, string item, string additions)
         {
             app.Do($"tap {app.Find(button)}");
-            Pick(app, After(app, "عنوان :", "Button"), property);
-            Pick(app, After(app, "ویژگی :", "Button"), item);
-            app.Do($"type {After(app, "اضافات :", "Entry")} {additions}");
+            Pick(app, app.After("عنوان :", "Button"), property);
+            Pick(app, app.After("ویژگی :", "Button"), item);
+            app.Do($"type {app.After("اضافات :", "Entry")} {additions}");
             app.Do($"tap {app.Find("Button: ثبت")}");
         }
 
@@ -180,7 +169,7 @@ namespace BrilaVel.Tests
             app.Do($"tap {app.Find("Label: کوچک")}");
             app.Do($"tap {app.Find("icon \\uF2ED")}");
             app.Do($"tap {app.Find("Label: بزرگ")}");
-            app.Do($"type {After(app, "اضافات :", "Entry")} 30000");
+            app.Do($"type {app.After("اضافات :", "Entry")} 30000");
             var varieties = app.Do($"tap {app.Find("Button: ثبت")}");
             Assert.Contains("Label: +30000", varieties);
             Assert.DoesNotContain("کوچک", varieties);
@@ -218,8 +207,8 @@ namespace BrilaVel.Tests
             using var app = Open();
             app.Do($"tap {app.Find("Label: تیشرت نخی یقه گرد")}");
             app.Do($"tap {app.Find("ثبت مشخصات و ویژگی های کالا")}");
-            Pick(app, After(app, "عنوان :", "Button"), "رنگ");
-            var items = app.Do($"tap {After(app, "ویژگی :", "Button")}");
+            Pick(app, app.After("عنوان :", "Button"), "رنگ");
+            var items = app.Do($"tap {app.After("ویژگی :", "Button")}");
             Assert.Contains("Label: آبی", items);
             Assert.DoesNotContain("Label: سفید", items);
             Assert.DoesNotContain("Label: مشکی", items);

@@ -18,12 +18,12 @@ namespace BrilaVel.Tests
 
         private static string Tab(AppRun app, int index) => app.Do($"tab {app.Find("Tabs:")} {index}");
 
-        /// <summary>The "جزئیات" button of the card of this factor.</summary>
-        private static int DetailOf(AppRun app, int factorId)
+        /// <summary>Taps the "جزئیات" button of the card of this factor; the header shows the factor.</summary>
+        private static string OpenDetail(AppRun app, int factorId)
         {
-            var lines = app.Screen.Split('\n').SkipWhile(l => !l.Contains($"فاکتور : {factorId}"));
-            var button = lines.First(l => l.Contains("Button: جزئیات"));
-            return int.Parse(button.Trim().Substring(1, button.Trim().IndexOf(']') - 1));
+            var detail = app.Do($"tap {app.After($"فاکتور : {factorId}", "Button: جزئیات")}");
+            Assert.Contains($"مرسوله  {factorId}", detail);
+            return detail;
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace BrilaVel.Tests
         {
             using var app = OpenTracking();
             Tab(app, 4);
-            var detail = app.Do($"tap {DetailOf(app, 801)}");
+            var detail = OpenDetail(app, 801);
             Assert.Contains("== FactorProductCanceledDetailPage ==", detail);
             Assert.Contains("مرسوله  801", detail);
             Assert.Contains("(3 کالا)", detail);
@@ -82,8 +82,7 @@ namespace BrilaVel.Tests
         public void ConfirmNeedsAReasonForAnUnavailableItemThenMovesTheFactorToPreparation()
         {
             using var app = OpenTracking();
-            app.Do($"tap {DetailOf(app, 3022)}");
-            Assert.Contains("مرسوله  3022", app.Screen);
+            OpenDetail(app, 3022);
 
             var allOff = app.Do($"tap {app.Find("\\uF204")}");
             Assert.Equal(3, allOff.Split('\n').Count(l => l.Contains("Switch: off")));
@@ -102,7 +101,7 @@ namespace BrilaVel.Tests
             Assert.DoesNotContain("فاکتور : 3022", done);
 
             Tab(app, 1);
-            var preparation = app.Do($"tap {DetailOf(app, 3022)}");
+            var preparation = OpenDetail(app, 3022);
             Assert.Contains("این مدل ساعت تمام شده", preparation);
         }
 
@@ -111,7 +110,7 @@ namespace BrilaVel.Tests
         {
             using var app = OpenTracking();
             app.Do($"more {app.Find("List: 20 rows")}");
-            app.Do($"tap {DetailOf(app, 3001)}");
+            OpenDetail(app, 3001);
             var refused = app.Do($"tap {app.Find("Button: ثبت")}");
             Assert.Contains("* toast: فاکتور غیر قابل تغییر است لطفا منتظر جواب پشتیبانی باشید.", refused);
             Assert.Contains("مرسوله  3001", app.Screen);
@@ -121,14 +120,14 @@ namespace BrilaVel.Tests
         public void ImageOfALineOpensTheShopProduct()
         {
             using var app = OpenTracking();
-            app.Do($"tap {DetailOf(app, 3023)}");
+            OpenDetail(app, 3023);
             Assert.Contains("== EditSellerProductPage", app.Do($"tap {app.Find("Image: https://shop.example/Images/Products/")}"));
             app.Do("back");
             app.Do("ok");
             app.Do("back");
 
             Tab(app, 2);
-            app.Do($"tap {DetailOf(app, 1502)}");
+            OpenDetail(app, 1502);
             var edit = app.Do($"tap {app.Find("Image: https://shop.example/Images/Products/")}");
             Assert.Contains("== EditSellerProductPage", edit);
         }

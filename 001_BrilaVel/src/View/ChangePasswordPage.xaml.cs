@@ -35,6 +35,10 @@ namespace BrilaVel.View
             if (res != null && res.Status)
             {
                 AppUtility.Toast(res.Messages);
+                // The signed-in credentials, and the remembered ones, carry the new password.
+                data.AuthorizeCall.Pass = data.NewPassword;
+                if (AppUtility.RestoreFromDevice<bool>("IsRememberPass"))
+                    AppUtility.StoreInDevice("MyPass", data.NewPassword);
                 // Pops only after a successful change.
                 AppUtility.PopPage(this);
             }

@@ -34,7 +34,7 @@ namespace BrilaVel.ViewModel
         {
             _collectionName = collectionName;
 
-            // Not awaited: the lines and the event arrive after the page has subscribed.
+            // Not awaited; the load yields first, so the event comes after the page has subscribed.
             GetDataFromServer(getDetail, map);
         }
 
@@ -64,6 +64,7 @@ namespace BrilaVel.ViewModel
 
         private async void GetDataFromServer(Func<Task<ResultValue>> getDetail, Func<TDto, TModel> map)
         {
+            await Task.Yield();
             var dialog = AppUtility.GetDialog();
 
             var progressDialog = dialog.Loading(title: "بارگذاری..");

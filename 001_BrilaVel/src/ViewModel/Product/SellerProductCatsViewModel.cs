@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using Acr.UserDialogs;
 using BrilaVel.Library;
 using WelbeTra.Dto.Common;
@@ -74,6 +75,8 @@ namespace BrilaVel.ViewModel.Product
         #region Data To Server
         private async void GetDataFromServer()
         {
+            // Yields first, so LoadDataCompleted comes after the page has subscribed.
+            await Task.Yield();
 
             var dialog = AppUtility.GetDialog();
 

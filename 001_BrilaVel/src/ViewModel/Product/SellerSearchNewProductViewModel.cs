@@ -41,7 +41,7 @@ namespace BrilaVel.ViewModel.Product
             _title = title;
             SearchProductDtoCollection = new ObservableRangeCollection<SearchProductDto>();
 
-            // Not awaited, so the first page arrives after the constructor returns.
+            // Not awaited; the load yields first, so the first page arrives after the constructor returns.
             GetDataFromServer(_page, _count);
 
             LoadMoreItemsCommand = new Command<object>(LoadMoreItems);
@@ -126,6 +126,7 @@ namespace BrilaVel.ViewModel.Product
         #region Data To Server
         private async Task GetDataFromServer(int page, int count)
         {
+            await Task.Yield();
 
             var dialog = AppUtility.GetDialog();
 

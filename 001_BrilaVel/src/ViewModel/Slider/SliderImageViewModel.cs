@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using Acr.UserDialogs;
 using BrilaVel.Library;
 using BrilaVel.Model;
@@ -102,6 +103,9 @@ namespace BrilaVel.ViewModel.Slider
         {
             try
             {
+
+                // Yields first, so LoadDataCompleted comes after the control has subscribed.
+                await Task.Yield();
 
                 // Always page 1 with 20 items. This view model has no way to load more.
                 var pagingDto = new PagingDto() { ExtraData = catId, PageCount = 20, Page = 1 };

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using Acr.UserDialogs;
 using BrilaVel.Model;
 using WelbeTra.Dto.Common;
@@ -62,6 +63,8 @@ namespace BrilaVel.ViewModel.ProductsTracking.Queue
 
         private async void GetDataFromServer(int factorId)
         {
+            // Yields first, so LoadDataCompleted comes after the page has subscribed.
+            await Task.Yield();
             var dialog = Library.AppUtility.GetDialog();
 
             // There must be an active seller, because Id is read directly from the summary.
