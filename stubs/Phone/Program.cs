@@ -1,9 +1,12 @@
 // Stand-in for the phone: the console face of PhoneSession. Arguments: --data FOLDER (the app's data; default a
-// folder under the temp folder) and --service URL (the seller service; default http://localhost:5080/).
+// folder under the temp folder) and --service URL (a seller service started on its own; without it the seller
+// server runs in this process on a free loopback port and ends with the phone).
 // Commands are read from standard input, one a line; what the phone shows is written to standard output.
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using SellerServer;
 
 namespace BrilaVel.Phone
 {
@@ -12,7 +15,7 @@ namespace BrilaVel.Phone
         public static int Main(string[] args)
         {
             var dataFolder = Path.Combine(Path.GetTempPath(), "brilavel-phone");
-            var serviceUrl = "http://localhost:5080/";
+            string serviceUrl = null;
             for (var i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--data")
@@ -25,6 +28,9 @@ namespace BrilaVel.Phone
                     return 2;
                 }
             }
+
+            using var server = serviceUrl == null ? SellerServerHost.Start("http://127.0.0.1:0") : null;
+            serviceUrl ??= server.Urls.First() + "/";
 
             Console.OutputEncoding = Encoding.UTF8;
             Console.InputEncoding = Encoding.UTF8;

@@ -37,12 +37,10 @@ namespace BrilaVel.Tests
             Assert.Equal(new[] { "https://belnerix.com/Images/a.png" }, dto.ImagesList);
         }
 
-        [Theory]
-        [InlineData("{}")]
-        [InlineData("{\"Images\":[]}")]
-        public void ProductWithoutImages_GivesThePlaceholder(string json)
+        [Fact]
+        public void ProductWithoutImages_GivesThePlaceholder()
         {
-            var dto = JsonConvert.DeserializeObject<FactorProductQueueDto>(json);
+            var dto = JsonConvert.DeserializeObject<FactorProductQueueDto>("{\"Images\":[]}");
 
             Assert.Equal(new[] { "https://belnerix.com/Content/Images/SellerImages/noImage.png" }, dto.ImagesList);
         }

@@ -13,13 +13,30 @@ namespace BrilaVel.View
     {
         internal static ViewCell Create(string boldFont, Syncfusion.ListView.XForms.SelectionMode imagesSelectionMode, DataTemplate imageTemplate, EventHandler detailClicked)
         {
-            var factorLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Start, TextColor = Color.Black };
+            var factorLabel = new Label
+            {
+                FontFamily = boldFont,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HorizontalTextAlignment = TextAlignment.Start,
+                TextColor = Color.Black
+            };
             factorLabel.SetBinding(Label.TextProperty, new Binding("Id", stringFormat: "فاکتور : {0}"));
 
-            var deliveryLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End, TextColor = Color.Black };
+            var deliveryLabel = new Label
+            {
+                FontFamily = boldFont,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HorizontalTextAlignment = TextAlignment.End,
+                TextColor = Color.Black
+            };
             deliveryLabel.SetBinding(Label.TextProperty, new Binding("DeliveryDateStr", stringFormat: " تحویل : {0}"));
 
-            var insertDateLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End };
+            var insertDateLabel = new Label
+            {
+                FontFamily = boldFont,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HorizontalTextAlignment = TextAlignment.End
+            };
             insertDateLabel.SetBinding(Label.TextProperty, new Binding("PersianInsertDateStr", stringFormat: " ثبت : {0}"));
 
             var imagesList = new SfListView
@@ -48,7 +65,13 @@ namespace BrilaVel.View
             detailButton.SetBinding(Element.AutomationIdProperty, new Binding("Id"));
             detailButton.Clicked += detailClicked;
 
-            var priceLabel = new Label { FontFamily = boldFont, HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.End, TextColor = Color.Red };
+            var priceLabel = new Label
+            {
+                FontFamily = boldFont,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HorizontalTextAlignment = TextAlignment.End,
+                TextColor = Color.Red
+            };
             priceLabel.SetBinding(Label.TextProperty, new Binding("Price", stringFormat: "{0:N0} تومان"));
 
             var content = new StackLayout
@@ -56,9 +79,24 @@ namespace BrilaVel.View
                 Orientation = StackOrientation.Vertical,
                 Children =
                 {
-                    new StackLayout { Margin = new Thickness(10, 0), Orientation = StackOrientation.Horizontal, Children = { factorLabel, deliveryLabel } },
-                    new BoxView { Margin = new Thickness(10, 0), BackgroundColor = Color.LightGray, HeightRequest = 1 },
-                    new StackLayout { Margin = new Thickness(10, 0), Orientation = StackOrientation.Horizontal, Children = { insertDateLabel } },
+                    new StackLayout
+                    {
+                        Margin = new Thickness(10, 0),
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { factorLabel, deliveryLabel }
+                    },
+                    new BoxView
+                    {
+                        Margin = new Thickness(10, 0),
+                        BackgroundColor = Color.LightGray,
+                        HeightRequest = 1
+                    },
+                    new StackLayout
+                    {
+                        Margin = new Thickness(10, 0),
+                        Orientation = StackOrientation.Horizontal,
+                        Children = { insertDateLabel }
+                    },
                     imagesList,
                     new StackLayout
                     {
@@ -66,7 +104,12 @@ namespace BrilaVel.View
                         Orientation = StackOrientation.Horizontal,
                         Children =
                         {
-                            new StackLayout { HeightRequest = 25, Orientation = StackOrientation.Horizontal, Children = { detailButton } },
+                            new StackLayout
+                            {
+                                HeightRequest = 25,
+                                Orientation = StackOrientation.Horizontal,
+                                Children = { detailButton }
+                            },
                             priceLabel
                         }
                     }

@@ -10,9 +10,6 @@ namespace WelbeTra.Enum
         [Description("موجود")]
         Available = 0,
 
-        /// <summary>
-        /// The products page's action sheet sends 1 for "توقف تولید": the service stops the product's production.
-        /// </summary>
         [Description("ناموجود")]
         NotAvailable = 1,
 
