@@ -94,6 +94,14 @@ namespace BrilaVel.Tests
             return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
         }
 
+        /// <summary>Taps the "جزئیات" button of the card of this factor on a tracking page; the header shows the factor.</summary>
+        public string OpenFactorDetail(int factorId)
+        {
+            var detail = Do($"tap {After($"فاکتور : {factorId}", "Button: جزئیات")}");
+            Assert.Contains($"Label: مرسوله  {factorId}", detail);
+            return detail;
+        }
+
         private static string ServerData(Func<string, string> editData)
         {
             var folder = Path.Combine(Path.GetTempPath(), "brilavel-tests", "server-" + Guid.NewGuid().ToString("N"));

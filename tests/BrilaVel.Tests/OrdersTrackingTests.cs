@@ -18,13 +18,6 @@ namespace BrilaVel.Tests
 
         private static void OpenTab(AppRun app, int index) => app.Do($"tab {app.Find("Tabs:")} {index}");
 
-        /// <summary>Taps the "جزئیات" button of the card of this factor; the header shows the factor.</summary>
-        private static void OpenDetail(AppRun app, int factorId)
-        {
-            app.Do($"tap {app.After($"فاکتور : {factorId}", "Button: جزئیات")}");
-            Assert.Contains($"Label: مرسوله  {factorId}", app.Screen);
-        }
-
         [Fact]
         public void Queue_ShowsTheNewestCards_AndLoadsTheNextPageOnScroll()
         {
@@ -66,7 +59,7 @@ namespace BrilaVel.Tests
         {
             using var app = Open();
             OpenTab(app, 2);
-            OpenDetail(app, 4201);
+            app.OpenFactorDetail(4201);
             var screen = app.Screen;
             Assert.Contains("FactorOrderOnDeliveryDetailPage", screen);
             Assert.Contains("Label: مرسوله  4201", screen);
@@ -85,7 +78,7 @@ namespace BrilaVel.Tests
         {
             using var app = Open();
             OpenTab(app, 4);
-            OpenDetail(app, 4403);
+            app.OpenFactorDetail(4403);
             Assert.Contains("Label: (0 کالا)", app.Screen);
             Assert.Contains("Label: 0 تومان", app.Screen);
             Assert.Contains("List: 0 rows", app.Screen);
@@ -95,7 +88,7 @@ namespace BrilaVel.Tests
         public void ConfirmWithAnUnavailableItem_IsRefusedUntilItHasAReason_ThenMovesTheFactorToPreparation()
         {
             using var app = Open();
-            OpenDetail(app, 4022);
+            app.OpenFactorDetail(4022);
             Assert.Contains("icon \\uF205", app.Do($"tap {app.Find("icon \\uF204")}"));
             Assert.Equal(2, Regex.Matches(app.Screen, "Switch: off").Count);
             Assert.Contains("toast: توضیحات کالای ناموجود الزامی  می باشد", app.Do($"tap {app.Find("Button: ثبت")}"));
@@ -109,7 +102,7 @@ namespace BrilaVel.Tests
             Assert.DoesNotContain("فاکتور : 4022", app.Screen);
 
             OpenTab(app, 1);
-            OpenDetail(app, 4022);
+            app.OpenFactorDetail(4022);
             Assert.Contains("Label: طعم شکلاتی تمام شده است", app.Screen);
         }
 
@@ -117,7 +110,7 @@ namespace BrilaVel.Tests
         public void ConfirmOfAFactorWithNoEditableItem_IsRefused()
         {
             using var app = Open();
-            OpenDetail(app, 4021);
+            app.OpenFactorDetail(4021);
             Assert.Contains("toast: فاکتور غیر قابل تغییر است لطفا منتظر جواب پشتیبانی باشید.", app.Do($"tap {app.Find("Button: ثبت")}"));
             Assert.Contains("FactorOrderQueueDetailPage", app.Screen);
         }
@@ -126,7 +119,7 @@ namespace BrilaVel.Tests
         public void RowImage_OpensTheOrderProductsEditPage()
         {
             using var app = Open();
-            OpenDetail(app, 4022);
+            app.OpenFactorDetail(4022);
             app.Do($"tap {app.Find("Image: https://shop.example/Images/OrderProducts/201.jpg")}");
             Assert.Contains("EditSellerOrderProductPage", app.Screen);
             Assert.Contains("Entry: کیک تولد سفارشی", app.Screen);

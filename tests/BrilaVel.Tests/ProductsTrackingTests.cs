@@ -18,14 +18,6 @@ namespace BrilaVel.Tests
 
         private static string Tab(AppRun app, int index) => app.Do($"tab {app.Find("Tabs:")} {index}");
 
-        /// <summary>Taps the "جزئیات" button of the card of this factor; the header shows the factor.</summary>
-        private static string OpenDetail(AppRun app, int factorId)
-        {
-            var detail = app.Do($"tap {app.After($"فاکتور : {factorId}", "Button: جزئیات")}");
-            Assert.Contains($"مرسوله  {factorId}", detail);
-            return detail;
-        }
-
         [Fact]
         public void QueueTabShowsThePagesOfQueuedFactors()
         {
@@ -69,7 +61,7 @@ namespace BrilaVel.Tests
         {
             using var app = OpenTracking();
             Tab(app, 4);
-            var detail = OpenDetail(app, 801);
+            var detail = app.OpenFactorDetail(801);
             Assert.Contains("== FactorProductCanceledDetailPage ==", detail);
             Assert.Contains("مرسوله  801", detail);
             Assert.Contains("(3 کالا)", detail);
@@ -82,7 +74,7 @@ namespace BrilaVel.Tests
         public void ConfirmNeedsAReasonForAnUnavailableItemThenMovesTheFactorToPreparation()
         {
             using var app = OpenTracking();
-            OpenDetail(app, 3022);
+            app.OpenFactorDetail(3022);
 
             var allOff = app.Do($"tap {app.Find("\\uF204")}");
             Assert.Equal(3, allOff.Split('\n').Count(l => l.Contains("Switch: off")));
@@ -101,7 +93,7 @@ namespace BrilaVel.Tests
             Assert.DoesNotContain("فاکتور : 3022", done);
 
             Tab(app, 1);
-            var preparation = OpenDetail(app, 3022);
+            var preparation = app.OpenFactorDetail(3022);
             Assert.Contains("این مدل ساعت تمام شده", preparation);
         }
 
@@ -110,7 +102,7 @@ namespace BrilaVel.Tests
         {
             using var app = OpenTracking();
             app.Do($"more {app.Find("List: 20 rows")}");
-            OpenDetail(app, 3001);
+            app.OpenFactorDetail(3001);
             var refused = app.Do($"tap {app.Find("Button: ثبت")}");
             Assert.Contains("* toast: فاکتور غیر قابل تغییر است لطفا منتظر جواب پشتیبانی باشید.", refused);
             Assert.Contains("مرسوله  3001", app.Screen);
@@ -120,14 +112,14 @@ namespace BrilaVel.Tests
         public void ImageOfALineOpensTheShopProduct()
         {
             using var app = OpenTracking();
-            OpenDetail(app, 3023);
+            app.OpenFactorDetail(3023);
             Assert.Contains("== EditSellerProductPage", app.Do($"tap {app.Find("Image: https://shop.example/Images/Products/")}"));
             app.Do("back");
             app.Do("ok");
             app.Do("back");
 
             Tab(app, 2);
-            OpenDetail(app, 1502);
+            app.OpenFactorDetail(1502);
             var edit = app.Do($"tap {app.Find("Image: https://shop.example/Images/Products/")}");
             Assert.Contains("== EditSellerProductPage", edit);
         }
