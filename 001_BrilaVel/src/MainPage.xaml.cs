@@ -118,9 +118,11 @@ namespace BrilaVel
         protected override void OnAppearing()
         {
             var service = DependencyService.Get<ICheckFactorService>();
-            // Setting IsToggled here can raise Toggled and open the confirmation when the value
-            // differs from the switch.
+            // The guard flag is set while the switch follows the service, so the Toggled this
+            // raises opens no confirmation.
+            _isEditingCheckServiceState = true;
             SwhCheckServiceState.IsToggled = service.IsStartService();
+            _isEditingCheckServiceState = false;
             base.OnAppearing();
         }
 

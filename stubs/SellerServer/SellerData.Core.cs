@@ -41,6 +41,7 @@ namespace SellerServer
         public int Id { get; set; }
         public string Title { get; set; }
         public string UrlImage { get; set; }
+        public string ImageAddress { get; set; }
 
         /// <summary>
         /// JSON of a WelbeTra.Dto.Common.AppLink, e.g. {"LinkPart":6,"Value":"https://..."}; blank for none.

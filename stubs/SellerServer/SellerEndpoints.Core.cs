@@ -62,7 +62,7 @@ namespace SellerServer
             var pagingDto = call.Read<PagingDto>();
             var sliderId = Extra<int>(pagingDto);
             var sliders = call.Data.Sliders.Where(s => s.SliderId == sliderId)
-                .Select(s => new { s.Id, s.Title, s.UrlImage, s.AppLinkJson });
+                .Select(s => new { s.Id, s.Title, s.UrlImage, s.ImageAddress, s.AppLinkJson });
 
             return Reply(true, "", Page(sliders, pagingDto));
         }

@@ -102,6 +102,9 @@ namespace BrilaVel.Tests
             return detail;
         }
 
+        /// <summary>The seller server stops, as when the network is lost: the app's later calls get no answer.</summary>
+        public void StopServer() => _server.StopAsync().Wait();
+
         private static string ServerData(Func<string, string> editData)
         {
             var folder = Path.Combine(Path.GetTempPath(), "brilavel-tests", "server-" + Guid.NewGuid().ToString("N"));

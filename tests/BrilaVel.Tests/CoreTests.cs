@@ -40,9 +40,12 @@ namespace BrilaVel.Tests
             app.Do($"toggle {app.Find("Switch")}");
             Assert.DoesNotContain("toast:", app.Do("ok"));
 
-            using var emptyQueues = AppRun.Start(data => data.Replace("\"Stage\": \"Queue\"", "\"Stage\": \"Preparation\""));
+            // Here a slider also comes with its image address alone, which is shown at the screen's width.
+            using var emptyQueues = AppRun.Start(data => data.Replace("\"Stage\": \"Queue\"", "\"Stage\": \"Preparation\"")
+                .Replace("\"UrlImage\": \"https://seller-shop.example/Images/Slider/70-1.jpg\"", "\"ImageAddress\": \"https://seller-shop.example/Images/Slider/70-1.jpg\""));
             Assert.DoesNotContain("toast:", emptyQueues.SignInAs(AppRun.User, AppRun.Pass));
             Assert.Contains("MainPage", emptyQueues.Screen);
+            Assert.Contains("Image: https://seller-shop.example/Images/Slider/70-1.jpg?w=1080", emptyQueues.Screen);
         }
 
         [Fact]

@@ -159,6 +159,16 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
+        public void Edit_OfAProductThatDidNotLoad_SavesNothing()
+        {
+            using var app = Open();
+            app.StopServer();
+            Assert.Contains("EditSellerOrderProductPage", app.Do($"tap {app.Find("Label: انگشتر نقره حکاکی شده")}"));
+            Assert.DoesNotContain("crash:", app.Do($"tap {app.Find("Button: ثبت")}"));
+            Assert.Contains("EditSellerOrderProductPage", app.Screen);
+        }
+
+        [Fact]
         public void ItemPopup_ShowsZeroFieldsEmpty_AndSavesEmptyFieldsAsZero()
         {
             using var app = Open();

@@ -25,14 +25,14 @@ namespace BrilaVel.Tests
             return app.Do($"tap {app.Find("Label: " + entry)}");
         }
 
-        /// <summary>Adds a variety through the popup the button opens.</summary>
-        private static void AddVariety(AppRun app, string button, string property, string item, string additions)
+        /// <summary>Adds a variety through the popup the button opens; what the phone printed for the save.</summary>
+        private static string AddVariety(AppRun app, string button, string property, string item, string additions)
         {
             app.Do($"tap {app.Find(button)}");
             Pick(app, app.After("عنوان :", "Button"), property);
             Pick(app, app.After("ویژگی :", "Button"), item);
             app.Do($"type {app.After("اضافات :", "Entry")} {additions}");
-            app.Do($"tap {app.Find("Button: ثبت")}");
+            return app.Do($"tap {app.Find("Button: ثبت")}");
         }
 
         /// <summary>Picks a photo from the gallery button and saves it in the image editor (crop, then save).</summary>
@@ -75,6 +75,11 @@ namespace BrilaVel.Tests
             Assert.Contains("List: 6 rows", shoes);
             Assert.Contains("Label: کفش رسمی چرم", shoes);
             Assert.DoesNotContain("تیشرت نخی یقه گرد", shoes);
+
+            var unavailableShoes = app.Do($"tap {app.Find("ناموجود :2")}");
+            Assert.Contains("List: 1 rows", unavailableShoes);
+            Assert.Contains("Label: بوت زنانه", unavailableShoes);
+            Assert.Contains("List: 2 rows", app.Do($"tap {app.Find("Label: همه")}"));
 
             Assert.Contains("MainPage ==", app.Do("back"));
         }
@@ -164,7 +169,9 @@ namespace BrilaVel.Tests
             AddPhoto(app, app.Find("Button: گالری"));
             Assert.Contains("List: 1 rows", app.Screen.Substring(app.Screen.IndexOf("Label: تصاویر")));
 
-            AddVariety(app, "افزودن تنوع", "اندازه", "بزرگ", "20000");
+            Assert.Contains("toast: مبلغ اضافات یا کسورات صحیح نیست!", AddVariety(app, "افزودن تنوع", "اندازه", "بزرگ", "۲۰۰۰۰"));
+            app.Do($"type {app.After("اضافات :", "Entry")} 20000");
+            app.Do($"tap {app.Find("Button: ثبت")}");
             AddVariety(app, "افزودن تنوع", "اندازه", "کوچک", "0");
             app.Do($"tap {app.Find("Label: کوچک")}");
             app.Do($"tap {app.Find("icon \\uF2ED")}");
@@ -199,6 +206,26 @@ namespace BrilaVel.Tests
             Assert.Contains("== CreateSellerProductPage", app.Screen);
             Assert.Contains("Label: 6260000099993", app.Screen);
             Assert.Contains("Label: نخ", app.Screen);
+        }
+
+        [Fact]
+        public void CreateAndEdit_OfAProductThatDidNotLoad_DoNothing()
+        {
+            using (var app = Open())
+            {
+                app.Do($"tap {app.Find("icon \\uF067")}");
+                app.Do($"tap {app.Find("ثبت محصول جدید")}");
+                app.Do("ok");
+                app.StopServer();
+                Assert.Contains("== CreateSellerProductPage", app.Do($"tap {app.Find("Label: پوشاک")}"));
+                Assert.DoesNotContain("crash:", app.Do($"tap {app.Find("Button: ثبت محصول")}"));
+            }
+            using (var app = Open())
+            {
+                app.StopServer();
+                Assert.Contains("== EditSellerProductPage", app.Do($"tap {app.Find("Label: شلوار جین راسته")}"));
+                Assert.DoesNotContain("crash:", app.Do($"tap {app.Find("ثبت مشخصات و ویژگی های کالا")}"));
+            }
         }
 
         [Fact]

@@ -30,9 +30,10 @@ namespace BrilaVel.Model
         }
 
         /// <summary>
-        /// An explicit UrlImage wins; otherwise only a width query is built, e.g. "?w=1080".
+        /// An explicit UrlImage wins; otherwise the image address with a width query is built,
+        /// e.g. "https://…/1.jpg?w=1080".
         /// </summary>
-        public string Url => UrlImage ?? ($"?w={GetSliderImage()}") ?? "";
+        public string Url => UrlImage ?? ($"{ImageAddress}?w={GetSliderImage()}") ?? "";
         public string AppLinkJson { get; set; }
 
         /// <summary>

@@ -136,9 +136,9 @@ namespace BrilaVel.MyControls
                     Indicator1.IsVisible = true;
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
-                Console.WriteLine(e);
+                Console.WriteLine(exception);
             }
         }
 

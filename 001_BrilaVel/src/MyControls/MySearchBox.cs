@@ -30,8 +30,8 @@ public class MySearchBox : ContentView, IDisposable
 
             var msgBox = new MyMsgBoxView
             {
-                Title = title, Message = message, SearchBox = searchText, ButtonOkText = btn, ButtonCancelText = btn2,
-                Icon = icon, Keyboard = Keyboard.Numeric
+                Title = title, Message = message, SearchBox = searchText, PlaceHolder = placeHolder, ButtonOkText = btn,
+                ButtonCancelText = btn2, Icon = icon, Keyboard = keyboard ?? Keyboard.Numeric
             };
             // The text is read when the button is pressed, so handlers receive whatever the user
             // has typed by then, not the initial searchText.

@@ -1,6 +1,5 @@
 using static BrilaVel.Library.AppUtility;
 using System;
-using System.Diagnostics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -21,7 +20,7 @@ namespace BrilaVel.View
             }
             else
             {
-                Process.GetCurrentProcess().CloseMainWindow();
+                Application.Current.Quit();
             }
             // Default back handling still runs after either branch.
             return base.OnBackButtonPressed();

@@ -26,7 +26,9 @@ namespace BrilaVel.View
                 return;
             }
 
+            // Scanning stops at the first usable code, so a code kept in view is reported once.
             // Handlers run before the page is popped.
+            ScanView.IsScanning = false;
             ScanCompleted?.Invoke(this, result);
             AppUtility.PopPage(this);
         }

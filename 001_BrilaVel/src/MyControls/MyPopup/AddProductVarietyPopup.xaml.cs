@@ -165,15 +165,20 @@ namespace BrilaVel.MyControls.MyPopup
                 return true;
             }
 
-            // Empty entries become "0" here so the conversion on save gets a number; this method
-            // runs before either completion handler.
-            if (string.IsNullOrEmpty(TxtAdditions.Text))
+            // Blank entries become "0" here and any other text must be a number, so the conversion
+            // on save gets one; this method runs before either completion handler.
+            if (string.IsNullOrWhiteSpace(TxtAdditions.Text))
             {
                 TxtAdditions.Text = "0";
             }
-            if (string.IsNullOrEmpty(TxtDeductions.Text))
+            if (string.IsNullOrWhiteSpace(TxtDeductions.Text))
             {
                 TxtDeductions.Text = "0";
+            }
+            if (!double.TryParse(TxtAdditions.Text, out _) || !double.TryParse(TxtDeductions.Text, out _))
+            {
+                dialog.Toast("مبلغ اضافات یا کسورات صحیح نیست!");
+                return true;
             }
 
             return false;

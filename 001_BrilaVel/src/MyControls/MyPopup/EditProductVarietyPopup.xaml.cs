@@ -144,11 +144,17 @@ namespace BrilaVel.MyControls.MyPopup
                 return true;
             }
 
-            if (string.IsNullOrEmpty(TxtAdditions.Text))
+            if (string.IsNullOrWhiteSpace(TxtAdditions.Text))
                 TxtAdditions.Text = "0";
 
-            if (string.IsNullOrEmpty(TxtDeductions.Text))
+            if (string.IsNullOrWhiteSpace(TxtDeductions.Text))
                 TxtDeductions.Text = "0";
+
+            if (!double.TryParse(TxtAdditions.Text, out _) || !double.TryParse(TxtDeductions.Text, out _))
+            {
+                dialogs.Toast("مبلغ اضافات یا کسورات صحیح نیست!");
+                return true;
+            }
 
             return false;
         }

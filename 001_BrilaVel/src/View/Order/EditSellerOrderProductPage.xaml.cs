@@ -108,7 +108,9 @@ namespace BrilaVel.View.Order
         {
             var dialogs = AppUtility.GetDialog();
 
-            var editOrderProductSellerDto = (EditOrderProductSellerDto) BindingContext;
+            // Nothing is saved while the product has not loaded.
+            var editOrderProductSellerDto = BindingContext as EditOrderProductSellerDto;
+            if (editOrderProductSellerDto == null) return;
             var authorizeCall = AppUtility.GetAuthorizeCall();
 
             if (editOrderProductSellerDto.EditOrderProductSellerItems.Count == 0)
@@ -227,14 +229,14 @@ namespace BrilaVel.View.Order
         }
 
         /// <summary>
-        /// Mirrors the group handler, but casts BindingContext directly, so it expects the product
-        /// to be loaded already.
+        /// Mirrors the group handler: nothing changes while the product has not loaded.
         /// </summary>
         private void SearchUnitPage_SearchCompleted(object sender, SearchResult<SearchData> e)
         {
             if (!e.Status) return;
 
-            var editOrderProductSellerDto = (EditOrderProductSellerDto) BindingContext;
+            var editOrderProductSellerDto = BindingContext as EditOrderProductSellerDto;
+            if (editOrderProductSellerDto == null) return;
 
             editOrderProductSellerDto.UnitId = e.Result.Id;
             editOrderProductSellerDto.Unit = e.Result.Name;
@@ -256,7 +258,8 @@ namespace BrilaVel.View.Order
         private void EditOrderProductItemPopup_PopupAddCompleted(object sender,
             EditOrderProductItemSellerDto e)
         {
-            var editOrderProductSellerDto = (EditOrderProductSellerDto) BindingContext;
+            var editOrderProductSellerDto = BindingContext as EditOrderProductSellerDto;
+            if (editOrderProductSellerDto == null) return;
             editOrderProductSellerDto.EditOrderProductSellerItems.Add(e);
 
             BindingContext = null;

@@ -81,12 +81,11 @@ namespace BrilaVel.View.Order
                 return;
             }
 
-            SwhShopState.IsToggled = Convert.ToBoolean(res.ReturnData);
-
-            // Detach before attaching so the handler stays attached once, although this runs on
-            // every appearance. It is attached only after the switch is set from the server, so
-            // the initial value raises no confirmation.
+            // Detached while the switch is set from the server and attached again after it, once,
+            // although this runs on every appearance, so the server's value raises no
+            // confirmation.
             SwhShopState.Toggled -= SwhShopState_OnToggled;
+            SwhShopState.IsToggled = Convert.ToBoolean(res.ReturnData);
             SwhShopState.Toggled += SwhShopState_OnToggled;
         }
 
@@ -128,7 +127,7 @@ namespace BrilaVel.View.Order
 
         private void LvSellerOrderProductCat_OnSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
         {
-            SellerOrderProductCatDto selected = (SellerOrderProductCatDto) e.AddedItems.First();
+            SellerOrderProductCatDto selected = (SellerOrderProductCatDto) e.AddedItems.FirstOrDefault();
             _selectedCat = selected;
             RefreshProduct();
         }

@@ -112,7 +112,7 @@ namespace BrilaVel.View.Product
             progressDialog?.Hide();
             progressDialog?.Dispose();
             // On a null result or a false status the page stays open with no binding context set,
-            // so a later save would cast a null context.
+            // and a later save does nothing.
             if (resultValue == null)
                 return;
             if (!resultValue.Status)
@@ -143,7 +143,7 @@ namespace BrilaVel.View.Product
         /// </summary>
         private async void BtnSave_OnClicked(object sender, EventArgs e)
         {
-            var createProductSellerDto = (CreateProductSellerDto) BindingContext;
+            if (!(BindingContext is CreateProductSellerDto createProductSellerDto)) return;
             createProductSellerDto.BarcodeList = _productBarcodeList;
             createProductSellerDto.CreateProductImages = GetCreateProductImages(_wantUploadImages);
             createProductSellerDto.ShopId = AppUtility.MySellerSummery.Id;

@@ -543,6 +543,8 @@ namespace BrilaVel.View.Product
 
         private async void BtnAddVariety_OnClicked(object sender, EventArgs e)
         {
+            // The product's category is known only once it has loaded.
+            if (_editProductSellerDto == null) return;
             // The property item ids already used by varieties are passed to the popup, presumably
             // so it can avoid duplicates. On edit, the list also includes the tapped variety's own
             // id.
@@ -617,7 +619,7 @@ namespace BrilaVel.View.Product
             if (!(sender is Entry entry)) return;
             // Thousands separators are stripped on focus so the seller edits plain digits. For
             // example, "1,250,000" becomes "1250000".
-            entry.Text = entry.Text.Replace(",", "");
+            entry.Text = entry.Text?.Replace(",", "");
         }
 
         private void Entry_OnUnfocused(object sender, FocusEventArgs e)

@@ -143,13 +143,22 @@ namespace BrilaVel.View.Product
             LblCountActive = CreateCountLabel(Color.Green);
             stackCountFirst.Children.Add(LblCountActive);
             LblCountEndInventory = CreateCountLabel(Color.Red);
+            var tapEndInventory = new TapGestureRecognizer();
+            tapEndInventory.Tapped += BtnToEndInventory_OnTapped;
+            LblCountEndInventory.GestureRecognizers.Add(tapEndInventory);
             stackCountFirst.Children.Add(LblCountEndInventory);
             stackContent.Children.Add(stackCountFirst);
 
             var stackCountSecond = new StackLayout { Orientation = StackOrientation.Horizontal };
             LblCountInactive = CreateCountLabel(Color.Red);
+            var tapInactive = new TapGestureRecognizer();
+            tapInactive.Tapped += BtnToInActive_OnTapped;
+            LblCountInactive.GestureRecognizers.Add(tapInactive);
             stackCountSecond.Children.Add(LblCountInactive);
             LblCountEndBuild = CreateCountLabel(Color.Orange);
+            var tapEndBuild = new TapGestureRecognizer();
+            tapEndBuild.Tapped += BtnToEndBuild_OnTapped;
+            LblCountEndBuild.GestureRecognizers.Add(tapEndBuild);
             stackCountSecond.Children.Add(LblCountEndBuild);
             stackContent.Children.Add(stackCountSecond);
 
@@ -266,6 +275,25 @@ namespace BrilaVel.View.Product
             {
                 _closingPage = false;
             }
+        }
+
+        /// <summary>
+        /// A tapped count label lists only the products in its state, in the chosen category, as
+        /// the filter page would with that state alone.
+        /// </summary>
+        private void BtnToEndInventory_OnTapped(object sender, EventArgs e)
+        {
+            SellerProductFilterPage_CommitFilter(sender, new ProductSearchForSellerDto { IsEndInventory = false });
+        }
+
+        private void BtnToEndBuild_OnTapped(object sender, EventArgs e)
+        {
+            SellerProductFilterPage_CommitFilter(sender, new ProductSearchForSellerDto { IsEndBuild = false });
+        }
+
+        private void BtnToInActive_OnTapped(object sender, EventArgs e)
+        {
+            SellerProductFilterPage_CommitFilter(sender, new ProductSearchForSellerDto { IsActive = false });
         }
     }
 }

@@ -114,9 +114,9 @@ namespace BrilaVel.View.Product
       
         private void LvSellerProductCat_OnSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
         {
-            // Only the first added item is used; a deselection with no added item makes First()
-            // throw, since nothing here guards against an empty list.
-            var item = ((SellerProductCatsDto)e.AddedItems.First());
+            // Only the first added item is used; a deselection carries none and clears the
+            // category.
+            var item = ((SellerProductCatsDto)e.AddedItems.FirstOrDefault());
             _selectedCat = item;
            
             RefreshProduct();
