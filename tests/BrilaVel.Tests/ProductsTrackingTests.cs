@@ -31,6 +31,7 @@ namespace BrilaVel.Tests
             var more = app.Do($"more {app.Find("List: 20 rows")}");
             Assert.Contains("List: 23 rows", more);
             Assert.Contains("فاکتور : 3001", more);
+            Assert.Contains("ثبت : 1403/02/12 09:00", more);
         }
 
         [Fact]

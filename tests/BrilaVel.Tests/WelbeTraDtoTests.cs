@@ -46,12 +46,14 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
-        public void InsertDateText_WithoutDeliveryDate_IsThePersianInsertDate()
+        public void InsertDateText_IsThePersianInsertDate_WhateverTheDeliveryDate()
         {
-            DateTime? insertDate = new DateTime(2024, 3, 20, 14, 5, 0);
+            DateTime? date = new DateTime(2024, 3, 20, 14, 5, 0);
 
-            Assert.Equal("1403/01/01 14:05", new FactorProductQueueDto { InsertDate = insertDate }.PersianInsertDateStr);
-            Assert.Equal("1403/01/01 14:05", new FactorProductPreparationDto { InsertDate = insertDate }.PersianInsertDateStr);
+            Assert.Equal("1403/01/01 14:05", new FactorProductQueueDto { InsertDate = date }.PersianInsertDateStr);
+            Assert.Equal("1403/01/01 14:05", new FactorProductPreparationDto { InsertDate = date }.PersianInsertDateStr);
+            Assert.Equal("سریع ترین زمان ممکن", new FactorProductQueueDto { DeliveryDate = date }.PersianInsertDateStr);
+            Assert.Equal("سریع ترین زمان ممکن", new FactorProductPreparationDto { DeliveryDate = date }.PersianInsertDateStr);
         }
     }
 }
