@@ -46,7 +46,7 @@ namespace BrilaVel.Tests
         }
 
         [Fact]
-        public void InsertDateText_IsThePersianInsertDate_WhateverTheDeliveryDate()
+        public void InsertDateText_FollowsTheInsertDate_NotTheDeliveryDate()
         {
             DateTime? date = new DateTime(2024, 3, 20, 14, 5, 0);
 
