@@ -66,7 +66,7 @@ namespace BrilaVel.View.Product
                 return;
             }
 
-            StatusProductWithSellerDro converted = AppUtility.Deserialize<StatusProductWithSellerDro>(data.ReturnData.ToString());
+            StatusProductWithSellerDto converted = AppUtility.Deserialize<StatusProductWithSellerDto>(data.ReturnData.ToString());
             LblPageTitle.Text = $"محصولات ({converted.CountAll})";
             LblCountActive.Text = $"موجود :{converted.CountActive}";
             LblCountInactive.Text = $"غیر فعال :{converted.CountDeactive}";

@@ -49,11 +49,10 @@ namespace WelbeTra.Dto.Seller
             // Assigning null is not allowed, because each entry is inspected at once.
             set
             {
-                var images = new List<string>();
                 // Each blank or empty entry becomes a serialized one-item array with the fallback
                 // path. For example, an empty string becomes a JSON array holding that single
                 // path.
-                images = value.Select(x => string.IsNullOrWhiteSpace(x) || JsonConvert.DeserializeObject<List<string>>(x).Count <= 0
+                var images = value.Select(x => string.IsNullOrWhiteSpace(x) || JsonConvert.DeserializeObject<List<string>>(x).Count <= 0
                     ? JsonConvert.SerializeObject(new List<string>()
                     {
                         "/Images/SellerImages/noImage.png"

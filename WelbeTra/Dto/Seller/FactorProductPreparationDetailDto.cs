@@ -22,7 +22,7 @@ namespace WelbeTra.Dto.Seller
         public string Name { get; set; }
         public string Image { get; set; }
         /// <summary>
-        /// Items is a list of strings; the shown code does not fill or parse it.
+        /// Items is a list of strings.
         /// </summary>
         public List<string> Items { get; set; }
         public string Description { get; set; } 

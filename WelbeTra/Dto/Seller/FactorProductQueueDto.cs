@@ -56,8 +56,7 @@ namespace WelbeTra.Dto.Seller
             set
             {
                 // The setter calls Select on value directly, so assigning null throws.
-                var NewList = new List<string>();
-                NewList = value.Select(x =>
+                var images = value.Select(x =>
                 {
                     // Blank entries and empty JSON arrays become a one-item array holding the
                     // placeholder path; a non-JSON entry makes deserialization throw here.
@@ -67,7 +66,7 @@ namespace WelbeTra.Dto.Seller
                     }
                     return x;
                 }).ToList();
-                _Images = NewList;
+                _Images = images;
             }
         }
         public List<string> ImagesList

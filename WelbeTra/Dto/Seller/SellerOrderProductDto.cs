@@ -19,7 +19,7 @@ namespace WelbeTra.Dto.Seller
         public int Row { get; set; }
 
         /// <summary>
-        /// May be null when not sent; the shown code sets no default.
+        /// May be null when not sent.
         /// </summary>
         public List<SellerOrderProductItemDto> SellerOrderProductItems { get; set; }
         public Common.AuthorizeCall AuthorizeCall { get; set; }

@@ -169,7 +169,7 @@ namespace SellerServer
                 return refusal;
 
             var products = call.Data.ShopProducts.Where(p => p.ShopId == caller.SellerId).ToList();
-            var counts = new StatusProductWithSellerDro
+            var counts = new StatusProductWithSellerDto
             {
                 CountAll = products.Count,
                 CountDeactive = products.Count(p => p.Status == SellerProductStatus.Deactive),

@@ -45,10 +45,9 @@ namespace WelbeTra.Dto.Seller
             // The value must not be null, because Select runs on it directly.
             set
             {
-                var images = new List<string>();
                 // Blank entries and empty path arrays are replaced by a one-path array holding the
                 // fallback picture, so every stored entry has a first path.
-                images = value.Select(x => string.IsNullOrWhiteSpace(x) || JsonConvert.DeserializeObject<List<string>>(x).Count <= 0
+                var images = value.Select(x => string.IsNullOrWhiteSpace(x) || JsonConvert.DeserializeObject<List<string>>(x).Count <= 0
                     ? JsonConvert.SerializeObject(new List<string>()
                     {
                         "/Images/SellerImages/noImage.png"

@@ -3,7 +3,7 @@ namespace WelbeTra.Dto.Seller.Product
     /// <summary>
     /// Product counts per status for one seller, plus CountAll.
     /// </summary>
-    public class StatusProductWithSellerDro
+    public class StatusProductWithSellerDto
     {
         public int CountActive { get; set; }
         public int CountEndInventory { get; set; }
