@@ -19,7 +19,7 @@ namespace BrilaVel.Droid
             base.OnCreate();
             // Notification channels exist only from API 26, so the default channel id and name are
             // set here, before Initialize runs.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
             {
                 Plugin.FirebasePushNotification.FirebasePushNotificationManager.DefaultNotificationChannelId = "FirebasePushNotificationChannel";
                 Plugin.FirebasePushNotification.FirebasePushNotificationManager.DefaultNotificationChannelName = "General";

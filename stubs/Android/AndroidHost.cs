@@ -17,6 +17,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        O = 26,
         R = 30
     }
 
