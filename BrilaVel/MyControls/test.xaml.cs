@@ -1,5 +1,5 @@
 using System.Xml.Serialization;
-using Syncfusion.SfBadgeView.XForms;
+using Syncfusion.XForms.BadgeView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,7 @@
 using FFImageLoading.Forms;
 using WelbeTra.Dto.Seller;
 using Syncfusion.ListView.XForms;
-using Syncfusion.SfTabView.XForms;
+using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,7 @@
 using BrilaVel.Library;
 using WelbeTra.Dto.Seller;
 using Newtonsoft.Json;
-using Syncfusion.ImageEditor.XForms;
+using Syncfusion.SfImageEditor.XForms;
 using Syncfusion.ListView.XForms;
 using Syncfusion.ListView.XForms.Control;
 using Syncfusion.XForms.BadgeView;

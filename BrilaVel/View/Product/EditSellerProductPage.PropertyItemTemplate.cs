@@ -11,7 +11,7 @@ using FFImageLoading.Forms;
 using WelbeTra.Dto.Product;
 using WelbeTra.Dto.Seller;
 using Syncfusion.Buttons.XForms;
-using Syncfusion.SfTabView.XForms;
+using Syncfusion.XForms.TabView;
 using Xamarin.Forms.Internals;
 using Rg.Plugins.Popup.Services;
 

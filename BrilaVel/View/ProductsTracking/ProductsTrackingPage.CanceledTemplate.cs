@@ -1,14 +1,14 @@
  using System;
-using Syncfusion.ImageEditor.XForms;
+using Syncfusion.SfImageEditor.XForms;
 using ZXing;
 using WelbeTra.Dto;
 using WelbeTra.Dto.Seller;
 using Syncfusion.ListView.XForms;
 using Syncfusion.ListView.XForms.Control;
-using Syncfusion.SfBadgeView.XForms;
+using Syncfusion.XForms.BadgeView;
 using Syncfusion.XForms.Cards;
 using Syncfusion.XForms.PopupLayout;
-using Syncfusion.XForms.Rotator;
+using Syncfusion.SfRotator.XForms;
 using BrilaVel.Library;
 using Xamarin.Essentials;
 using Xamarin.Forms;

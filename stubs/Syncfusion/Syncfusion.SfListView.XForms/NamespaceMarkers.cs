@@ -14,13 +14,6 @@ namespace Syncfusion.ListView.XForms.Helpers
     }
 }
 
-namespace Syncfusion.XForms.Rotator
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
 namespace Syncfusion.XForms.ComboBox
 {
     internal static class NamespaceMarker
