@@ -48,15 +48,4 @@ namespace FFImageLoading.Forms
             public ImageInformation ImageInformation { get; }
         }
     }
-
-    /// <summary>
-    /// Turns the text a caller gives (a file name or an address) into an ImageSource, as Xamarin.Forms does.
-    /// </summary>
-    public class ImageSourceConverter : TypeConverter
-    {
-        public override object ConvertFromInvariantString(string value)
-        {
-            return new Xamarin.Forms.ImageSourceConverter().ConvertFromInvariantString(value);
-        }
-    }
 }

@@ -6,7 +6,7 @@ namespace BrilaVel.View.Order
 {
     public partial class CreateSellerOrderProductPage : ContentPage
     {
-        private sealed partial class hj
+        private sealed partial class OrderProductItemTemplate
         {
             /// <summary>
             /// Builds one list row: a white shadowed card holding a vertical stack of six labels,

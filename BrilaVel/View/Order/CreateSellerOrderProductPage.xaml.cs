@@ -27,7 +27,7 @@ namespace BrilaVel.View.Order
         {
             InitializeComponent();
             InitImageTemplate();
-            LvOrderProductItem.ItemTemplate = new DataTemplate(new hj().LoadDataTemplate);
+            LvOrderProductItem.ItemTemplate = new DataTemplate(new OrderProductItemTemplate().LoadDataTemplate);
             AppUtility.CheckNetAndPopPage(this);
             var createProductSellerDto = new CreateOrderProductSellerDto();
             // The page edits this one DTO instance for its whole life; every handler below casts
@@ -260,13 +260,13 @@ namespace BrilaVel.View.Order
             // Guards against an add that finishes after the binding context was cleared.
             if (BindingContext == null)
                 return;
-            var createOrderProductDtoS =
+            var createProductSellerDto =
                 (CreateOrderProductSellerDto)BindingContext;
             // The items list may be null until the first variant is added.
-            createOrderProductDtoS.CreateOrderProductSellerItems ??= new List<CreateOrderProductItemSellerDto>();
-            createOrderProductDtoS.CreateOrderProductSellerItems.Add(e);
+            createProductSellerDto.CreateOrderProductSellerItems ??= new List<CreateOrderProductItemSellerDto>();
+            createProductSellerDto.CreateOrderProductSellerItems.Add(e);
             BindingContext = null;
-            BindingContext = createOrderProductDtoS;
+            BindingContext = createProductSellerDto;
         }
 
         #endregion
@@ -368,9 +368,9 @@ namespace BrilaVel.View.Order
             var page = new ImageEditorPage(stream);
             // The edited image arrives through this event after the editor page closes, not when
             // PushModalAsync returns.
-            page.EditImageCompleted += (_, stream1) =>
+            page.EditImageCompleted += (_, editedStream) =>
             {
-                SpillToDisk(stream1);
+                SpillToDisk(editedStream);
             };
             await Navigation.PushModalAsync(page);
         }

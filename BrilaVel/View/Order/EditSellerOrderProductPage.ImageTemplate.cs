@@ -1,4 +1,6 @@
 namespace BrilaVel.View.Order {
+    using FFImageLoading.Forms;
+    using Syncfusion.XForms.Cards;
     using Xamarin.Forms;
 
     public partial class EditSellerOrderProductPage : ContentPage {
@@ -8,47 +10,47 @@ namespace BrilaVel.View.Order {
         /// itself, since both bindings use the "." path.
         /// </summary>
         private object LoadDataTemplate() {
-            global::FFImageLoading.Forms.CachedImage w = new global::FFImageLoading.Forms.CachedImage();
-            global::Xamarin.Forms.AbsoluteLayout view0 = new global::Xamarin.Forms.AbsoluteLayout();
-            global::Syncfusion.XForms.Cards.SfCardView t = new global::Syncfusion.XForms.Cards.SfCardView();
-            global::Xamarin.Forms.ViewCell s = new global::Xamarin.Forms.ViewCell();
-            t.Margin = new global::Xamarin.Forms.Thickness(1D);
-            t.Padding = new global::Xamarin.Forms.Thickness(2D);
-            t.BackgroundColor = global::Xamarin.Forms.Color.WhiteSmoke;
-            t.HasShadow = true;
-            w.Aspect = Aspect.AspectFill;
-            w.HeightRequest = 120D;
-            w.LoadingPlaceholder = (global::Xamarin.Forms.ImageSource)new global::FFImageLoading.Forms.ImageSourceConverter().ConvertFromInvariantString("noImage.png");
-            w.SetBinding(global::FFImageLoading.Forms.CachedImage.SourceProperty, ".");
-            w.WidthRequest = 120D;
+            CachedImage image = new CachedImage();
+            AbsoluteLayout layout = new AbsoluteLayout();
+            SfCardView card = new SfCardView();
+            ViewCell cell = new ViewCell();
+            card.Margin = new Thickness(1);
+            card.Padding = new Thickness(2);
+            card.BackgroundColor = Color.WhiteSmoke;
+            card.HasShadow = true;
+            image.Aspect = Aspect.AspectFill;
+            image.HeightRequest = 120;
+            image.LoadingPlaceholder = ImageSource.FromFile("noImage.png");
+            image.SetBinding(CachedImage.SourceProperty, ".");
+            image.WidthRequest = 120;
             // Added before the button so the button is drawn on top of the photo.
-            view0.Children.Add(w);
-            global::Xamarin.Forms.ImageButton ac = new global::Xamarin.Forms.ImageButton();
-            ac.Padding = new global::Xamarin.Forms.Thickness(6D);
+            layout.Children.Add(image);
+            ImageButton deleteButton = new ImageButton();
+            deleteButton.Padding = new Thickness(6);
             // The delete handler can read the clicked photo from AutomationId, because it is bound
             // to the same item as the image.
-            ac.SetBinding(global::Xamarin.Forms.Element.AutomationIdProperty, ".");
-            ac.BackgroundColor = global::Xamarin.Forms.Color.WhiteSmoke;
-            ac.Clicked += BtnDelProductImage_OnClicked;
-            ac.HeightRequest = 30D;
-            ac.HorizontalOptions = LayoutOptions.End;
-            global::Xamarin.Forms.FontImageSource y = new global::Xamarin.Forms.FontImageSource();
+            deleteButton.SetBinding(Element.AutomationIdProperty, ".");
+            deleteButton.BackgroundColor = Color.WhiteSmoke;
+            deleteButton.Clicked += BtnDelProductImage_OnClicked;
+            deleteButton.HeightRequest = 30;
+            deleteButton.HorizontalOptions = LayoutOptions.End;
+            FontImageSource deleteIcon = new FontImageSource();
             object fontFamily;
             // Page resources are checked first, then application resources; if neither has the
             // key, FontFamily becomes null and the default font is used.
             if (!Resources.TryGetValue("AwesomeRegular", out fontFamily))
                 Application.Current.Resources.TryGetValue("AwesomeRegular", out fontFamily);
-            y.FontFamily = fontFamily as string;
+            deleteIcon.FontFamily = fontFamily as string;
             // Glyph code point from the AwesomeRegular icon font; it draws the trash icon.
-            y.Glyph = "\uF2ED";
-            y.Color = global::Xamarin.Forms.Color.Black;
-            y.Size = 20D;
-            ac.Source = y;
-            ac.WidthRequest = 30D;
-            view0.Children.Add(ac);
-            t.Content = view0;
-            s.View = t;
-            return s;
+            deleteIcon.Glyph = "\uF2ED";
+            deleteIcon.Color = Color.Black;
+            deleteIcon.Size = 20;
+            deleteButton.Source = deleteIcon;
+            deleteButton.WidthRequest = 30;
+            layout.Children.Add(deleteButton);
+            card.Content = layout;
+            cell.View = card;
+            return cell;
         }
     }
 }

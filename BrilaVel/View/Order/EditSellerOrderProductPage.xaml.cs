@@ -70,7 +70,7 @@ namespace BrilaVel.View.Order
             var dialogs = AppUtility.GetDialog();
             var authorizeCall = AppUtility.GetAuthorizeCall();
 
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.GetOrderProductSellerAsync(authorizeCall, sellerOrderProduct.Id);
             // The loading dialog is closed before the result is checked, so it never stays on
             // screen. A null result or a false status leaves the page empty with no message.
@@ -119,7 +119,7 @@ namespace BrilaVel.View.Order
                 return;
             }
 
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.EditOrderProductSellerAsync(authorizeCall, editOrderProductSellerDto);
             progressDialog?.Hide();
             progressDialog?.Dispose();
@@ -149,7 +149,7 @@ namespace BrilaVel.View.Order
 
             var dialogs = AppUtility.GetDialog();
 
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.GetSellerOrderProductCatsAsync(caller);
             progressDialog?.Hide();
             progressDialog?.Dispose();
@@ -159,10 +159,10 @@ namespace BrilaVel.View.Order
                 if (result.Status)
                 {
                     List<SellerOrderProductCatDto>
-                        sellerOrderTypes = AppUtility.Deserialize<List<SellerOrderProductCatDto>>(result.ReturnData
+                        orderProductCats = AppUtility.Deserialize<List<SellerOrderProductCatDto>>(result.ReturnData
                             .ToString());
 
-                    var searchOrderProductGroupPage = new SearchPage(sellerOrderTypes.Select(x => new SearchData()
+                    var searchOrderProductGroupPage = new SearchPage(orderProductCats.Select(x => new SearchData()
                     {
                         Id = x.Id,
                         Name = x.Title,
@@ -204,7 +204,7 @@ namespace BrilaVel.View.Order
         {
             var authorizeCall = AppUtility.GetAuthorizeCall();
             var dialogs = AppUtility.GetDialog();
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.GetSellerUnitsAsync(authorizeCall);
             progressDialog?.Hide();
             progressDialog?.Dispose();
@@ -212,15 +212,15 @@ namespace BrilaVel.View.Order
             if (result != null)
             {
                 if (!result.Status) return;
-                List<SellerUnitDto> sellerTypes = AppUtility.Deserialize<List<SellerUnitDto>>(result.ReturnData.ToString());
+                List<SellerUnitDto> sellerUnits = AppUtility.Deserialize<List<SellerUnitDto>>(result.ReturnData.ToString());
 
-                var searchTypesPage = new SearchPage(sellerTypes.Select(x => new SearchData()
+                var searchUnitPage = new SearchPage(sellerUnits.Select(x => new SearchData()
                 {
                     Id = x.Id,
                     Name = x.Title,
                 }).ToList());
-                searchTypesPage.SearchCompleted += SearchUnitPage_SearchCompleted;
-                await Navigation.PushModalAsync(searchTypesPage);
+                searchUnitPage.SearchCompleted += SearchUnitPage_SearchCompleted;
+                await Navigation.PushModalAsync(searchUnitPage);
             }
             else
             {
@@ -351,9 +351,9 @@ namespace BrilaVel.View.Order
         /// replaces the shown one. Nothing changes locally when the seller cancels or the status is
         /// false.
         /// </summary>
-        private async void OnDeleteProductImage(bool obj, string imageUrl)
+        private async void OnDeleteProductImage(bool confirmed, string imageUrl)
         {
-            if (!obj) return;
+            if (!confirmed) return;
 
             var authorizeCall = AppUtility.GetAuthorizeCall();
             var dialogs = AppUtility.GetDialog();
@@ -367,7 +367,7 @@ namespace BrilaVel.View.Order
                 Image = imageUrl
             };
 
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.RemoveOrderProductImageAsync(caller);
 
             progressDialog?.Hide();
@@ -433,7 +433,7 @@ namespace BrilaVel.View.Order
                 ImageTitle = _imageTitle
             };
 
-            var progressDialog = dialogs.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialogs.Loading("بارگذاری..");
             var result = await App.ServiceManager.AddOrderProductImageAsync(caller);
 
             progressDialog?.Hide();
@@ -491,11 +491,11 @@ namespace BrilaVel.View.Order
             var imageFilePage = new ImageEditorPage(stream);
             // The upload starts only when the editor page reports completion. Leaving the editor
             // without completing uploads nothing.
-            imageFilePage.EditImageCompleted += (_, stream1) => { SpillToDisk(stream1); };
+            imageFilePage.EditImageCompleted += (_, editedStream) => { ResizeAndUploadImage(editedStream); };
             await Navigation.PushModalAsync(imageFilePage);
         }
 
-        private async void SpillToDisk(Stream stream)
+        private async void ResizeAndUploadImage(Stream stream)
         {
             // The edited stream is resized and turned into base64 before it is sent.
             var base64Image = await AppUtility.ResizeImage(stream);

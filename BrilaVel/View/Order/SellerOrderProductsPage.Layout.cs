@@ -134,12 +134,12 @@ namespace BrilaVel.View.Order
             LvSellerOrderProductCat.SetBinding(SfListView.ItemsSourceProperty, "SellerOrderProductCatDtoCollection");
             LvSellerOrderProductCat.SelectionChanged += LvSellerOrderProductCat_OnSelectionChanged;
 
-            var catItemTemplateLoader = new im { root = this };
+            var catItemTemplateLoader = new CatItemTemplate { root = this };
             var catItemTemplate = new DataTemplate(catItemTemplateLoader.LoadDataTemplate);
             catItemTemplateLoader.parentValues = new object[] { catItemTemplate, LvSellerOrderProductCat, content, grid, this };
             LvSellerOrderProductCat.ItemTemplate = catItemTemplate;
 
-            var selectedCatItemTemplateLoader = new io { root = this };
+            var selectedCatItemTemplateLoader = new SelectedCatItemTemplate { root = this };
             var selectedCatItemTemplate = new DataTemplate(selectedCatItemTemplateLoader.LoadDataTemplate);
             selectedCatItemTemplateLoader.parentValues = new object[] { selectedCatItemTemplate, LvSellerOrderProductCat, content, grid, this };
             LvSellerOrderProductCat.SelectedItemTemplate = selectedCatItemTemplate;
@@ -174,7 +174,7 @@ namespace BrilaVel.View.Order
             LvSellerOrderProduct.SetBinding(SfListView.LoadMoreCommandProperty, "LoadMoreItemsCommand");
             LvSellerOrderProduct.SetBinding(SfListView.LoadMoreCommandParameterProperty, new Binding { Source = LvSellerOrderProduct });
 
-            var productItemTemplateLoader = new ip { root = this };
+            var productItemTemplateLoader = new ProductItemTemplate { root = this };
             var productItemTemplate = new DataTemplate(productItemTemplateLoader.LoadDataTemplate);
             productItemTemplateLoader.parentValues = new object[] { productItemTemplate, LvSellerOrderProduct, scrollView, content, grid, this };
             LvSellerOrderProduct.ItemTemplate = productItemTemplate;
@@ -191,7 +191,7 @@ namespace BrilaVel.View.Order
         /// Template loaders of the lists above: the group card, the selected group card and the
         /// order product row.
         /// </summary>
-        private sealed class im
+        private sealed class CatItemTemplate
         {
             internal SellerOrderProductsPage root;
             internal object[] parentValues;
@@ -199,7 +199,7 @@ namespace BrilaVel.View.Order
             internal object LoadDataTemplate() => root.CreateLightCardTemplate().CreateContent();
         }
 
-        private sealed class io
+        private sealed class SelectedCatItemTemplate
         {
             internal SellerOrderProductsPage root;
             internal object[] parentValues;
@@ -207,7 +207,7 @@ namespace BrilaVel.View.Order
             internal object LoadDataTemplate() => root.CreateDarkCardTemplate().CreateContent();
         }
 
-        private sealed class ip
+        private sealed class ProductItemTemplate
         {
             internal SellerOrderProductsPage root;
             internal object[] parentValues;

@@ -168,7 +168,6 @@ namespace BrilaVel.View.Order
 
         private void SLVProduct_OnTap(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
-            var data = (SfListView)sender;
         }
     }
 }

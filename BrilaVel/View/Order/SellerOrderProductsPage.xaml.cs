@@ -127,8 +127,7 @@ namespace BrilaVel.View.Order
 
         private void LvSellerOrderProductCat_OnSelectionChanged(object sender, ItemSelectionChangedEventArgs e)
         {
-            SellerOrderProductCatDto selected = (SellerOrderProductCatDto) e.AddedItems.FirstOrDefault();
-            _selectedCat = selected;
+            _selectedCat = (SellerOrderProductCatDto) e.AddedItems.FirstOrDefault();
             RefreshProduct();
         }
 
@@ -187,16 +186,16 @@ namespace BrilaVel.View.Order
                 ChangeAvailableSellerOrderProduct = orderProduct.Status == ChangeAvailableSellerOrderProductMode.Active ? ChangeAvailableSellerOrderProductMode.DeActive : ChangeAvailableSellerOrderProductMode.Active
             };
             IProgressDialog progressDialog = dialogs.Loading("بارگذاری..");
-            var http = await App.ServiceManager.ChangeAvailableSellerOrderProductAsync(availableCallerDto);
+            var result = await App.ServiceManager.ChangeAvailableSellerOrderProductAsync(availableCallerDto);
             progressDialog?.Hide();
             progressDialog?.Dispose();
-            if (http == null)
+            if (result == null)
             {
                 return;
             }
 
-            dialogs.Toast(http.Messages);
-            if (http.Status)
+            dialogs.Toast(result.Messages);
+            if (result.Status)
             {
                 // A new view model reloads the list for the current category, so the new status
                 // shows.
@@ -221,10 +220,10 @@ namespace BrilaVel.View.Order
             IUserDialogs dialogs = AppUtility.GetDialog();
             // Toggled fires after IsToggled has changed, so the message names the state the user
             // is switching to.
-            string str = SwhShopState.IsToggled ? "فعال کردن" : "غیر فعال کردن";
+            string actionText = SwhShopState.IsToggled ? "فعال کردن" : "غیر فعال کردن";
             ConfirmConfig confirm = new ConfirmConfig()
             {
-                Message = "برای " + str + " فروشگاه مطمئن هستید؟ ",
+                Message = "برای " + actionText + " فروشگاه مطمئن هستید؟ ",
                 OkText = "بلی",
                 CancelText = "خیر",
                 OnAction = ChangeShopState
@@ -232,9 +231,9 @@ namespace BrilaVel.View.Order
             dialogs.Confirm(confirm);
         }
 
-        async void ChangeShopState(bool obj)
+        async void ChangeShopState(bool confirmed)
         {
-            if (obj)
+            if (confirmed)
             {
                 IUserDialogs dialogs = AppUtility.GetDialog();
 

@@ -24,7 +24,7 @@ namespace BrilaVel.View.OrdersTracking
                 {
                     Aspect = Aspect.AspectFit,
                     HeightRequest = 100,
-                    LoadingPlaceholder = (ImageSource)new FFImageLoading.Forms.ImageSourceConverter().ConvertFromInvariantString("noImage.png"),
+                    LoadingPlaceholder = ImageSource.FromFile("noImage.png"),
                     WidthRequest = 100,
                 };
                 // The path "." binds to the row's binding context, the list item itself, so each

@@ -10,10 +10,10 @@ namespace BrilaVel.View.ProductsTracking
             return new DataTemplate(() =>
             {
                 var mainStackLayout = new StackLayout() { Orientation = StackOrientation.Horizontal, Spacing = 0 };
-                var image = new FFImageLoading.Forms.CachedImage() { Aspect = Aspect.AspectFit, HeightRequest = 100, LoadingPlaceholder = (ImageSource)new FFImageLoading.Forms.ImageSourceConverter().ConvertFromInvariantString("noImage.png") };
+                var image = new FFImageLoading.Forms.CachedImage() { Aspect = Aspect.AspectFit, HeightRequest = 100, LoadingPlaceholder = ImageSource.FromFile("noImage.png") };
                 // Binding to "." uses the whole bound item as the image source, so each item must
                 // itself convert to an image source.
-                image.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, new Binding(".", BindingMode.Default, null, null, null, null));
+                image.SetBinding(FFImageLoading.Forms.CachedImage.SourceProperty, new Binding("."));
                 image.WidthRequest = 100;
 
                 mainStackLayout.Children.Add(image);

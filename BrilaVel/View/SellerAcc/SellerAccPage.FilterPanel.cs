@@ -10,10 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BrilaVel.View.SellerAcc {
   public partial class SellerAccPage : ContentPage {
-    #region Methodes
-
-    #endregion Methodes
-
     #region Properties
 
     public static readonly BindableProperty IsFilterPanelOpenProperty = BindableProperty.Create(nameof(IsFilterPanelOpen), typeof(bool), typeof(bool));

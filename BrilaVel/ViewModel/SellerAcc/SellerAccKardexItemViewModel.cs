@@ -129,32 +129,32 @@ namespace BrilaVel.ViewModel.SellerAcc
 
             // AppUtility.MySellerSummery has to be set before this runs, because AccCode is read
             // from it directly. Date is always sent as null.
-            var acccKardexCallerDto = new AccKardexCallerDto()
+            var accKardexCallerDto = new AccKardexCallerDto()
             {
                 Code = AppUtility.MySellerSummery.AccCode,
                 Date = null,
                 AuthorizeCall = AppUtility.GetAuthorizeCall()
             };
 
-            var pagingDto = new PagingDto() { ExtraData = acccKardexCallerDto, PageCount = count, Page = page };
+            var pagingDto = new PagingDto() { ExtraData = accKardexCallerDto, PageCount = count, Page = page };
 
 
             var progressDialog = dialog.Loading(title: "بارگذاری..");
-            var productResult = await App.ServiceManager.GetAccKardexItemAsync(pagingDto);
+            var kardexResult = await App.ServiceManager.GetAccKardexItemAsync(pagingDto);
             progressDialog?.Hide(); progressDialog?.Dispose();
 
             // A null result or a failed Status returns without raising LoadDataCompleted.
             // Exceptions leave this method: LoadMoreItems swallows them, and the constructor call
             // does not observe them.
-            if (productResult == null || !productResult.Status)
+            if (kardexResult == null || !kardexResult.Status)
                 return;
 
-            var productItemWithCatDtos = AppUtility.Deserialize<List<AccKardexItemDto>>(productResult.ReturnData.ToString());
+            var kardexItems = AppUtility.Deserialize<List<AccKardexItemDto>>(kardexResult.ReturnData.ToString());
 
-            SellerAccKardexItemCollection.AddRange(productItemWithCatDtos);
+            SellerAccKardexItemCollection.AddRange(kardexItems);
 
             // This is the number of items in this page, not the total in the collection.
-            LoadDataCompleted?.Invoke(this, productItemWithCatDtos.Count);
+            LoadDataCompleted?.Invoke(this, kardexItems.Count);
         }
 
 

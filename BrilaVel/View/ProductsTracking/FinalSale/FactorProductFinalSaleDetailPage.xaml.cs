@@ -69,7 +69,7 @@ namespace BrilaVel.View.ProductsTracking.FinalSale
                     ShopId = AppUtility.MySellerSummery.Id,
                     ProductId = factorProductFinalSaleDetail.ProductId
                 };
-            var progressDialog = dialog.Loading("بارگذاری..", null, null, true);
+            var progressDialog = dialog.Loading("بارگذاری..");
             var result = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(convertFactorItemToProductSellerCaller);
             progressDialog?.Hide();
             progressDialog?.Dispose();

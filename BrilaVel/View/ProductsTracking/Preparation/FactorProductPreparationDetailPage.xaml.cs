@@ -83,7 +83,7 @@ namespace BrilaVel.View.ProductsTracking.Preparation
                             ShopId = AppUtility.MySellerSummery.Id,
                             ProductId = factorProductPreparationDetail.ProductId
                         };
-                        IProgressDialog progressDialog = dialog.Loading("بارگذاری..", null, null, true);
+                        IProgressDialog progressDialog = dialog.Loading("بارگذاری..");
                         var result = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(call);
                         progressDialog?.Hide();
                         progressDialog?.Dispose();
