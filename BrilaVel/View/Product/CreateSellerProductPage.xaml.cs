@@ -346,9 +346,9 @@ namespace BrilaVel.View.Product
             // The stream from the picked file is handed to the editor; the edited stream comes
             // back through the completion event.
             var imageEditorPage = new ImageEditorPage(await photo.OpenReadAsync());
-            imageEditorPage.EditImageCompleted += (_, stream1) =>
+            imageEditorPage.EditImageCompleted += (_, editedStream) =>
             {
-                SpillToDisk(stream1);
+                SpillToDisk(editedStream);
             };
 
             await Navigation.PushModalAsync(imageEditorPage);
@@ -371,8 +371,7 @@ namespace BrilaVel.View.Product
             // A fresh GUID name per image keeps files from colliding in the shared folder.
             string imagePath = System.IO.Path.Combine(_imageDirectory, $"{Guid.NewGuid()}.jpg");
 
-            var outputStream = File.Create(imagePath);
-            await using (outputStream)
+            await using (var outputStream = File.Create(imagePath))
             {
                 await stream.CopyToAsync(outputStream);
             }

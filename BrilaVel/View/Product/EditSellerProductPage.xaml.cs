@@ -117,16 +117,16 @@ namespace BrilaVel.View.Product
                 SellerId = sellerId
             };
             progressDialog = dialogs.Loading("بارگذاری..");
-            var productItemWithCatAsync = await App.ServiceManager.GetProductItemWithCatAsync(sellerProductItemWithCatCaller);
+            var productItemWithCatResult = await App.ServiceManager.GetProductItemWithCatAsync(sellerProductItemWithCatCaller);
             progressDialog?.Hide();
             progressDialog?.Dispose();
             // The second request depends on CatId from the first, so the two calls must run in
             // this order.
-            if (productItemWithCatAsync == null || !productItemWithCatAsync.Status) return;
-            var propertityListAndHasBarcode =
-                AppUtility.Deserialize<List<SellerProductItemWithCatDto>>(productItemWithCatAsync.ReturnData.ToString());
+            if (productItemWithCatResult == null || !productItemWithCatResult.Status) return;
+            var productItemWithCatDtos =
+                AppUtility.Deserialize<List<SellerProductItemWithCatDto>>(productItemWithCatResult.ReturnData.ToString());
 
-            _sellerProductItemWithCatDtos = propertityListAndHasBarcode;
+            _sellerProductItemWithCatDtos = productItemWithCatDtos;
             // The DTO becomes the page's BindingContext, and save reads it back from there. If
             // loading stopped early, BindingContext stays unset and save does nothing.
             BindingContext = editProductSellerDto;
@@ -326,8 +326,8 @@ namespace BrilaVel.View.Product
 
             if (!resultValue.Status) return;
             var data = resultValue.ReturnData.ToString();
-            var propertyItemWithCatDtos = AppUtility.Deserialize<List<SellerPropItemWithPropDto>>(data);
-            var searchData = propertyItemWithCatDtos.Select(x => new SearchData
+            var propItemWithPropDtos = AppUtility.Deserialize<List<SellerPropItemWithPropDto>>(data);
+            var searchData = propItemWithPropDtos.Select(x => new SearchData
             {
                 Id = x.PropertyItemId,
                 Name = x.PropertyItemTitle
@@ -385,9 +385,9 @@ namespace BrilaVel.View.Product
         /// The delete happens on the server right away, not on save. The dialog warns that it
         /// cannot be undone.
         /// </summary>
-        private async void OnDeleteProductImage(bool obj, string imageUrl)
+        private async void OnDeleteProductImage(bool confirmed, string imageUrl)
         {
-            if (!obj) return;
+            if (!confirmed) return;
 
 
             var authorizeCall = AppUtility.GetAuthorizeCall();
@@ -523,11 +523,11 @@ namespace BrilaVel.View.Product
                 });
         }
 
-        private async void SpillToDisk(Stream stream)
+        private async void ResizeAndUploadImage(Stream stream)
         {
             // ResizeImage returns a string, which is sent to the server as the Base64 field.
-            var compressImageStream = await AppUtility.ResizeImage(stream);
-            UploadProductImage(compressImageStream);
+            var base64Image = await AppUtility.ResizeImage(stream);
+            UploadProductImage(base64Image);
         }
 
         private async Task AddImageToList(FileResult photo)
@@ -536,7 +536,7 @@ namespace BrilaVel.View.Product
             // The editor receives the opened photo stream. Its completion event carries the edited
             // stream that gets compressed and uploaded.
             var imageEditorPage = new ImageEditorPage(await photo.OpenReadAsync());
-            imageEditorPage.EditImageCompleted += (_, stream1) => { SpillToDisk(stream1); };
+            imageEditorPage.EditImageCompleted += (_, editedStream) => { ResizeAndUploadImage(editedStream); };
             await Navigation.PushModalAsync(imageEditorPage);
         }
 
@@ -603,14 +603,14 @@ namespace BrilaVel.View.Product
             // Clearing the BindingContext first makes the list drop the old view model before the
             // new one, built from the current field, is bound.
             LvProductItemWithCat.BindingContext = null;
-            var editProductWithVarietyViewModel = new SellerProductItemWithCatViewModel(_sellerProductItemWithCatDtos);
-            LvProductItemWithCat.BindingContext = editProductWithVarietyViewModel;
+            var productItemWithCatViewModel = new SellerProductItemWithCatViewModel(_sellerProductItemWithCatDtos);
+            LvProductItemWithCat.BindingContext = productItemWithCatViewModel;
         }
 
         private void LvProductImages_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
-            if (!(e.ItemData is string imageCache)) return;
-            Navigation.PushModalAsync(new ViewImagePage(imageCache));
+            if (!(e.ItemData is string imageUrl)) return;
+            Navigation.PushModalAsync(new ViewImagePage(imageUrl));
         }
 
 

@@ -27,18 +27,18 @@ namespace BrilaVel.View.Product
 
         private void BtnDelFilter_OnClicked(object sender, EventArgs e)
         {
-            var objects = new ProductSearchForSellerDto();
+            var emptyFilter = new ProductSearchForSellerDto();
 
-            CommitFilter?.Invoke(this, objects);
+            CommitFilter?.Invoke(this, emptyFilter);
 
             AppUtility.PopPage(this);
         }
 
         private void BtnCommitFilter_OnClicked(object sender, EventArgs e)
         {
-            var objects = (ProductSearchForSellerDto)BindingContext;
+            var filter = (ProductSearchForSellerDto)BindingContext;
 
-            CommitFilter?.Invoke(this, objects);
+            CommitFilter?.Invoke(this, filter);
 
             AppUtility.PopPage(this);
 

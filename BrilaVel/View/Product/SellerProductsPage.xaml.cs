@@ -54,11 +54,11 @@ namespace BrilaVel.View.Product
         private async void RefreshProductStatus()
         {
             IUserDialogs dlg = AppUtility.GetDialog();
-            var result = new StatusProductWithSellerCaller() { AuthorizeCall = AppUtility.GetAuthorizeCall(), SellerId = AppUtility.GetActiveSellerSummery().Id, };
-            var pd = dlg.Loading("بارگذاری..");
-            var data = await App.ServiceManager.GetStatusProductWithSellerAsync(result);
-            pd?.Hide();
-            pd?.Dispose();
+            var caller = new StatusProductWithSellerCaller() { AuthorizeCall = AppUtility.GetAuthorizeCall(), SellerId = AppUtility.GetActiveSellerSummery().Id, };
+            var progressDialog = dlg.Loading("بارگذاری..");
+            var data = await App.ServiceManager.GetStatusProductWithSellerAsync(caller);
+            progressDialog?.Hide();
+            progressDialog?.Dispose();
             // A failed or missing response leaves the count labels as they were, without showing
             // an error.
             if (data == null||!data.Status)
@@ -116,8 +116,7 @@ namespace BrilaVel.View.Product
         {
             // Only the first added item is used; a deselection carries none and clears the
             // category.
-            var item = ((SellerProductCatsDto)e.AddedItems.FirstOrDefault());
-            _selectedCat = item;
+            _selectedCat = (SellerProductCatsDto)e.AddedItems.FirstOrDefault();
            
             RefreshProduct();
         }

@@ -137,9 +137,8 @@ namespace BrilaVel.View.Product
 
         private void LvSellerProduct_OnItemTapped(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs e)
         {
-            SearchProductDto item;
             // Taps on items that are not SearchProductDto are ignored.
-            if ((item = (e.ItemData as SearchProductDto)) == null) return;
+            if (!(e.ItemData is SearchProductDto item)) return;
             // The request is built before the confirmation and captured by its callback.
             var caller = new SellerAddToProductCaller
             {

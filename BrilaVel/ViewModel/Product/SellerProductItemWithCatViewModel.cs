@@ -9,8 +9,7 @@ using WelbeTra.Dto.Seller.Product;
 namespace BrilaVel.ViewModel.Product
 {
     /// <summary>
-    /// Wraps a list the caller already holds. Despite the method name, nothing is fetched from a
-    /// server.
+    /// Wraps a list the caller already holds; nothing is fetched from a server.
     /// </summary>
     public class SellerProductItemWithCatViewModel : INotifyPropertyChanged
     {
@@ -27,7 +26,7 @@ namespace BrilaVel.ViewModel.Product
 
             // Runs synchronously, so LoadDataCompleted fires inside the constructor, before any
             // handler can be attached.
-            GetDataFromServer(sellerProductItemWithCatDtos);
+            LoadItems(sellerProductItemWithCatDtos);
         }
 
         #endregion
@@ -74,7 +73,7 @@ namespace BrilaVel.ViewModel.Product
         /// not seen. A null list makes the ObservableCollection constructor throw
         /// ArgumentNullException.
         /// </summary>
-        private void GetDataFromServer(List<SellerProductItemWithCatDto> productItemWithCatDtos)
+        private void LoadItems(List<SellerProductItemWithCatDto> productItemWithCatDtos)
         {
             SellerProductItemWithCatDtoCollection = new ObservableCollection<SellerProductItemWithCatDto>(productItemWithCatDtos);
 
