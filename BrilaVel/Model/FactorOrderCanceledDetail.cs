@@ -62,7 +62,7 @@ namespace BrilaVel.Model
 
         public bool HasDescription => !string.IsNullOrWhiteSpace(Description);
 
-        public new event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangedEventHandler PropertyChanged;
 
         [NotifyPropertyChangedInvocator]
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

@@ -66,7 +66,7 @@ namespace BrilaVel.Model
         public string SupportDescription { get; set; }
 
 
-        public new event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangedEventHandler PropertyChanged;
 
         [NotifyPropertyChangedInvocator]
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)

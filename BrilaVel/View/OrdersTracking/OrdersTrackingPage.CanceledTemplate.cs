@@ -39,7 +39,7 @@ namespace BrilaVel.View.OrdersTracking
             deliveryLabel.SetDynamicResource(Label.FontFamilyProperty, "BoldFont");
             deliveryLabel.SetBinding(Label.TextProperty, nameof(FactorOrderCanceledDto.DeliveryDateStr), stringFormat: " تحویل : {0}");
 
-            var layout = new StackLayout
+            var headerLayout = new StackLayout
             {
                 Margin = new Thickness(10, 0),
                 Orientation = StackOrientation.Horizontal,
@@ -60,7 +60,7 @@ namespace BrilaVel.View.OrdersTracking
             // formatting happens here.
             insertDateLabel.SetBinding(Label.TextProperty, nameof(FactorOrderCanceledDto.PersianInsertDateStr), stringFormat: " ثبت : {0}");
 
-            var layout2 = new StackLayout
+            var insertDateLayout = new StackLayout
             {
                 Margin = new Thickness(10, 0),
                 Orientation = StackOrientation.Horizontal,
@@ -145,9 +145,9 @@ namespace BrilaVel.View.OrdersTracking
                         Orientation = StackOrientation.Vertical,
                         Children =
                         {
-                            layout,
+                            headerLayout,
                             new BoxView{Margin = new Thickness(10,0), BackgroundColor = Color.LightGray,HeightRequest = 1},
-                            layout2,
+                            insertDateLayout,
                             imageList,
                             footer
                         }

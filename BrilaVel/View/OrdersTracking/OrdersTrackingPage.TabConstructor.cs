@@ -9,10 +9,10 @@ namespace BrilaVel.View.OrdersTracking
     {
         #region Constructor
 
-        public OrdersTrackingPage(int savePage = 0)
+        public OrdersTrackingPage(int tabIndex = 0)
         {
             InitializeComponent();
-            _ = new OrdersTrackingViewModel(this,savePage);
+            _ = new OrdersTrackingViewModel(this,tabIndex);
         }
         #endregion
     }

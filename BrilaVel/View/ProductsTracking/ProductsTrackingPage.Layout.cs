@@ -128,7 +128,7 @@ namespace BrilaVel.View.ProductsTracking
                     Children = { LblTotalPriceCanceled, LblTotalCountCanceled }
                 }
             });
-            LvCanceled = CreateListView("FactorProductCanceledCollection", LoadCanceledItemTemplate);
+            LvCanceled = CreateListView("FactorProductCanceledCollection", LoadCanceledProductTemplate);
             Grid.SetRow(LvCanceled, 1);
             canceledGrid.Children.Add(LvCanceled);
             TabItemCanceled = CreateTabItem("\u200Cلغو شده", canceledGrid);

@@ -85,7 +85,7 @@ namespace BrilaVel.View.ProductsTracking
                     IsScrollBarVisible = false,
                     Orientation = Syncfusion.ListView.XForms.Orientation.Horizontal,
                     SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple,
-                    ItemTemplate = CreateImageItemTemplate()
+                    ItemTemplate = CreateProductImageTemplate()
                 };
                 // The inner list is bound to the item's ImagesList, so each card shows only its
                 // own images.

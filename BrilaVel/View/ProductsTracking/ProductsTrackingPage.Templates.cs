@@ -11,15 +11,11 @@ namespace BrilaVel.View.ProductsTracking
     {
         private object LoadQueueItemTemplate() => CreateQueueItemTemplate().CreateContent();
 
-        private object LoadPreparationItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateImageItemTemplate(), BtnPreparationDetail_OnClicked);
+        private object LoadPreparationItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateProductImageTemplate(), BtnPreparationDetail_OnClicked);
 
-        private object LoadOnDeliveryItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateImageItemTemplate(), BtnOnDeliveryDetail_OnClicked);
+        private object LoadOnDeliveryItemTemplate() => FactorCard.Create(GetBoldFont(), Syncfusion.ListView.XForms.SelectionMode.Multiple, CreateProductImageTemplate(), BtnOnDeliveryDetail_OnClicked);
 
         private object LoadFinalSaleItemTemplate() => CreateFinalSaleItemTemplate().CreateContent();
-
-        private object LoadCanceledItemTemplate() => LoadCanceledProductTemplate();
-
-        private DataTemplate CreateImageItemTemplate() => CreateProductImageTemplate();
 
         private object LoadFinalSaleImageCell() => CreateProductImageTemplate().CreateContent();
 

@@ -10,11 +10,11 @@ namespace BrilaVel.ViewModel.OrdersTracking
     /// </summary>
     public class OrdersTrackingViewModel
     {
-        public OrdersTrackingViewModel(OrdersTrackingPage page, int savePage)
+        public OrdersTrackingViewModel(OrdersTrackingPage page, int tabIndex)
         {
             // InitializeComponent puts the tab view in the root grid, after the header.
             var tabView = (SfTabView)((Grid)page.Content).Children[1];
-            tabView.SelectedIndex = savePage;
+            tabView.SelectedIndex = tabIndex;
         }
     }
 }

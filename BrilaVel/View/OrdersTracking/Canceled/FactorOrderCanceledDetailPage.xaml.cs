@@ -54,7 +54,7 @@ namespace BrilaVel.View.OrdersTracking.Canceled
             await AppUtility.Tools.OpenBrowser(new Uri("https://belnerix.example/app/chat"));
         }
 
-        private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
+        private void OpenEditOrderProductPage_OnTapped(object sender, EventArgs e)
         {
             // The image's AutomationId carries the row Id. A result of 0 is treated as no id, so
             // the tap is ignored.
@@ -63,14 +63,14 @@ namespace BrilaVel.View.OrdersTracking.Canceled
                 return;
 
             var listVm = (FactorOrderCanceledDetailViewModel)LvFactorDetailList.BindingContext;
-            var fac = listVm?.FactorOrderCanceledDetailCollection.FirstOrDefault(x => x.Id == id);
-            if (fac == null)
+            var factorOrderCanceledDetail = listVm?.FactorOrderCanceledDetailCollection.FirstOrDefault(x => x.Id == id);
+            if (factorOrderCanceledDetail == null)
                 return;
 
             var orderProduct = new SellerOrderProduct
             {
-                Id = fac.ProductOrderId,
-                Title = fac.Name
+                Id = factorOrderCanceledDetail.ProductOrderId,
+                Title = factorOrderCanceledDetail.Name
             };
             Navigation.PushAsync(new EditSellerOrderProductPage(orderProduct));
 

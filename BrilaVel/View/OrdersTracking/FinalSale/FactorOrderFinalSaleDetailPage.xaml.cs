@@ -55,12 +55,12 @@ namespace BrilaVel.View.OrdersTracking.FinalSale
         {
             // The image's AutomationId is bound to the row Id; 0 means no usable id, so the tap
             // does nothing.
-            var productId = AppUtility.GetAutomationId<FFImageLoading.Forms.CachedImage>(sender);
-            if (productId == 0)
+            var productOrderDetailId = AppUtility.GetAutomationId<FFImageLoading.Forms.CachedImage>(sender);
+            if (productOrderDetailId == 0)
                 return;
             var vm = ((FactorOrderFinalSaleDetailViewModel) LvFactorDetailList.BindingContext);
             var factorOrderFinalSaleDetail =
-                vm?.FactorOrderFinalSaleDetailCollection.FirstOrDefault(x => x.Id == productId);
+                vm?.FactorOrderFinalSaleDetailCollection.FirstOrDefault(x => x.Id == productOrderDetailId);
             if (factorOrderFinalSaleDetail == null)
                 return;
 

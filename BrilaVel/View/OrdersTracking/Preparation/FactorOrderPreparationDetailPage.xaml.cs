@@ -59,17 +59,17 @@ namespace BrilaVel.View.OrdersTracking.Preparation
             int id = AppUtility.GetAutomationId<FFImageLoading.Forms.CachedImage>(sender);
             if (id == 0) return;
             var factorOrderPreparationDetailVm = (FactorOrderPreparationDetailViewModel)LvFactorDetailList.BindingContext;
-            var factorOrderPreparationDetailDto =
+            var factorOrderPreparationDetail =
                 factorOrderPreparationDetailVm?.FactorOrderPreparationDetailCollection.FirstOrDefault(x => x.Id == id);
-            if (factorOrderPreparationDetailDto == null) return;
+            if (factorOrderPreparationDetail == null) return;
 
             // The edit page is keyed by ProductOrderId, not by the row Id used for the lookup.
-            var dto = new SellerOrderProduct()
+            var orderProduct = new SellerOrderProduct()
             {
-                Id = factorOrderPreparationDetailDto.ProductOrderId,
-                Title = factorOrderPreparationDetailDto.Name,
+                Id = factorOrderPreparationDetail.ProductOrderId,
+                Title = factorOrderPreparationDetail.Name,
             };
-            Navigation.PushAsync(new EditSellerOrderProductPage(dto));
+            Navigation.PushAsync(new EditSellerOrderProductPage(orderProduct));
 
 
         }

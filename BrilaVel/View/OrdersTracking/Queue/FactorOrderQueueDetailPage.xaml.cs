@@ -108,19 +108,19 @@ namespace BrilaVel.View.OrdersTracking.Queue
         /// glyph.
         /// </summary>
         private bool _allAvailable = true;
-        private Xamarin.Forms.FontImageSource _btnToggle;
+        private FontImageSource _toggleIcon;
 
         private void BtnToggleAll_OnClicked(object sender, EventArgs e)
         {
             // The same FontImageSource is changed and then assigned back, so the new glyph is
             // shown.
-            _btnToggle = (FontImageSource) BtnToggle.Source;
+            _toggleIcon = (FontImageSource) BtnToggle.Source;
 
             _allAvailable = !_allAvailable;
 
-            _btnToggle.Glyph = _allAvailable ? "\uF204" : "\uF205";
+            _toggleIcon.Glyph = _allAvailable ? "\uF204" : "\uF205";
 
-            BtnToggle.Source = _btnToggle;
+            BtnToggle.Source = _toggleIcon;
             ChangeAvailable();
         }
 
@@ -145,9 +145,9 @@ namespace BrilaVel.View.OrdersTracking.Queue
             }
 
             var vm = ((FactorOrderQueueDetailViewModel) LvFactorDetailList.BindingContext);
-            var factorOrderQueueDto =
+            var factorOrderQueueDetail =
                 vm?.FactorOrderQueueDetailCollection.FirstOrDefault(x => x.Id == id);
-            if (factorOrderQueueDto == null)
+            if (factorOrderQueueDetail == null)
             {
                 return;
             }
@@ -155,7 +155,7 @@ namespace BrilaVel.View.OrdersTracking.Queue
             var dialog = AppUtility.GetDialog();
             dialog.Prompt(new PromptConfig
             {
-                Text = factorOrderQueueDto.Description,
+                Text = factorOrderQueueDetail.Description,
                 Message = "لطفا علت ناموجودی یا مغایرت در تامین ، مانند تعداد،رنگ،سایز،جایگزین و غیره را اعلام کنید",
                 Placeholder = "توضیحات",
                 OkText = "ثبت",
@@ -168,7 +168,7 @@ namespace BrilaVel.View.OrdersTracking.Queue
                     // which blocks Commit while the item is unavailable.
                     if (result.Ok)
                     {
-                        ChangeDescription(factorOrderQueueDto.Id, result.Text);
+                        ChangeDescription(factorOrderQueueDetail.Id, result.Text);
                     }
                 }
             });
@@ -183,9 +183,9 @@ namespace BrilaVel.View.OrdersTracking.Queue
             }
 
             var vm = ((FactorOrderQueueDetailViewModel) LvFactorDetailList.BindingContext);
-            var factorOrderQueueDto =
+            var factorOrderQueueDetail =
                 vm?.FactorOrderQueueDetailCollection.FirstOrDefault(x => x.Id == id);
-            if (factorOrderQueueDto == null)
+            if (factorOrderQueueDetail == null)
             {
                 return;
             }
@@ -194,8 +194,8 @@ namespace BrilaVel.View.OrdersTracking.Queue
             // this page.
             var sellerOrderProduct = new SellerOrderProduct()
             {
-                Id = factorOrderQueueDto.ProductOrderId,
-                Title = factorOrderQueueDto.Name,
+                Id = factorOrderQueueDetail.ProductOrderId,
+                Title = factorOrderQueueDetail.Name,
             };
             Navigation.PushAsync(new EditSellerOrderProductPage(sellerOrderProduct));
         }

@@ -65,14 +65,14 @@ namespace BrilaVel.View.ProductsTracking.Canceled
             if (detail == null)
                 return;
             var userDialog = AppUtility.GetDialog();
-            var obj = new ConvertFactorItemToProductSellerCaller()
+            var caller = new ConvertFactorItemToProductSellerCaller()
             {
                 AuthorizeCall = AppUtility.GetAuthorizeCall(),
                 ShopId = AppUtility.MySellerSummery.Id,
                 ProductId = detail.ProductId
             };
             var loading = userDialog.Loading("بارگذاری..");
-            ResultValue resultValue = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(obj);
+            ResultValue resultValue = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(caller);
             // The loading dialog is closed before the result checks, so it never stays open after
             // the call returns.
             loading?.Hide();

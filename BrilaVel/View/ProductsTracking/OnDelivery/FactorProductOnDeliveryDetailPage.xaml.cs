@@ -74,25 +74,25 @@ namespace BrilaVel.View.ProductsTracking.OnDelivery
                 ProductId = factorProductOnDeliveryDetail.ProductId
             };
 
-            var dialog = userDialogs.Loading("بارگذاری..");
-            var call = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(convertFactorItemToProductCaller);
+            var progressDialog = userDialogs.Loading("بارگذاری..");
+            var result = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(convertFactorItemToProductCaller);
             // The loader is closed before the result is checked, so it never stays open on a null
-            // or failed call.
-            dialog?.Hide();
-            dialog?.Dispose();
+            // or failed result.
+            progressDialog?.Hide();
+            progressDialog?.Dispose();
 
-            if (call == null)
+            if (result == null)
                 return;
 
-            if (call.Status)
+            if (result.Status)
             {
                 // ReturnData is turned into text and then parsed as a SellerProduct.
-                var productObject = call.ReturnData.ToString();
+                var productObject = result.ReturnData.ToString();
                 var product = AppUtility.Deserialize<SellerProduct>(productObject);
                 await Navigation.PushAsync(new EditSellerProductPage(product));
             }
             else
-                userDialogs.Toast(call.Messages);
+                userDialogs.Toast(result.Messages);
         }
     }
 }

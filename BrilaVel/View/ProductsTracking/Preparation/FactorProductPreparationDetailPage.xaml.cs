@@ -77,14 +77,14 @@ namespace BrilaVel.View.ProductsTracking.Preparation
                         var dialog = AppUtility.GetDialog();
                         // The server gets the item's ProductId, not the item Id used for the
                         // lookup.
-                        var call = new ConvertFactorItemToProductSellerCaller
+                        var caller = new ConvertFactorItemToProductSellerCaller
                         {
                             AuthorizeCall = AppUtility.GetAuthorizeCall(),
                             ShopId = AppUtility.MySellerSummery.Id,
                             ProductId = factorProductPreparationDetail.ProductId
                         };
                         IProgressDialog progressDialog = dialog.Loading("بارگذاری..");
-                        var result = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(call);
+                        var result = await App.ServiceManager.ConvertFactorItemToProductSellerAsync(caller);
                         progressDialog?.Hide();
                         progressDialog?.Dispose();
                         // A null result ends the tap with no message.

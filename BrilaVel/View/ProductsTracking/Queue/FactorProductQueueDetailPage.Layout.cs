@@ -23,7 +23,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
         private Button BtnCommit;
 
         /// <summary>
-        /// Builds the page in code. Handlers and LoadDataTemplate are defined elsewhere in this
+        /// Builds the page in code. Handlers and LoadProductTemplate are defined elsewhere in this
         /// partial class; the list's ItemsSource binds to FactorProductQueueDetailCollection on the
         /// BindingContext.
         /// </summary>
@@ -156,7 +156,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
                 ItemSpacing = new Thickness(0),
                 Orientation = Syncfusion.ListView.XForms.Orientation.Vertical,
                 SelectionMode = Syncfusion.ListView.XForms.SelectionMode.Multiple,
-                ItemTemplate = new DataTemplate(LoadDataTemplate)
+                ItemTemplate = new DataTemplate(LoadProductTemplate)
             };
             LvFactorDetailList.SetBinding(SfListView.ItemsSourceProperty, "FactorProductQueueDetailCollection");
             cardContent.Children.Add(LvFactorDetailList);

@@ -14,7 +14,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FactorProductQueueDetailPage
     {
-        private FontImageSource _btnToggle;
+        private FontImageSource _toggleIcon;
         /// <summary>
         /// This page-level flag is separate from the items' own states. Since it starts true, the
         /// first toggle marks every item unavailable.
@@ -78,7 +78,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
             }
 
 
-            var model = AppUtility.GetAuthorizeCall();
+            var authorizeCall = AppUtility.GetAuthorizeCall();
             var commitData = collection
                 .Select(x => new CommitFactorProductQueueDetailCallerDto
                 {
@@ -87,7 +87,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
                     ShopDescription = x.Description
                 }).ToList();
             var progressDialog = dialogs.Loading("بارگذاری..");
-            var result = await App.ServiceManager.CommitFactorProductQueueDetailAsync(commitData, model);
+            var result = await App.ServiceManager.CommitFactorProductQueueDetailAsync(commitData, authorizeCall);
             progressDialog?.Hide();
             progressDialog?.Dispose();
             // A null result matches neither branch, so no message is shown and the page stays
@@ -105,13 +105,13 @@ namespace BrilaVel.View.ProductsTracking.Queue
 
         private void BtnToggleAll_OnClicked(object sender, EventArgs e)
         {
-            _btnToggle = (FontImageSource)BtnToggle.Source;
+            _toggleIcon = (FontImageSource)BtnToggle.Source;
             // The flag is flipped before the glyph is chosen, so the icon always shows the new
             // state.
             _allAvailable = !_allAvailable;
-            _btnToggle.Glyph = _allAvailable ? "\uf204" : "\uf205";
+            _toggleIcon.Glyph = _allAvailable ? "\uf204" : "\uf205";
             // Source is assigned again so the button shows the changed glyph.
-            BtnToggle.Source = _btnToggle;
+            BtnToggle.Source = _toggleIcon;
 
             ChangeAvailable();
         }
@@ -137,9 +137,9 @@ namespace BrilaVel.View.ProductsTracking.Queue
             }
 
             var model = (FactorProductQueueDetailViewModel)LvFactorDetailList.BindingContext;
-            var factorProductQueueDto = model?.FactorProductQueueDetailCollection.FirstOrDefault(x => x.Id == id);
+            var factorProductQueueDetail = model?.FactorProductQueueDetailCollection.FirstOrDefault(x => x.Id == id);
 
-            if (factorProductQueueDto == null)
+            if (factorProductQueueDetail == null)
             {
                 return;
             }
@@ -147,7 +147,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
             var userDialogs = AppUtility.GetDialog();
             userDialogs.Prompt(new PromptConfig
             {
-                Text = factorProductQueueDto.Description,
+                Text = factorProductQueueDetail.Description,
                 Message = "لطفا علت ناموجودی یا مغایرت در تامین ، مانند تعداد،رنگ،سایز،جایگزین و غیره را اعلام کنید",
                 Placeholder = "توضیحات",
                 OkText = "ثبت",
@@ -159,7 +159,7 @@ namespace BrilaVel.View.ProductsTracking.Queue
                     // Cancel keeps the old reason. OK with empty text stores the empty reason, and
                     // commit then refuses it for an unavailable item.
                     if (result.Ok)
-                        ChangeDescription(factorProductQueueDto.Id, result.Text);
+                        ChangeDescription(factorProductQueueDetail.Id, result.Text);
                 }
             });
         }

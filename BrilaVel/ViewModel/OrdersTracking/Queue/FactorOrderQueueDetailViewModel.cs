@@ -50,11 +50,11 @@ namespace BrilaVel.ViewModel.OrdersTracking.Queue
         /// </summary>
         public void ChangeAvailable(bool available)
         {
-            var factorOrderQueueDetail = Collection.ToList();
+            var factorOrderQueueDetails = Collection.ToList();
 
-            factorOrderQueueDetail.ForEach(x => x.IsAvailable = available);
+            factorOrderQueueDetails.ForEach(x => x.IsAvailable = available);
 
-            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetail);
+            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetails);
 
             RaiseLoadDataCompleted();
         }
@@ -64,15 +64,15 @@ namespace BrilaVel.ViewModel.OrdersTracking.Queue
         /// </summary>
         public void ChangeDescription(int id, string desc)
         {
-            var factorOrderQueueDetail = Collection.ToList();
+            var factorOrderQueueDetails = Collection.ToList();
 
-            var line = factorOrderQueueDetail.Find(x => x.Id == id);
+            var line = factorOrderQueueDetails.Find(x => x.Id == id);
             if (line == null)
                 return;
 
             line.Description = desc;
 
-            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetail);
+            Collection = new ObservableCollection<FactorOrderQueueDetail>(factorOrderQueueDetails);
 
             RaiseLoadDataCompleted();
         }

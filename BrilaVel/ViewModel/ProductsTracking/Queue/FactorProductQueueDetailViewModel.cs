@@ -76,18 +76,18 @@ namespace BrilaVel.ViewModel.ProductsTracking.Queue
             };
 
             var progressDialog = dialog.Loading(title: "بارگذاری..");
-            var factorPaymentResult = await App.ServiceManager.GetFactorProductQueueDetailAsync(factorProductQueueDetailCallerDto);
+            var result = await App.ServiceManager.GetFactorProductQueueDetailAsync(factorProductQueueDetailCallerDto);
             progressDialog?.Hide(); progressDialog?.Dispose();
 
             // A null result or a failed Status keeps the current collection and raises no event.
-            if (factorPaymentResult == null || !factorPaymentResult.Status)
+            if (result == null || !result.Status)
                 return;
 
-            var factorPaymentList = Library.AppUtility.Deserialize<ObservableCollection<FactorProductQueueDetailDto>>(factorPaymentResult.ReturnData.ToString());
+            var factorProductQueueDetailDtos = Library.AppUtility.Deserialize<ObservableCollection<FactorProductQueueDetailDto>>(result.ReturnData.ToString());
 
             // Copies each DTO into the model field by field. A field added to the DTO is lost
             // unless it is also mapped here.
-            var cutomerFactorTrackingList = (from x in factorPaymentList
+            var factorProductQueueDetails = (from x in factorProductQueueDetailDtos
                                              select new FactorProductQueueDetail()
                                              {
                                                  Name = x.Name,
@@ -109,9 +109,9 @@ namespace BrilaVel.ViewModel.ProductsTracking.Queue
 
                                              }).ToList();
 
-            FactorProductQueueDetailCollection = new ObservableCollection<FactorProductQueueDetail>(cutomerFactorTrackingList);
+            FactorProductQueueDetailCollection = new ObservableCollection<FactorProductQueueDetail>(factorProductQueueDetails);
 
-            LoadDataCompleted?.Invoke(this, cutomerFactorTrackingList.Count);
+            LoadDataCompleted?.Invoke(this, factorProductQueueDetails.Count);
         }
         #endregion
 

@@ -15,13 +15,15 @@ namespace BrilaVel.View.ProductsTracking.Queue
 {
     public partial class FactorProductQueueDetailPage : ContentPage
     {
-        public FactorProductQueueDetail _ProductDetail { get; set; }
+        private bool IsInitialized;
+
+        public FactorProductQueueDetail ProductDetail { get; set; }
 
         public FactorProductQueueDetailPage(FactorProductQueueDetail productDetail)
         {
             InitializeComponent();
 
-            _ProductDetail = productDetail;
+            ProductDetail = productDetail;
         }
 
         protected override async void OnAppearing()
@@ -38,11 +40,11 @@ namespace BrilaVel.View.ProductsTracking.Queue
 
         public async Task Init()
         {
-            if (_ProductDetail != null)
+            if (ProductDetail != null)
             {
                 // A null detail leaves the BindingContext as it was, so every binding on the page
                 // shows its default.
-                BindingContext = _ProductDetail;
+                BindingContext = ProductDetail;
             }
         }
 
