@@ -87,9 +87,9 @@ namespace BrilaVel
             userDialogs.Confirm(confirmConfig);
         }
 
-        private void ChangeCheckServiceState(bool obj)
+        private void ChangeCheckServiceState(bool confirmed)
         {
-            if (obj)
+            if (confirmed)
             {
                 var service = DependencyService.Get<ICheckFactorService>();
                 // IsToggled already holds the value the user chose, so it decides start or stop.

@@ -108,7 +108,7 @@ namespace BrilaVel.Interface
         [Post("/api/Seller/GetAccKardexItemAsync")]
         Task<string> GetAccKardexItemAsync([Body] string value);
 
-        string GetAccKardexItem(string pagingDto);
+        string GetAccKardexItem(string value);
 
         [Post("/api/Seller/GetSettingAsync")]
         Task<string> GetSettingAsync([Body] string value);

@@ -17,7 +17,7 @@ namespace BrilaVel.Model
         /// Falls back to the screen's pixel width when no width is requested, and to 0 if reading
         /// display info throws.
         /// </summary>
-        private double GetSliderImage()
+        private double GetImageWidth()
         {
             try
             {
@@ -33,7 +33,7 @@ namespace BrilaVel.Model
         /// An explicit UrlImage wins; otherwise the image address with a width query is built,
         /// e.g. "https://…/1.jpg?w=1080".
         /// </summary>
-        public string Url => UrlImage ?? ($"{ImageAddress}?w={GetSliderImage()}") ?? "";
+        public string Url => UrlImage ?? ($"{ImageAddress}?w={GetImageWidth()}") ?? "";
         public string AppLinkJson { get; set; }
 
         /// <summary>

@@ -15,9 +15,9 @@ namespace BrilaVel.MyControls
         private readonly SfPopupLayout _popupLayout;
 
         /// <summary>
-        /// btn2 and icon may be null; icon is never read here.
+        /// cancelText and icon may be null; icon is never read here.
         /// </summary>
-        public MyMsgBox(string title, string message, string message2, string btn, string btn2=null, string icon=null)
+        public MyMsgBox(string title, string message, string message2, string okText, string cancelText=null, string icon=null)
         {
 
             _popupLayout = new SfPopupLayout
@@ -42,8 +42,8 @@ namespace BrilaVel.MyControls
                    Title = title,
                    Message = message,
                    Message2 = message2,
-                   ButtonOkText=btn,
-                   ButtonCancelText=btn2
+                   ButtonOkText=okText,
+                   ButtonCancelText=cancelText
                };
                MsgBox.ButtonOkClicked += (b, e) =>
                {

@@ -79,9 +79,9 @@ namespace BrilaVel.MyControls
                     IsHeightSet = true;
                     // OriginalHeight is in pixels; dividing by the display density gives
                     // device-independent units, e.g. 600 px at density 3 gives a height of 200.
-                    var width = Convert.ToDouble(e.ImageInformation.OriginalHeight);
+                    var originalHeight = Convert.ToDouble(e.ImageInformation.OriginalHeight);
 
-                    var viewHeight = (width / DeviceDisplay.MainDisplayInfo.Density);
+                    var viewHeight = (originalHeight / DeviceDisplay.MainDisplayInfo.Density);
 
                     LvSlider.HeightRequest= viewHeight;
 
@@ -154,7 +154,7 @@ namespace BrilaVel.MyControls
             }
         }
 
-        private void MainCarouselView_OnPositionChanged(object sender, PositionChangedEventArgs e)
+        private void LvSlider_OnPositionChanged(object sender, PositionChangedEventArgs e)
         {
             try
             {
@@ -171,13 +171,13 @@ namespace BrilaVel.MyControls
         {
             try
             {
-                var send = (CachedImage) sender;
+                var image = (CachedImage) sender;
                 // AutomationId carries the image Id bound in the item template; images without one
                 // do nothing when tapped.
-                if (string.IsNullOrWhiteSpace(send.AutomationId))
+                if (string.IsNullOrWhiteSpace(image.AutomationId))
                     return;
                 // A non-numeric Id throws here and is only logged by the catch below.
-                var id = Convert.ToInt32(send.AutomationId);
+                var id = Convert.ToInt32(image.AutomationId);
                 var appLink = _sliderImageViewModel.SliderImageCollection.FirstOrDefault(x => x.Id == id)?.AppLink;
                 // Taps on images with no matching entry or no app link are ignored.
                 if (appLink == null)

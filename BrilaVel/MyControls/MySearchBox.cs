@@ -11,8 +11,8 @@ public class MySearchBox : ContentView, IDisposable
     public event EventHandler<string> ButtonClicked;
     public event EventHandler<string> Button2Clicked;
 
-    public MySearchBox(string title, string message, string btn, string searchText, string placeHolder = null,
-        Keyboard keyboard = null, string btn2 = null, string icon = null)
+    public MySearchBox(string title, string message, string okText, string searchText, string placeHolder = null,
+        Keyboard keyboard = null, string cancelText = null, string icon = null)
     {
         // StaysOpen keeps the popup open when the user taps outside it.
         _popupLayout = new SfPopupLayout
@@ -30,8 +30,8 @@ public class MySearchBox : ContentView, IDisposable
 
             var msgBox = new MyMsgBoxView
             {
-                Title = title, Message = message, SearchBox = searchText, PlaceHolder = placeHolder, ButtonOkText = btn,
-                ButtonCancelText = btn2, Icon = icon, Keyboard = keyboard ?? Keyboard.Numeric
+                Title = title, Message = message, SearchBox = searchText, PlaceHolder = placeHolder, ButtonOkText = okText,
+                ButtonCancelText = cancelText, Icon = icon, Keyboard = keyboard ?? Keyboard.Numeric
             };
             // The text is read when the button is pressed, so handlers receive whatever the user
             // has typed by then, not the initial searchText.

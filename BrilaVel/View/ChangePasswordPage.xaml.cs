@@ -27,10 +27,10 @@ namespace BrilaVel.View
             data.AuthorizeCall = AppUtility.GetAuthorizeCall();
             data.NewPassword = TxtPass.Text;
 
-            var di = AppUtility.GetDialog().Loading("بارگذاری..");
+            var progressDialog = AppUtility.GetDialog().Loading("بارگذاری..");
             var res = await App.ServiceManager.ChangePasswordAsync(data);
-            di?.Hide();
-            di?.Dispose();
+            progressDialog?.Hide();
+            progressDialog?.Dispose();
             // A null reply fails both checks, so no message is shown and the page stays open.
             if (res != null && res.Status)
             {

@@ -63,14 +63,14 @@ namespace BrilaVel.View
             var user = TxtUser.Text;
             var pass = TxtPass.Text;
 
-            var adto = new AuthorizeCall()
+            var authorizeCall = new AuthorizeCall()
             {
                 User = user,
                 Pass = pass
             };
             //آماده سازی اطلاعات لاگین
             var loading = dialogs.Loading("بارگذاری..");
-            var resultValue = await App.ServiceManager.LoginAsync(adto);
+            var resultValue = await App.ServiceManager.LoginAsync(authorizeCall);
             loading.Hide();
 
             //بررسی نال بودن رکورد بازگشتی

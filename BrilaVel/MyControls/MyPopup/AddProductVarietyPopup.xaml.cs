@@ -198,12 +198,12 @@ namespace BrilaVel.MyControls.MyPopup
         private async void BtnPropertyTitle_OnClicked(object sender, EventArgs e)
         {
 
-            AuthorizeCall ac = GetAuthorizeCall();
+            AuthorizeCall authorizeCall = GetAuthorizeCall();
             int shopId = MySellerSummery.Id;
             IUserDialogs dialogs = GetDialog();
             SellerProductVarietyWithCatCaller getProductVarietyWithCatCaller = new SellerProductVarietyWithCatCaller
             {
-                AuthorizeCall = ac,
+                AuthorizeCall = authorizeCall,
                 CatId = _catId,
                 SellerId = shopId
             };
@@ -265,18 +265,18 @@ namespace BrilaVel.MyControls.MyPopup
                 return;
             }
 
-            AuthorizeCall ac = GetAuthorizeCall();
+            AuthorizeCall authorizeCall = GetAuthorizeCall();
             int shopId = MySellerSummery.Id;
-            SellerProductVarietyItemWithPropCaller getProductLookCaller = new SellerProductVarietyItemWithPropCaller
+            SellerProductVarietyItemWithPropCaller getProductVarietyItemCaller = new SellerProductVarietyItemWithPropCaller
             {
-                AuthorizeCall = ac,
+                AuthorizeCall = authorizeCall,
                 PropertyId = _sellerProductVarietyWithCat.PropertyId,
                 SellerId = shopId,
                 ItemsId = _selectedPropItems
             };
 
             IProgressDialog progressDialog = dialogs.Loading("بارگذاری..");
-            ResultValue resultValue = await App.ServiceManager.GetProductVarietyItemWithPropIdAsync(getProductLookCaller);
+            ResultValue resultValue = await App.ServiceManager.GetProductVarietyItemWithPropIdAsync(getProductVarietyItemCaller);
             progressDialog?.Hide();
             progressDialog?.Dispose();
 

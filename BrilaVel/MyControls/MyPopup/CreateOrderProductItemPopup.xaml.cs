@@ -57,8 +57,8 @@ namespace BrilaVel.MyControls.MyPopup
                 Sort = old_Dto.Sort,
                 Title = old_Dto.Title
             };
-            Tuple<CreateOrderProductItemSellerDto, CreateOrderProductItemSellerDto> tu = new Tuple<CreateOrderProductItemSellerDto, CreateOrderProductItemSellerDto>(old_Dto, new_Dto);
-            PopupEditCompleted?.Invoke(this, tu);
+            Tuple<CreateOrderProductItemSellerDto, CreateOrderProductItemSellerDto> tuple = new Tuple<CreateOrderProductItemSellerDto, CreateOrderProductItemSellerDto>(old_Dto, new_Dto);
+            PopupEditCompleted?.Invoke(this, tuple);
         }
         private void OnPopupRemoveCompleted()
         {

@@ -34,7 +34,7 @@ namespace BrilaVel.MyControls.MyPopup
         private void OnPopupEditCompleted()
         {
             var box = (EditOrderProductItemSellerDto)BindingContext;
-            var boxOld = new EditOrderProductItemSellerDto
+            var newBox = new EditOrderProductItemSellerDto
             {
                 Id = box.Id,
                 Discount = box.Discount,
@@ -44,7 +44,7 @@ namespace BrilaVel.MyControls.MyPopup
                 Sort = box.Sort,
                 Title = box.Title
             };
-            var tuple = new Tuple<EditOrderProductItemSellerDto, EditOrderProductItemSellerDto>(box, boxOld);
+            var tuple = new Tuple<EditOrderProductItemSellerDto, EditOrderProductItemSellerDto>(box, newBox);
             PopupEditCompleted?.Invoke(this, tuple);
         }
         private void OnPopupRemoveCompleted()

@@ -22,8 +22,8 @@ namespace BrilaVel.MyControls.MyPopup
 
         private async void LvSellerSummery_OnItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var rr = (SellerSummeryDto) e.ItemData;
-            PopupSelectCompleted?.Invoke(this, rr);
+            var sellerSummery = (SellerSummeryDto) e.ItemData;
+            PopupSelectCompleted?.Invoke(this, sellerSummery);
             await Navigation.PopPopupAsync();
         }
     }
